@@ -1,0 +1,98 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Item in the selection scroll; child parts are found by name in Awake, so renaming a child in the
+/// prefab breaks the lookup.
+/// </summary>
+public class ItemDownload : MonoBehaviour
+{
+    [Header("---item的相关属性---")]
+    public SelectScroll.ItemConfig itemConfig;
+    public bool isUseDownloadProperty;
+
+    private GameObject mDefaultPicGo;
+    private GameObject mSkGo;
+    private GameObject mItemNameGo;
+
+    private GameObject mDownloadStateGo;
+    private GameObject mDownloadProgressTextGo;
+    private GameObject mDownloadingTextGo;
+    private GameObject mWaveProgressGo;
+
+
+
+    private float mUpdateTime;
+    private bool mIsUpdateDownloadData;
+
+    public void StartDownload()
+    {
+    }
+
+    public bool IsCanPlayThisItem()
+    {
+        // Playability rests only on the download-state part being hidden; an item whose state part
+        // is shown cannot be played.
+        return !mDownloadStateGo.activeSelf;
+    }
+
+    public void RefreshItemDownloadState()
+    {
+    }
+
+    public void StartDownloadUpdateCallback(float progress)
+    {
+        // Sets "_Progress" on the Image's material, so the wave fill follows the progress value
+        // passed in.
+        mWaveProgressGo.GetComponent<Image>().material.SetFloat("_Progress", progress);
+    }
+
+    private void StartDownloadEndCallback(bool isComplete)
+    {
+        // An incomplete download leaves the loading parts as they are.
+        if (isComplete)
+        {
+            mDownloadingTextGo.SetActive(false);
+            mWaveProgressGo.SetActive(false);
+            RefreshItemDownloadState();
+            // Rebuilds the item after the state refresh so it shows its downloaded content.
+            InitItem(gameObject, itemConfig);
+        }
+    }
+
+    /// <summary>
+    /// Loading parts start hidden here; Start then runs InitItem and the state refresh once the
+    /// lookups are done.
+    /// </summary>
+    private void Awake()
+    {
+        mDefaultPicGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "defaultPic");
+        mDefaultPicGo.SetActive(false);
+        mSkGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "itemSk");
+        mItemNameGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "itemName");
+
+
+        mDownloadStateGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "downloadState");
+        mDownloadProgressTextGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "downloadProgressText");
+        mDownloadProgressTextGo.SetActive(false);
+        mDownloadingTextGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "dowloadingText");
+        mDownloadingTextGo.SetActive(false);
+        mWaveProgressGo = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "waveProgress");
+        mWaveProgressGo.SetActive(false);
+    }
+
+    private void InitItem(GameObject itemGo, SelectScroll.ItemConfig config)
+    {
+    }
+
+    private void InitItemAllThing()
+    {
+        InitItem(gameObject, itemConfig);
+        RefreshItemDownloadState();
+    }
+
+    private void Start()
+    {
+        InitItemAllThing();
+    }
+}
