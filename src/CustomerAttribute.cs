@@ -1,6 +1,8 @@
 using System;
 using UnityEngine;
 
+namespace InspectorNote;
+
 /// <summary>
 /// Inherited = true also applies the attribute to subclasses of a marked class.
 /// </summary>
@@ -15,7 +17,7 @@ public class CustomerAttribute : PropertyAttribute
 
     public bool IsReadOnly;
 
-    public CustomerAttribute(string chineseName, string conditionalSourceField = "", bool hideInInspector = false, bool isReadOnly = false)
+    public CustomerAttribute(string chineseName = "", string conditionalSourceField = "", bool hideInInspector = false, bool isReadOnly = false)
     {
         ChineseName = chineseName;
         ConditionalSourceField = conditionalSourceField;

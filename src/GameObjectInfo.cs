@@ -1,4 +1,5 @@
 using UnityEngine;
+using InspectorNote;
 
 /// <summary>
 /// 用于保存游戏物件的一些重要信息，例如在进入副本/ 增益物件之前的状态。

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class DeerCSUtils
+{
+    public delegate void GameObjetCallback(GameObject go);
+}

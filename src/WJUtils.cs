@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class WJUtils
+{
+    // 设备号
+    public static string GetDeviceUID()
+    {
+        return SystemInfo.deviceUniqueIdentifier;
+    }
+
+    // 弹出系统提示框（原生对话框）
+    public static void ShowMessageBox(string message)
+    {
+        Debug.Log("[MessageBox] " + message);
+    }
+}
