@@ -1,0 +1,130 @@
+// Stand-in for the Unity engine's RectTransform and RectTransformUtility, in a simple model: the local position is
+// kept as the Transform's; anchors, pivot and sizeDelta give the rect and the anchored position against the parent's
+// rect, as Unity computes them. No layout pass runs (the screen-space canvases are placed by Canvas).
+namespace UnityEngine
+{
+    public partial class RectTransform : Transform
+    {
+        public enum Axis { Horizontal = 0, Vertical = 1 }
+
+        Vector2 m_anchorMin = new Vector2(0.5f, 0.5f), m_anchorMax = new Vector2(0.5f, 0.5f);
+        Vector2 m_sizeDelta = new Vector2(100f, 100f), m_pivot = new Vector2(0.5f, 0.5f);
+
+        internal RectTransform() { }
+
+        Rect ParentRect => parent is RectTransform p ? p.rect : Rect.zero;
+        Vector2 AnchorReference
+        {
+            get
+            {
+                Rect p = ParentRect;
+                Vector2 a = m_anchorMin + Vector2.Scale(m_anchorMax - m_anchorMin, m_pivot);
+                return new Vector2(p.x + p.width * a.x, p.y + p.height * a.y);
+            }
+        }
+
+        public Vector2 anchorMin { get => m_anchorMin; set => m_anchorMin = value; }
+        public Vector2 anchorMax { get => m_anchorMax; set => m_anchorMax = value; }
+        public Vector2 sizeDelta { get => m_sizeDelta; set => m_sizeDelta = value; }
+        /// <summary>Like Unity, a new pivot keeps the anchored position, so the rect moves around it.</summary>
+        public Vector2 pivot
+        {
+            get => m_pivot;
+            set { Vector2 ap = anchoredPosition; m_pivot = value; anchoredPosition = ap; }
+        }
+
+        public Rect rect
+        {
+            get
+            {
+                Rect p = ParentRect;
+                Vector2 size = Vector2.Scale(p.size, m_anchorMax - m_anchorMin) + m_sizeDelta;
+                return new Rect(-m_pivot.x * size.x, -m_pivot.y * size.y, size.x, size.y);
+            }
+        }
+
+        public Vector2 anchoredPosition
+        {
+            get => (Vector2)localPosition - AnchorReference;
+            set { Vector2 r = AnchorReference; localPosition = new Vector3(value.x + r.x, value.y + r.y, localPosition.z); }
+        }
+        public Vector3 anchoredPosition3D
+        {
+            get { Vector2 ap = anchoredPosition; return new Vector3(ap.x, ap.y, localPosition.z); }
+            set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
+        }
+
+        public Vector2 offsetMin
+        {
+            get => anchoredPosition - Vector2.Scale(m_sizeDelta, m_pivot);
+            set
+            {
+                Vector2 d = value - offsetMin;
+                m_sizeDelta -= d;
+                anchoredPosition += Vector2.Scale(d, Vector2.one - m_pivot);
+            }
+        }
+        public Vector2 offsetMax
+        {
+            get => anchoredPosition + Vector2.Scale(m_sizeDelta, Vector2.one - m_pivot);
+            set
+            {
+                Vector2 d = value - offsetMax;
+                m_sizeDelta += d;
+                anchoredPosition += Vector2.Scale(d, m_pivot);
+            }
+        }
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            int i = (int)axis;
+            Vector2 sd = m_sizeDelta;
+            sd[i] = size - ParentRect.size[i] * (m_anchorMax[i] - m_anchorMin[i]);
+            m_sizeDelta = sd;
+        }
+
+        public void GetLocalCorners(Vector3[] corners)
+        {
+            Rect r = rect;
+            corners[0] = new Vector3(r.xMin, r.yMin, 0f);
+            corners[1] = new Vector3(r.xMin, r.yMax, 0f);
+            corners[2] = new Vector3(r.xMax, r.yMax, 0f);
+            corners[3] = new Vector3(r.xMax, r.yMin, 0f);
+        }
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            GetLocalCorners(corners);
+            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
+        }
+    }
+
+    public static partial class RectTransformUtility
+    {
+        /// <summary>Where the ray through the screen point meets the rect's plane (no camera: screen pixels are world units).</summary>
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            Vector3 origin = cam != null ? cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, 0f)) : new Vector3(screenPoint.x, screenPoint.y, -100f);
+            Vector3 dir = cam != null ? cam.transform.forward : Vector3.forward;
+            Vector3 normal = rect.rotation * Vector3.back;
+            float denom = Vector3.Dot(normal, dir);
+            worldPoint = Vector3.zero;
+            if (Mathf.Abs(denom) < 1e-6f) return false;
+            worldPoint = origin + dir * (Vector3.Dot(normal, rect.position - origin) / denom);
+            return true;
+        }
+
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = Vector2.zero;
+            if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out Vector3 world)) return false;
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam) =>
+            ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local) && rect.rect.Contains(local);
+
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) =>
+            cam != null ? (Vector2)cam.WorldToScreenPoint(worldPoint) : new Vector2(worldPoint.x, worldPoint.y);
+    }
+}
