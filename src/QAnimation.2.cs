@@ -3,6 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
 using SpineAnim;
+using Spine.Unity;
 using XLua;
 
 
@@ -10,7 +11,7 @@ using XLua;
 /// 公用动画控制
 /// </summary>
 [LuaCallCSharp]
-public class QAnimation
+public partial class QAnimation
 {
 
 
@@ -27,7 +28,7 @@ public class QAnimation
         // parent's z plane while keeping it at the same spot on screen.
         moveVector.z = Mathf.Abs(Camera.main.transform.position.z - Obj.transform.parent.position.z);
         Vector3 MoveTo = Camera.main.ScreenToWorldPoint(moveVector);
-        Obj.transform.DOMove(MoveTo, 1).OnComplete(
+        Obj.transform.DOMove(MoveTo, time).OnComplete(
             new TweenCallback(
                 delegate
                 {

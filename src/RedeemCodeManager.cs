@@ -6,6 +6,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
 using Logic.Core;
 using SpineAnim;
+using Spine.Unity;
 using TMPro;
 using UI.Components;
 using UI.Login;
