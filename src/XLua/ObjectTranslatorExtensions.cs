@@ -1,0 +1,39 @@
+using System;
+using RealStatePtr = System.IntPtr;
+
+
+namespace XLua
+{
+    /// <summary>
+    /// The translator that ObjectTranslatorPool.Instance.Find hands to the wraps; each LuaEnv makes one.
+    /// </summary>
+    public class ObjectTranslatorExtensions : ObjectTranslator
+    {
+        public ObjectTranslatorExtensions(LuaEnv luaenv, RealStatePtr L) : base(luaenv, L)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The typed pushers the wraps call. The wraps call them on ObjectTranslator as well as on
+    /// ObjectTranslatorExtensions, so they extend ObjectTranslator. An enum value goes out as the one
+    /// cached userdata of that value, a struct as a copy.
+    /// </summary>
+    public static class ObjectTranslatorPushers
+    {
+        public static void PushABTestCsUtilsABConfVersionType(this ObjectTranslator translator, RealStatePtr L, ABTestCsUtils.ABConfVersionType val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushUnityEngineVector2(this ObjectTranslator translator, RealStatePtr L, UnityEngine.Vector2 val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushUnityEngineVector3(this ObjectTranslator translator, RealStatePtr L, UnityEngine.Vector3 val)
+        {
+            translator.Push(L, val);
+        }
+    }
+}
