@@ -2,7 +2,7 @@
 // leaves out (base classes' members). CS.Namespace.Type finds the type in the loaded assemblies; Lua then reaches its
 // public constructors, static and instance methods (overloads chosen by argument count and type; out and ref values
 // come back as extra results), fields, properties, events ("+"/"-"), nested types, enum values (and __CastFrom), the
-// operators, the extension methods of InternalGlobals.extensionMethodMap, and list and array elements (from 0).
+// operators, generic types (CS.System.Collections.Generic.List(CS.System.Int32)), the extension methods of InternalGlobals.extensionMethodMap, and list and array elements (from 0).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,16 +71,31 @@ namespace XLua
             listType.IsArray ? listType.GetElementType()
             : listType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>))?.GetGenericArguments()[0] ?? typeof(object);
 
+        /// <summary>The class table of the type with that name; for a generic type, a function of the type arguments that gives it.</summary>
         int ImportType(RealStatePtr L)
         {
-            Type type = FindType(LuaDLL.Lua.lua_tostring(L, 1));
-            if (type == null) LuaDLL.Lua.State(L).PushNil(); else PushClass(L, type);
+            string name = LuaDLL.Lua.lua_tostring(L, 1);
+            Type type = FindType(name);
+            if (type != null) PushClass(L, type);
+            else if (Enumerable.Range(1, 4).Any(n => FindType(name + "`" + n) != null))
+                PushCSFunction(L, l => MakeGeneric(l, name));
+            else LuaDLL.Lua.State(L).PushNil();
+            return 1;
+        }
+
+        int MakeGeneric(RealStatePtr L, string name)
+        {
+            Type[] args = Enumerable.Range(1, LuaDLL.Lua.lua_gettop(L)).Select(i => ClassType(L, i)).ToArray();
+            Type definition = FindType(name + "`" + args.Length);
+            if (definition == null || args.Contains(null)) return LuaDLL.Lua.luaL_error(L, "invalid arguments to " + name + "!");
+            PushClass(L, definition.MakeGenericType(args));
             return 1;
         }
 
         Type ClassType(RealStatePtr L, int idx)
         {
             KeraLua.Lua s = LuaDLL.Lua.State(L);
+            if (s.Type(idx) != LuaType.Table) return null;
             s.PushString("UnderlyingSystemType");
             s.RawGet(idx);
             Type type = FastGetCSObj(L, -1) as Type;

@@ -347,7 +347,8 @@ return { wrap = wrap, init_meta = init_meta, init_cls = init_cls, traceback = de
                     type = nullable ?? type;
                     if (type.IsEnum) return 1;
                     if (!type.IsPrimitive || type == typeof(bool) || type == typeof(IntPtr)) return type == typeof(decimal) ? 1 : 0;
-                    return s.IsInteger(idx) == (type != typeof(float) && type != typeof(double)) ? 3 : 2;
+                    if (type == typeof(float) || type == typeof(double)) return s.IsInteger(idx) ? 2 : 3;
+                    return s.IsInteger(idx) ? 3 : s.ToIntegerX(idx).HasValue ? 1 : 0;
                 case LuaType.String: return type == typeof(string) ? 3 : type.IsEnum ? 1 : 0;
                 case LuaType.Function: return typeof(Delegate).IsAssignableFrom(type) || type.IsAssignableFrom(typeof(LuaFunction)) ? 3 : 0;
                 case LuaType.Table:
