@@ -16,7 +16,7 @@ static class Program
             return 2;
         }
         EngineHost.SetScreen(2048, 1536);
-        new GameObject("Main Camera") { tag = "MainCamera" };
+        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         LuaEnv env = XLuaManager.Instance.GetLuaEnv();
         try
         {
