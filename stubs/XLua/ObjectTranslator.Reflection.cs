@@ -246,12 +246,13 @@ namespace XLua
         /// <summary>0 if the values do not fit the parameters; otherwise higher for closer types and fewer defaults.</summary>
         int Score(RealStatePtr L, ParameterInfo[] ps, int start, int top)
         {
-            int score = 1 + ps.Length, li = start;
+            int score = 1000, li = start;
             foreach (ParameterInfo p in ps)
             {
                 if (p.IsOut && p.ParameterType.IsByRef) continue;
                 if (IsParams(p))
                 {
+                    score--;
                     for (; li <= top; li++)
                     {
                         int q = Match(L, li, p.ParameterType.GetElementType());

@@ -354,7 +354,7 @@ return { wrap = wrap, init_meta = init_meta, init_cls = init_cls, traceback = de
                 case LuaType.Table:
                     if (type.IsAssignableFrom(typeof(LuaTable))) return 3;
                     if (type.IsInterface) return m_bridgeCreators.ContainsKey(type) ? 1 : 0;
-                    return type.IsArray || type.IsValueType || !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type)
+                    return type.IsArray || type.IsValueType && !type.IsPrimitive && !type.IsEnum || !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type)
                         && type.GetConstructor(Type.EmptyTypes) != null ? 1 : 0;
                 case LuaType.UserData:
                     object o = FastGetCSObj(L, idx);
@@ -378,7 +378,13 @@ return { wrap = wrap, init_meta = init_meta, init_cls = init_cls, traceback = de
                 case LuaType.Boolean: return s.ToBoolean(idx);
                 case LuaType.Number:
                     if (type.IsEnum) return Enum.ToObject(type, s.ToInteger(idx));
-                    if (type == typeof(string)) return s.ToString(idx, false);
+                    if (type == typeof(string))
+                    {
+                        s.PushCopy(idx);
+                        string text = s.ToString(-1, false);
+                        s.Pop(1);
+                        return text;
+                    }
                     object n = s.IsInteger(idx) ? s.ToInteger(idx) : (object)s.ToNumber(idx);
                     return type == typeof(object) ? n : Convert.ChangeType(n, type);
                 case LuaType.String:
