@@ -49,7 +49,7 @@ namespace XLua
         }
 
         /// <summary>Runs a chunk and returns its results; a Lua error becomes a LuaException.</summary>
-        public object[] DoString(string chunk, string chunkName = "chunk", LuaTable env = null)
+        public object[] DoString(string chunk, string chunkName = "chunk")
         {
             if (state.LoadString(chunk, chunkName) != LuaStatus.OK)
             {
@@ -127,7 +127,7 @@ namespace XLua
             int top = s.GetTop();
             luaEnv.translator.PushHelper(s, "get");
             Push(luaEnv.L);
-            luaEnv.translator.PushAny(luaEnv.L, key);
+            luaEnv.translator.Push(luaEnv.L, key);
             if (s.PCall(2, 1, 0) != LuaStatus.OK)
             {
                 string message = s.ToString(-1, false);
@@ -184,7 +184,7 @@ namespace XLua
             int handler = s.GetTop() + 1;
             luaEnv.translator.PushHelper(s, "traceback");
             Push(luaEnv.L);
-            foreach (object a in args) luaEnv.translator.PushAny(luaEnv.L, a);
+            foreach (object a in args) luaEnv.translator.Push(luaEnv.L, a);
             if (s.PCall(args.Length, results, handler) != LuaStatus.OK)
             {
                 string message = s.ToString(-1, false);
@@ -215,8 +215,8 @@ namespace XLua
     /// <summary>The register calls of the generated wraps. Begin*Register push four tables, End*Register pops them.</summary>
     public static class Utils
     {
-        public const int OBJ_META_IDX = -4, METHOD_IDX = -3, GETTER_IDX = -2, SETTER_IDX = -1;
-        public const int CLS_IDX = -4, CLS_META_IDX = -3, CLS_GETTER_IDX = -2, CLS_SETTER_IDX = -1;
+        public const int METHOD_IDX = -3, GETTER_IDX = -2, SETTER_IDX = -1;
+        public const int CLS_IDX = -4, CLS_GETTER_IDX = -2;
 
         /// <summary>Pushes the type's object metatable, then its methods, getters and setters tables.</summary>
         public static void BeginObjectRegister(Type type, RealStatePtr L, ObjectTranslator translator, int meta_count, int method_count,
@@ -247,7 +247,7 @@ namespace XLua
             ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
             s.NewTable();
             s.PushString("UnderlyingSystemType");
-            translator.PushAny(L, type);
+            translator.Push(L, type);
             s.RawSet(-3);
             s.PushCopy(-1);
             translator.SetClassRef(type, s.Ref(LuaRegistry.Index));
@@ -284,7 +284,7 @@ namespace XLua
         {
             KeraLua.Lua s = LuaDLL.Lua.State(L);
             s.PushString(name);
-            translator.PushAny(L, obj);
+            translator.Push(L, obj);
             s.RawSet(idx - 2);
         }
     }

@@ -2,7 +2,8 @@
 // leaves out (base classes' members). CS.Namespace.Type finds the type in the loaded assemblies; Lua then reaches its
 // public constructors, static and instance methods (overloads chosen by argument count and type; out and ref values
 // come back as extra results), fields, properties, events ("+"/"-"), nested types, enum values (and __CastFrom), the
-// operators, generic types (CS.System.Collections.Generic.List(CS.System.Int32)), the extension methods of InternalGlobals.extensionMethodMap, and list and array elements (from 0).
+// operators, generic types (CS.System.Collections.Generic.List(CS.System.Int32)), the extension methods of
+// InternalGlobals.extensionMethodMap, and list and array elements (from 0).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,8 +55,8 @@ namespace XLua
             if (m.methods != null) PushCSFunction(L, l => CallMethods(l, m.methods, name, 1));
             else if (m.evt != null) PushCSFunction(L, l => EventOp(l, m.evt));
             else if (m.nested != null) PushClass(L, m.nested);
-            else if (m.field != null) PushAny(L, m.field.GetValue(target));
-            else if (m.property != null && m.property.CanRead) PushAny(L, m.property.GetValue(target));
+            else if (m.field != null) Push(L, m.field.GetValue(target));
+            else if (m.property != null && m.property.CanRead) Push(L, m.property.GetValue(target));
             else s.PushNil();
             return 2;
         }
@@ -112,7 +113,7 @@ namespace XLua
                 int i = (int)s.ToInteger(2);
                 s.PushBoolean(false);
                 if (!(o is Array a && InternalGlobals.genTryArrayGetPtr != null && InternalGlobals.genTryArrayGetPtr(a.GetType(), L, this, a, i)))
-                    PushAny(L, o is IList list ? list[i] : null);
+                    Push(L, o is IList list ? list[i] : null);
                 return 2;
             }
             string name = LuaDLL.Lua.lua_tostring(L, 2);
@@ -161,7 +162,7 @@ namespace XLua
             LuaTypes t = LuaDLL.Lua.lua_type(L, 1);
             if (t != LuaTypes.LUA_TNUMBER && t != LuaTypes.LUA_TSTRING)
                 return LuaDLL.Lua.luaL_error(L, "invalid lua type for " + type + "! Expect number or string, got + " + t);
-            PushAny(L, GetObject(L, 1, type));
+            Push(L, GetObject(L, 1, type));
             return 1;
         }
 
@@ -171,7 +172,7 @@ namespace XLua
             Type type = ClassType(L, 1);
             if (type.IsValueType && LuaDLL.Lua.lua_gettop(L) == 1)
             {
-                PushAny(L, Activator.CreateInstance(type));
+                Push(L, Activator.CreateInstance(type));
                 return 1;
             }
             return CallMethods(L, type.GetConstructors(), type.Name + " constructor", 2);
@@ -205,7 +206,7 @@ namespace XLua
             if ((op == "__add" || op == "__sub") && (a is Delegate || b is Delegate))
             {
                 Delegate d = a as Delegate ?? (Delegate)b, other = GetDelegate(L, a is Delegate ? 3 : 2, d.GetType());
-                PushAny(L, op == "__add" ? Delegate.Combine(a is Delegate ? d : other, a is Delegate ? other : d) : Delegate.Remove(d, other));
+                Push(L, op == "__add" ? Delegate.Combine(a is Delegate ? d : other, a is Delegate ? other : d) : Delegate.Remove(d, other));
                 return 1;
             }
             if (op == "__unm") s.SetTop(2);
@@ -237,9 +238,9 @@ namespace XLua
             object[] args = Args(L, ps, best.IsStatic || best.IsConstructor ? first : first + 1, top);
             object result = best is ConstructorInfo c ? c.Invoke(args) : best.Invoke(target, args);
             int n = 0;
-            if (best is ConstructorInfo || ((MethodInfo)best).ReturnType != typeof(void)) { PushAny(L, result); n++; }
+            if (best is ConstructorInfo || ((MethodInfo)best).ReturnType != typeof(void)) { Push(L, result); n++; }
             for (int i = 0; i < ps.Length; i++)
-                if (ps[i].ParameterType.IsByRef) { PushAny(L, args[i]); n++; }
+                if (ps[i].ParameterType.IsByRef) { Push(L, args[i]); n++; }
             return n;
         }
 

@@ -107,7 +107,7 @@ namespace XLua
         }
 
         /// <summary>Pushes a C# function as a Lua function that raises the error luaL_error recorded.</summary>
-        public void PushCSFunction(RealStatePtr L, LuaCSFunction fn)
+        internal void PushCSFunction(RealStatePtr L, LuaCSFunction fn)
         {
             KeraLua.Lua s = LuaDLL.Lua.State(L);
             PushHelper(s, "wrap");
@@ -248,10 +248,8 @@ return { wrap = wrap, init_meta = init_meta, init_cls = init_cls, traceback = de
             return m_objects.Count - 1;
         }
 
-        public void Push(RealStatePtr L, object o) => PushAny(L, o);
-
         /// <summary>nil, booleans, numbers, strings and Lua references as Lua values; any other object as its userdata.</summary>
-        public void PushAny(RealStatePtr L, object o)
+        public void Push(RealStatePtr L, object o)
         {
             KeraLua.Lua s = LuaDLL.Lua.State(L);
             switch (o)
