@@ -53,7 +53,7 @@ namespace XLua.CSObjectWrap
 		{
 			var translator = translatorBase as ObjectTranslatorExtensions;
 			//translator.DelayWrapLoader(typeof(DecClickAni), DecClickAniWrap.__Register);
-			//translator.DelayWrapLoader(typeof(QAnimation), QAnimationWrap.__Register);
+			translator.DelayWrapLoader(typeof(QAnimation), QAnimationWrap.__Register);
 			// The fill-origin and fill-method enums of Image are each nested types, so each one
 			// needs its own entry for scripts to set fill settings by name.
 			//translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginVertical), UnityEngineUIImageOriginVerticalWrap.__Register);
