@@ -30,10 +30,6 @@ namespace Spine
 
     public class Skeleton
     {
-        public Skeleton(SkeletonData data) { Data = data; }
-
-        public SkeletonData Data { get; }
-
         /// <summary>The stand-in's skeleton has no bones: it always stands in its setup pose.</summary>
         public void SetBonesToSetupPose() { }
     }
@@ -44,7 +40,6 @@ namespace Spine
         internal float trackLast = -1;
         internal bool completed;
 
-        public int TrackIndex { get; internal set; }
         public Animation Animation { get; internal set; }
         public bool Loop { get; set; }
         /// <summary>Seconds before the entry plays; for a queued entry, the track time of the entry before it.</summary>
@@ -167,7 +162,7 @@ namespace Spine
             Animation animation = data.FindAnimation(animationName);
             if (animation == null) throw new ArgumentException("Animation not found: " + animationName, nameof(animationName));
             while (tracks.Count <= trackIndex) tracks.Add(null);
-            return new TrackEntry { TrackIndex = trackIndex, Animation = animation, Loop = loop };
+            return new TrackEntry { Animation = animation, Loop = loop };
         }
     }
 }

@@ -98,10 +98,6 @@ namespace Spine
     {
         readonly Dictionary<(int slotIndex, string name), Attachment> attachments = new Dictionary<(int, string), Attachment>();
 
-        public Skin(string name) { Name = name; }
-
-        public string Name { get; }
-
         public void SetAttachment(int slotIndex, string name, Attachment attachment) => attachments[(slotIndex, name)] = attachment;
 
         internal IEnumerable<KeyValuePair<(int slotIndex, string name), Attachment>> Attachments => attachments;

@@ -19,7 +19,7 @@ namespace Spine.Unity
             set { skeletonData = value; skeleton = null; state = null; }
         }
 
-        public Skeleton Skeleton => skeleton ??= new Skeleton(SkeletonData);
+        public Skeleton Skeleton => skeleton ??= new Skeleton();
         public AnimationState AnimationState => state ??= new AnimationState(SkeletonData);
 
         void Update() => AnimationState.Update(Time.deltaTime);
