@@ -102,8 +102,7 @@ public class CandyCanvas : MonoBehaviour
         // FillTileSpace gives zero tiles, and the tile size then becomes infinite.
         mFillNumU = TextureWith / FillTileSpace;
         mFillNumV = TextureHeigth / FillTileSpace;
-        // One extra slot holds edge hits. Because it also counts in the denominator, the finish
-        // rate can reach 1.0 only if an edge hit marks that slot.
+        // One extra slot holds edge hits; the finish rate counts the tiles only.
         mFillSign = new bool[mFillNumU * mFillNumV + 1];
         for (int i = 0; i < mFillSign.Length; i++)
         {
@@ -253,8 +252,7 @@ public class CandyCanvas : MonoBehaviour
                     // (100,50).
                     Vector3 localPos = transform.InverseTransformPoint(p) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
                     // Tile ratios are taken here, before the Y flip, so coverage is counted from
-                    // the bottom, while the single-point branch counts from the top; both land in
-                    // the same grid.
+                    // the bottom.
                     Vector3 localPosPer = new Vector3(localPos.x / TextureWith, localPos.y / TextureHeigth);      //计算比例坐标
 
                     localPos.y = TextureHeigth - localPos.y;        //RT底图是上下左右反转
@@ -287,9 +285,9 @@ public class CandyCanvas : MonoBehaviour
         else if (mCollider2D.OverlapPoint(worldPos))
         { 
                 Vector3 localPos = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
+                Vector3 localPosPer = new Vector3(localPos.x / TextureWith, localPos.y / TextureHeigth);
                 localPos.y = TextureHeigth - localPos.y;        //RT底图是上下左右反转
 
-                Vector3 localPosPer = new Vector3(localPos.x / TextureWith, localPos.y / TextureHeigth);
                 int u = (int)(localPosPer.x / mTileLocationSize.x);
                 int v = (int)(localPosPer.y / mTileLocationSize.y);
                 int index = v * mFillNumU + u;
@@ -308,16 +306,15 @@ public class CandyCanvas : MonoBehaviour
     }
     public bool IsFinishDraw()
     {
-        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)(mFillSign.Length));
-        // The ratio of covered tiles to all slots, spare slot included; FillRate 1.0 needs every
-        // slot marked.
-        return (float)mCurFillCount / (float)(mFillSign.Length) >= FillRate;
+        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)(mFillNumU * mFillNumV));
+        // The ratio of covered tiles to all tiles.
+        return (float)mCurFillCount / (float)(mFillNumU * mFillNumV) >= FillRate;
     }
 
     public bool IsFinishDraw(float passingRate)
     {
-        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)(mFillSign.Length));
-        return (float)mCurFillCount / (float)(mFillSign.Length) >= passingRate;
+        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)(mFillNumU * mFillNumV));
+        return (float)mCurFillCount / (float)(mFillNumU * mFillNumV) >= passingRate;
     }
     public void BlendToTarget()
     {

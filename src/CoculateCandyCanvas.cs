@@ -146,6 +146,28 @@ public class CoculateCandyCanvas : MonoBehaviour
         }
     }
 
+    protected void ClearTexture(RenderTexture rtt, Color color)
+    {
+        if (mNoneTexture == null)
+        {
+            CreateNoneTexture();
+        }
+        if (mNoneTexture == null)
+        {
+            Debug.LogError("candy canvas, ClearTexture faild, because mNoneTexutre is null");
+            return;
+        }
+        RenderTexture previous = RenderTexture.active;
+        RenderTexture.active = rtt;
+        GL.PushMatrix();
+        GL.LoadPixelMatrix(0, rtt.width, rtt.height, 0);
+        Material mat = new Material(Shader.Find("LBShader/CoverDest"));
+        mat.color = color;
+        Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.height), mNoneTexture, mat);
+        GL.PopMatrix();
+        RenderTexture.active = previous;
+    }
+
     protected void RenderToTexture(
         RenderTexture dest, Texture src,
         Vector2 posInPixel, Color color, Vector2 scale)
@@ -275,8 +297,8 @@ public class CoculateCandyCanvas : MonoBehaviour
         else if (mCollider2D.OverlapPoint(worldPos))
         {
             Vector3 posInPixel = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
-            posInPixel.y = TextureHeigth - posInPixel.y;
             Vector3 posInTex = new Vector3(posInPixel.x / TextureWith, posInPixel.y / TextureHeigth);
+            posInPixel.y = TextureHeigth - posInPixel.y;
 
             int xNum = (int)(posInTex.x / mTileLocationSize.x);
             int yNum = (int)(posInTex.y / mTileLocationSize.y);
@@ -294,19 +316,19 @@ public class CoculateCandyCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// The ratio divides by the flag count, including the extra slot. FillRate is compared on a
+    /// The ratio divides by the tile count, without the extra slot. FillRate is compared on a
     /// 0..1 scale.
     /// </summary>
     public bool IsFinishDraw()
     {
-        Debug.Log("Draw Rate:" + (float)mCurFillCount / mFillSign.Length);
-        return (((float)mCurFillCount / mFillSign.Length) >= FillRate);
+        Debug.Log("Draw Rate:" + (float)mCurFillCount / (mFillNumU * mFillNumV));
+        return (((float)mCurFillCount / (mFillNumU * mFillNumV)) >= FillRate);
     }
 
     public bool IsFinishDraw(float passingRate)
     {
-        Debug.Log("Draw Rate:" + (float)mCurFillCount / mFillSign.Length);
-        return (((float)mCurFillCount / mFillSign.Length) >= passingRate);
+        Debug.Log("Draw Rate:" + (float)mCurFillCount / (mFillNumU * mFillNumV));
+        return (((float)mCurFillCount / (mFillNumU * mFillNumV)) >= passingRate);
     }
 
     public void BlendToTarget()
@@ -317,11 +339,12 @@ public class CoculateCandyCanvas : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This resets only the coverage bookkeeping. Pixels already in the render texture are kept.
-    /// </summary>
     public void Clear()
     {
+        if (mRenderTexture)
+        {
+            ClearTexture(mRenderTexture, ClearColor);
+        }
         if (mFillSign != null)
         {
             for (int i = 0; i < mFillSign.Length; i++)
@@ -334,6 +357,10 @@ public class CoculateCandyCanvas : MonoBehaviour
 
     public void ClearDrawRender()
     {
+        if (mRenderTexture)
+        {
+            ClearTexture(mRenderTexture, ClearColor);
+        }
     }
 
     public void SetTargetTexture(string path)

@@ -122,7 +122,7 @@ public class DirtCandyCanvas : MonoBehaviour
         mFillNumU = TextureWith / FillTileSpace;
         mFillNumV = TextureHeigth / FillTileSpace;
         // One slot more than the grid. For example, 5x5 tiles give an array of 26, and coverage
-        // ratios divide by 26.
+        // ratios divide by the 25 tiles.
         mFillSign = new bool[(int)(mFillNumU*mFillNumV)+1];
         for (int i=0;i< mFillSign.Length;i++)
         {
@@ -314,8 +314,8 @@ public class DirtCandyCanvas : MonoBehaviour
             if (mCollider2D.OverlapPoint(worldPos))
             {
                 Vector3 _localPosInRectTrans = this.transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
-                _localPosInRectTrans.y = TextureHeigth - _localPosInRectTrans.y;
                 Vector3 _posInPicTexL = new Vector3(_localPosInRectTrans.x / TextureWith, _localPosInRectTrans.y / TextureHeigth);
+                _localPosInRectTrans.y = TextureHeigth - _localPosInRectTrans.y;
 
                 //check fill tile
                 int _tileIndexU = (int)(_posInPicTexL.x / mTileLocationSize.x);
@@ -339,15 +339,15 @@ public class DirtCandyCanvas : MonoBehaviour
     }
     public bool IsFinishDraw()
     {
-        Debug.Log("Draw Rate:" + mCurFillCount / (float)mFillSign.Length);
-        return (mCurFillCount / (float)mFillSign.Length) >= FillRate;
+        Debug.Log("Draw Rate:" + mCurFillCount / (float)(mFillNumU * mFillNumV));
+        return (mCurFillCount / (float)(mFillNumU * mFillNumV)) >= FillRate;
     }
 
     public bool IsFinishDraw(float passingRate)
     {
-        Debug.Log("Draw Rate:" + mCurFillCount / (float)mFillSign.Length);
-        // Example: 13 of 26 slots is 0.5, which passes a rate of 0.5.
-        return (mCurFillCount / (float)mFillSign.Length) >= passingRate;
+        Debug.Log("Draw Rate:" + mCurFillCount / (float)(mFillNumU * mFillNumV));
+        // Example: 13 of 26 tiles is 0.5, which passes a rate of 0.5.
+        return (mCurFillCount / (float)(mFillNumU * mFillNumV)) >= passingRate;
     }
 
     public void BlendToTarget()

@@ -100,8 +100,8 @@ public class PainBis : MonoBehaviour
         // spare slot.
         mFillNumU = TextureWith / FillTileSpace;
         mFillNumV = TextureHeigth / FillTileSpace;
-        // The extra slot takes indices that land just past the grid and also counts toward the
-        // denominator in IsFinishDraw.
+        // The extra slot takes indices that land just past the grid; IsFinishDraw counts the
+        // tiles only.
         mFillSign = new bool[mFillNumU * mFillNumV + 1];
         for (int i = 0; i < mFillSign.Length; i++)
         {
@@ -292,10 +292,8 @@ public class PainBis : MonoBehaviour
         {
 
             Vector3 newPos = this.transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
-            // In this branch the flip comes before the tile lookup, so single taps count tiles
-            // from the top, unlike strokes.
-            newPos.y = TextureHeigth - newPos.y;
             Vector3 posInTex = new Vector3(newPos.x / TextureWith, newPos.y / TextureHeigth);
+            newPos.y = TextureHeigth - newPos.y;
 
             int UIndex = (int)(posInTex.x / mTileLocationSize.x);
             int VIndex = (int)(posInTex.y / mTileLocationSize.y);
@@ -313,15 +311,14 @@ public class PainBis : MonoBehaviour
 
     public bool IsFinishDraw()
     {
-        // The ratio divides by the array length, which has one extra slot, so a value of 1 needs
-        // that slot filled as well.
-        Debug.Log("Draw Rate:" + ((float)mCurFillCount / (float)mFillSign.Length));
-        return ((float)mCurFillCount / (float)mFillSign.Length >= FillRate);
+        // The ratio divides by the tile count, without the extra slot.
+        Debug.Log("Draw Rate:" + ((float)mCurFillCount / (float)(mFillNumU * mFillNumV)));
+        return ((float)mCurFillCount / (float)(mFillNumU * mFillNumV) >= FillRate);
     }
     public bool IsFinishDraw(float passingRate)
     {
-        Debug.Log("Draw Rate:" + ((float)mCurFillCount / (float)mFillSign.Length));
-        return ((float)mCurFillCount / (float)mFillSign.Length >= passingRate);
+        Debug.Log("Draw Rate:" + ((float)mCurFillCount / (float)(mFillNumU * mFillNumV)));
+        return ((float)mCurFillCount / (float)(mFillNumU * mFillNumV) >= passingRate);
     }
 
     public void BlendToTarget()

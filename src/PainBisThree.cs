@@ -104,9 +104,8 @@ public class PainBisThree : MonoBehaviour
         // infinity.
         mFillNumU = TextureWith / FillTileSpace;
         mFillNumV = TextureHeigth / FillTileSpace;
-        // One extra slot that no tile index maps to. Coverage is divided by this length, so 25
-        // tiles give a full-coverage ratio of 25/26, about 0.96, and a FillRate of 1 is never
-        // reached.
+        // One extra slot for indices just past the grid. Coverage is divided by the tile count,
+        // so 25 tiles give a full-coverage ratio of 1.
         mFillSign = new bool[mFillNumU * mFillNumV + 1];
         for (int i = 0; i < mFillSign.Length; i++)
         {
@@ -281,7 +280,7 @@ public class PainBisThree : MonoBehaviour
                     Vector3 temScreenPos = transform.InverseTransformPoint(midPoint) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
 
                     // The tile lookup uses y before the flip, with a bottom-up origin, while the
-                    // stamp uses the flipped y. The single-point branch below flips first.
+                    // stamp uses the flipped y.
                     Vector3 drawPosition = new Vector3(temScreenPos.x / TextureWith, temScreenPos.y / TextureHeigth);
                     temScreenPos.y = TextureHeigth - temScreenPos.y;
                     posList.Add(temScreenPos);
@@ -306,10 +305,9 @@ public class PainBisThree : MonoBehaviour
         {
             Vector3 temScreenPos = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
 
-            temScreenPos.y = TextureHeigth - temScreenPos.y;
-
             //相对于纹理的位置
             Vector3 drawPosition = new Vector3(temScreenPos.x / TextureWith, temScreenPos.y / TextureHeigth);
+            temScreenPos.y = TextureHeigth - temScreenPos.y;
             int curFillX = (int)(drawPosition.x / mTileLocationSize.x);
             int curFillY = (int)(drawPosition.y / mTileLocationSize.y);
             int tileIndex = curFillY * mFillNumU + curFillX;
@@ -331,10 +329,10 @@ public class PainBisThree : MonoBehaviour
     /// <returns></returns>
     public bool IsFinishDraw()
     {
-        // Coverage is filled tiles divided by tile count plus one, so with 25 tiles and 20 filled
-        // the rate is 20/26, about 0.77.
-        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)mFillSign.Length);
-        return (float)mCurFillCount / (float)mFillSign.Length >= FillRate;
+        // Coverage is filled tiles divided by tile count, so with 25 tiles and 20 filled the rate
+        // is 20/25 = 0.8.
+        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)(mFillNumU * mFillNumV));
+        return (float)mCurFillCount / (float)(mFillNumU * mFillNumV) >= FillRate;
     }
 
     /// <summary>
@@ -344,8 +342,8 @@ public class PainBisThree : MonoBehaviour
     /// <returns></returns>
     public bool IsFinishDraw(float passingRate)
     {
-        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)mFillSign.Length);
-        return (float)mCurFillCount / (float)mFillSign.Length >= passingRate;
+        Debug.Log("Draw Rate:" + (float)mCurFillCount / (float)(mFillNumU * mFillNumV));
+        return (float)mCurFillCount / (float)(mFillNumU * mFillNumV) >= passingRate;
     }
 
     /// <summary>

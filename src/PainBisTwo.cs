@@ -28,8 +28,7 @@ public class PainBisTwo : MonoBehaviour
         protected int mFillNumU;
         protected int mFillNumV;
         /// <summary>
-        /// One more slot than there are tiles; the extra slot is part of the denominator in
-        /// IsFinishDraw, so a rate of exactly 1.0 is reached only if that slot is also marked.
+        /// One more slot than there are tiles; IsFinishDraw divides by the tiles only.
         /// </summary>
         protected bool[] mFillSign;
         protected int mCurFillCount;
@@ -326,8 +325,7 @@ public class PainBisTwo : MonoBehaviour
                         // Moves from pivot-relative local space to bottom-left origin so 0..width
                         // and 0..height map onto the texture.
                         Vector3 canvasTouchPos = transform.InverseTransformPoint(worldPosCur) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
-                        // Tile lookup uses the y-up position taken before the flip below, unlike
-                        // the single-point branch, which flips first.
+                        // Tile lookup uses the y-up position taken before the flip below.
                         Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                         // Flips to the top-left origin that LoadPixelMatrix expects for drawing.
                         canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
@@ -359,9 +357,9 @@ public class PainBisTwo : MonoBehaviour
                 if (mCollider2D.OverlapPoint(worldPos))
                 {
                     Vector3 canvasTouchPos = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
+                    Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                     canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
 
-                    Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                     int columnIndex = (int)(numberPos.x / mTileLocationSize.x);
                     int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
                     int index = rowIndex * mFillNumU + columnIndex;
@@ -386,17 +384,16 @@ public class PainBisTwo : MonoBehaviour
         //判断擦除度是否已经最终通过关卡
         public bool IsFinishDraw()
         {
-            Debug.Log("Draw Rate:" + (float)mCurFillCount / mFillSign.Length);
-            // Fraction of marked slots out of all slots, spare slot included; example: 13 of 26
-            // gives 0.5.
-            return ((float)mCurFillCount / (float)mFillSign.Length) >= FillRate;
+            Debug.Log("Draw Rate:" + (float)mCurFillCount / (mFillNumU * mFillNumV));
+            // Fraction of marked tiles; example: 13 of 26 gives 0.5.
+            return ((float)mCurFillCount / (float)(mFillNumU * mFillNumV)) >= FillRate;
 
         }
 
         public bool IsFinishDraw(float passingRate)
         {
-            Debug.Log("Draw Rate:" + (float)mCurFillCount / mFillSign.Length);
-            return ((float)mCurFillCount / (float)mFillSign.Length) >= passingRate;
+            Debug.Log("Draw Rate:" + (float)mCurFillCount / (mFillNumU * mFillNumV));
+            return ((float)mCurFillCount / (float)(mFillNumU * mFillNumV)) >= passingRate;
 
         }
 

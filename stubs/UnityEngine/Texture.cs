@@ -1,0 +1,69 @@
+// Stand-in for the Unity engine's textures: Texture, Texture2D and RenderTexture hold their pixels in memory (row 0 at
+// the bottom, as in Unity). RenderTexture.active is the target that Graphics.DrawTexture draws into and ReadPixels reads.
+// Nothing is uploaded to a GPU: Apply, Create and Release keep the pixels as they are.
+using System;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { ARGB32 = 5 }
+    public enum RenderTextureFormat { ARGB32 = 0 }
+
+    public class Texture : Object
+    {
+        internal Color[] m_pixels;
+        internal int m_width, m_height;
+
+        internal Texture(int width, int height)
+        {
+            m_width = width; m_height = height;
+            m_pixels = new Color[width * height];
+        }
+
+        public virtual int width => m_width;
+        public virtual int height => m_height;
+
+        /// <summary>The pixel at the texture coordinate (u, v) in [0,1], nearest and clamped.</summary>
+        internal Color Sample(float u, float v)
+        {
+            int x = Math.Clamp((int)(u * m_width), 0, m_width - 1), y = Math.Clamp((int)(v * m_height), 0, m_height - 1);
+            return m_pixels[y * m_width + x];
+        }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) : base(width, height) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : base(width, height) { }
+
+        /// <summary>Copies the source rect of RenderTexture.active (bottom-left origin) to (destX, destY) of this texture.</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            RenderTexture rt = RenderTexture.active;
+            if (rt == null) throw new InvalidOperationException("ReadPixels needs an active RenderTexture.");
+            for (int y = 0; y < (int)source.height; y++)
+                for (int x = 0; x < (int)source.width; x++)
+                {
+                    int sx = (int)source.x + x, sy = (int)source.y + y, dx = destX + x, dy = destY + y;
+                    if (sx < 0 || sy < 0 || sx >= rt.m_width || sy >= rt.m_height || dx >= m_width || dy >= m_height) continue;
+                    m_pixels[dy * m_width + dx] = rt.m_pixels[sy * rt.m_width + sx];
+                }
+        }
+
+        public void Apply() { }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active { get; set; }
+
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : base(width, height) { }
+
+        public int antiAliasing { get; set; } = 1;
+        public bool Create() => true;
+        public void Release() { }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) =>
+            new RenderTexture(width, height, depthBuffer, format);
+        public static void ReleaseTemporary(RenderTexture temp) { }
+    }
+}
