@@ -49,6 +49,9 @@ namespace UnityEngine
                 }
         }
 
+        /// <summary>The pixels row by row from the bottom, as a copy.</summary>
+        public Color[] GetPixels() => (Color[])m_pixels.Clone();
+
         public void Apply() { }
     }
 
