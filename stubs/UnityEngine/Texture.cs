@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine's textures: Texture, Texture2D and RenderTexture hold their pixels in memory (row 0 at
-// the bottom, as in Unity). RenderTexture.active is the target that Graphics.DrawTexture draws into and ReadPixels reads.
-// Nothing is uploaded to a GPU: Apply, Create and Release keep the pixels as they are.
+// Stand-in for the Unity engine's textures: Texture is a size; Texture2D and RenderTexture hold their pixels in memory
+// (row 0 at the bottom, as in Unity). RenderTexture.active is the target that Graphics.DrawTexture draws into and
+// ReadPixels reads. Nothing is uploaded to a GPU: Apply, Create and Release keep the pixels as they are.
 using System;
 
 namespace UnityEngine
@@ -8,29 +8,28 @@ namespace UnityEngine
     public enum TextureFormat { ARGB32 = 5 }
     public enum RenderTextureFormat { ARGB32 = 0 }
 
-    public class Texture : Object
+    public partial class Texture : Object
     {
         internal Color[] m_pixels;
-        internal int m_width, m_height;
 
         internal Texture(int width, int height)
         {
-            m_width = width; m_height = height;
+            this.width = width; this.height = height;
             m_pixels = new Color[width * height];
         }
 
-        public virtual int width => m_width;
-        public virtual int height => m_height;
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
 
         /// <summary>The pixel at the texture coordinate (u, v) in [0,1], nearest and clamped.</summary>
         internal Color Sample(float u, float v)
         {
-            int x = Math.Clamp((int)(u * m_width), 0, m_width - 1), y = Math.Clamp((int)(v * m_height), 0, m_height - 1);
-            return m_pixels[y * m_width + x];
+            int x = Math.Clamp((int)(u * width), 0, width - 1), y = Math.Clamp((int)(v * height), 0, height - 1);
+            return m_pixels[y * width + x];
         }
     }
 
-    public class Texture2D : Texture
+    public partial class Texture2D : Texture
     {
         public Texture2D(int width, int height) : base(width, height) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : base(width, height) { }
@@ -44,8 +43,8 @@ namespace UnityEngine
                 for (int x = 0; x < (int)source.width; x++)
                 {
                     int sx = (int)source.x + x, sy = (int)source.y + y, dx = destX + x, dy = destY + y;
-                    if (sx < 0 || sy < 0 || sx >= rt.m_width || sy >= rt.m_height || dx >= m_width || dy >= m_height) continue;
-                    m_pixels[dy * m_width + dx] = rt.m_pixels[sy * rt.m_width + sx];
+                    if (sx < 0 || sy < 0 || sx >= rt.width || sy >= rt.height || dx >= width || dy >= height) continue;
+                    m_pixels[dy * width + dx] = rt.m_pixels[sy * rt.width + sx];
                 }
         }
 
@@ -55,7 +54,7 @@ namespace UnityEngine
         public void Apply() { }
     }
 
-    public class RenderTexture : Texture
+    public partial class RenderTexture : Texture
     {
         public static RenderTexture active { get; set; }
 
