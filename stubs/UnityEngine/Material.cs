@@ -21,6 +21,7 @@ namespace UnityEngine
         }
 
         public Color color { get; set; } = Color.white;
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public void SetTexture(string name, Texture value) => m_textures[name] = value;
         public Texture GetTexture(string name) => m_textures.TryGetValue(name, out var t) ? t : null;
         public void SetFloat(string name, float value) => m_floats[name] = value;

@@ -51,6 +51,14 @@ namespace UnityEngine
         /// <summary>The pixels row by row from the bottom, as a copy.</summary>
         public Color[] GetPixels() => (Color[])m_pixels.Clone();
 
+        /// <summary>Writes a blockWidth × blockHeight block at (x, y) from colors laid row by row from the bottom.</summary>
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            if (x < 0 || y < 0 || x + blockWidth > width || y + blockHeight > height || colors.Length < blockWidth * blockHeight)
+                throw new ArgumentException("SetPixels: the block is outside the texture or the colors are too few.");
+            for (int j = 0; j < blockHeight; j++) Array.Copy(colors, j * blockWidth, m_pixels, (y + j) * width + x, blockWidth);
+        }
+
         public void Apply() { }
     }
 

@@ -64,5 +64,57 @@ namespace Game.Tests
             Assert.Equal(1.0, (double)r[0], 4);
             Assert.Equal(2.4, (double)r[1], 4);
         }
+
+        [Fact]
+        public void RegionAttachmentByTexturePaintsThePremultipliedTextureIntoThePageAtTheRegion()
+        {
+            var page = new Texture2D(8, 8);
+            var material = new Material(Shader.Find("Spine/Skeleton")) { mainTexture = page };
+            var region = new RegionAttachment("hat")
+            {
+                RendererObject = new AtlasRegion { page = new AtlasPage { rendererObject = material } },
+                RegionWidth = 2, regionHeight = 2,
+            };
+            region.UVs[2] = 0.25f; region.UVs[3] = 0.5f;
+            var slot = new Slot { Attachment = region };
+            var texture = new Texture2D(2, 2);
+            var colors = new[] { new Color(1, 0.5f, 0, 0.5f), new Color(1, 1, 1, 1), new Color(0.2f, 0.4f, 0.6f, 0), new Color(0, 1, 0, 0.25f) };
+            texture.SetPixels(0, 0, 2, 2, colors);
+
+            var painter = new GameObject("Painter").AddComponent<SkeletonAttachmentByTexture>();
+            Assert.Null(painter.CreateRegionAttachmentByTexture(slot, texture));
+
+            Color[] pixels = page.GetPixels();
+            for (int i = 0; i < 4; i++)
+            {
+                Color c = colors[i], p = pixels[(4 + i / 2) * 8 + 2 + i % 2];
+                Assert.Equal(new Color(c.r * c.a, c.g * c.a, c.b * c.a, c.a), p);
+            }
+            Assert.Equal(new Color(0, 0, 0, 0), pixels[4 * 8 + 1]);
+            Assert.Same(region, slot.Attachment);
+        }
+
+        [Fact]
+        public void MeshAttachmentByTextureGivesTheSlotANewMeshWithTheTexturesMaterial()
+        {
+            var source = new MeshAttachment("face") { Triangles = new[] { 0, 1, 2 }, RegionUVs = new[] { 0f, 0f, 1f, 0f, 1f, 1f } };
+            var slot = new Slot { Attachment = source };
+            var texture = new Texture2D(4, 2);
+            var painter = new GameObject("Painter").AddComponent<SkeletonAttachmentByTexture>();
+
+            Assert.Null(painter.CreateRegionAttachmentByTexture(slot, texture));
+            Material material = painter.CreateMeshAttachmentByTexture(slot, texture);
+
+            var mesh = Assert.IsType<MeshAttachment>(slot.Attachment);
+            Assert.NotSame(source, mesh);
+            Assert.Equal("face", mesh.Name);
+            Assert.Same(source.Triangles, mesh.Triangles);
+            Assert.Same(texture, material.mainTexture);
+            var atlasRegion = (AtlasRegion)mesh.RendererObject;
+            Assert.Same(material, atlasRegion.page.rendererObject);
+            Assert.Equal((4, 2), (atlasRegion.width, atlasRegion.height));
+            Assert.Equal(new[] { 0f, 1f, 1f, 1f, 1f, 0f }, mesh.UVs);
+            Assert.Null(painter.CreateMeshAttachmentByTexture(new Slot { Attachment = new RegionAttachment("hat") }, texture));
+        }
     }
 }
