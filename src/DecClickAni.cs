@@ -33,12 +33,21 @@ public class DecClickAni : MonoBehaviour
         AnimationClip clip = clips[0].clip;
 
         // 动画结束后发出消息
-        AnimationEvent eve = new AnimationEvent();
-        eve.time = clip.length;
-        // The animation event calls OnAniComplete by name, so renaming that method breaks it
-        // without a compile error.
-        eve.functionName = "OnAniComplete";
-        clip.AddEvent(eve);
+        // The clip may be shared, so the event is added only where the clip does not hold it yet.
+        bool hasEvent = false;
+        foreach (AnimationEvent e in clip.events)
+        {
+            if (e.functionName == "OnAniComplete") hasEvent = true;
+        }
+        if (!hasEvent)
+        {
+            AnimationEvent eve = new AnimationEvent();
+            eve.time = clip.length;
+            // The animation event calls OnAniComplete by name, so renaming that method breaks it
+            // without a compile error.
+            eve.functionName = "OnAniComplete";
+            clip.AddEvent(eve);
+        }
 
         // 添加点击回调
         DeerUIEventListener DeerUIEventListener = gameObject.GetComponent<DeerUIEventListener>();

@@ -16,6 +16,8 @@ namespace Game.Tests
         {
             EngineHost.Reset();
             EngineHost.SetPersistentDataPath(DataPath);
+            WJUtils.sLastClickTimes.Clear();
+            WJUtils.sPurchasedProducts.Clear();
         }
 
         public virtual void Dispose()
