@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -225,6 +226,14 @@ public class DeerUIEventListener : MonoBehaviour, IPointerClickHandler, IPointer
         Vector3 targetPos = transform.parent != null ? transform.parent.InverseTransformPoint(worldPos) : worldPos;
         targetPos += (Vector3)TouchOffsetPos;
         targetPos.z = transform.localPosition.z;
-        transform.localPosition = targetPos;
+        DOTween.Kill(this);
+        if (moveTime > 0f)
+        {
+            transform.DOLocalMove(targetPos, moveTime).SetId(this);
+        }
+        else
+        {
+            transform.localPosition = targetPos;
+        }
     }
 }

@@ -96,6 +96,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DeerUIEventListenerMovesItsObjectAfterTheTouch()
+        {
+            var l = Box("Sticker", 0, 0, 400).AddComponent<DeerUIEventListener>();
+            l.AutoMoveFollowTouch = true;
+            l.TouchOffsetPos = new Vector2(0, 50);
+            l.OffsetPosAniMoveTime = 0.2f;
+            int willMove = 0;
+            l.OnWillMoveTo += (g, d) => willMove++;
+
+            Press(1124, 768);
+            Assert.True(l.transform.localPosition.x < 100);
+            EngineHost.Run(0.2f);
+            Assert.Equal(new Vector3(100, 50, 0), l.transform.localPosition);
+            Move(1174, 700);
+            Assert.Equal(new Vector3(150, -18, 0), l.transform.localPosition);
+            Assert.Equal(2, willMove);
+        }
+
+        [Fact]
         public void DeerUIEventListenerHandsTheStreamToItsParentAndKeepsItsOwnClick()
         {
             var parent = Box("Scene", 0, 0, 1000).AddComponent<DeerUIEventListener>();
