@@ -3,32 +3,24 @@
 // OnMouseDown/OnMouseDrag/OnMouseUp go to the object whose Collider2D holds the main camera's world point, then the
 // event system sends the UI handlers of the topmost raycast target, as Unity's input modules do.
 using System;
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
     public static partial class EngineHost
     {
-        enum PointerAction { Press, Move, Release }
-        static readonly Queue<(PointerAction action, Vector2 position)> s_pointerQueue = new Queue<(PointerAction, Vector2)>();
+        internal enum PointerAction { Press, Move, Release }
         static GameObject s_mouseTarget;
         static PointerEventData s_pointerData;
 
-        static EngineHost() => Resetting += ResetPointer;
+        public static void PressPointer(float x, float y) => Input.s_queue.Enqueue((PointerAction.Press, new Vector2(x, y)));
+        public static void MovePointer(float x, float y) => Input.s_queue.Enqueue((PointerAction.Move, new Vector2(x, y)));
+        public static void ReleasePointer(float x, float y) => Input.s_queue.Enqueue((PointerAction.Release, new Vector2(x, y)));
 
-        public static void PressPointer(float x, float y) => s_pointerQueue.Enqueue((PointerAction.Press, new Vector2(x, y)));
-        public static void MovePointer(float x, float y) => s_pointerQueue.Enqueue((PointerAction.Move, new Vector2(x, y)));
-        public static void ReleasePointer(float x, float y) => s_pointerQueue.Enqueue((PointerAction.Release, new Vector2(x, y)));
-
-        static void ResetPointer()
+        internal static void ResetPointer()
         {
-            s_pointerQueue.Clear();
             s_mouseTarget = null;
             s_pointerData = null;
-            Input.s_pressed = Input.s_down = Input.s_up = false;
-            Input.s_delta = Vector2.zero;
-            Input.mousePosition = Vector3.zero;
         }
 
         static partial void DispatchInput()
@@ -36,12 +28,12 @@ namespace UnityEngine
             Canvas.PlaceScreenSpaceCanvases();
             Input.s_down = Input.s_up = false;
             Input.s_delta = Vector2.zero;
-            if (s_pointerQueue.Count == 0)
+            if (Input.s_queue.Count == 0)
             {
                 if (Input.s_pressed) SendMouse("OnMouseDrag");
                 return;
             }
-            var (action, position) = s_pointerQueue.Dequeue();
+            var (action, position) = Input.s_queue.Dequeue();
             if (action == PointerAction.Press && Input.s_pressed) return;
             if (action != PointerAction.Press && !Input.s_pressed) { Input.mousePosition = position; return; }
             Input.s_delta = position - (Vector2)Input.mousePosition;
