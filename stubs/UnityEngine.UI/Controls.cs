@@ -11,6 +11,7 @@ namespace UnityEngine.UI
 
     public partial class LayoutElement : UIBehaviour
     {
+        public float minWidth = -1f, minHeight = -1f;
         public float preferredWidth = -1f, preferredHeight = -1f;
         public float flexibleWidth = -1f, flexibleHeight = -1f;
     }
