@@ -26,6 +26,21 @@ namespace XLua
             translator.Push(L, val);
         }
 
+        public static void PushUnityEngineRectTransformAxis(this ObjectTranslator translator, RealStatePtr L, UnityEngine.RectTransform.Axis val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushUnityEngineUIImageOriginHorizontal(this ObjectTranslator translator, RealStatePtr L, UnityEngine.UI.Image.OriginHorizontal val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushUnityEngineUIImageOriginVertical(this ObjectTranslator translator, RealStatePtr L, UnityEngine.UI.Image.OriginVertical val)
+        {
+            translator.Push(L, val);
+        }
+
         public static void PushUnityEngineVector2(this ObjectTranslator translator, RealStatePtr L, UnityEngine.Vector2 val)
         {
             translator.Push(L, val);

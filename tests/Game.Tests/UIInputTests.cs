@@ -201,6 +201,26 @@ namespace Game.Tests
             Assert.False(InputUtil.IsPointerOverGameObject(other, new Vector2(1024, 768)));
         }
 
+        [Fact]
+        public void ObjEventDelegateReportsPressDragAndReleaseOnItsCollider()
+        {
+            new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.transform.position = new Vector3(0, 0, -10);
+            var rock = new GameObject("Rock", typeof(BoxCollider2D));
+            rock.transform.position = new Vector3(1, 1, 0);
+            var log = new List<string>();
+            var d = ObjEventDelegate.Get(rock);
+            d.OnClickDown = g => log.Add("down " + g.name);
+            d.OnDragBegin = g => log.Add("begin");
+            d.OnDrag = g => log.Add("drag");
+            d.OnClickUp = g => log.Add("up");
+
+            // One world unit is 153.6 pixels (orthographic size 5 on 1536 rows): the rock spans x 1100.8..1254.4.
+            Press(1180, 920); EngineHost.Step(); Move(1200, 920); Move(1230, 920); Release(1230, 920);
+            Tap(1000, 920);
+
+            Assert.Equal(new[] { "down Rock", "begin", "drag", "up" }, log);
+        }
+
         GameObject Decoration(string name, AnimationClip clip, float x)
         {
             var go = Box(name, x, 0);

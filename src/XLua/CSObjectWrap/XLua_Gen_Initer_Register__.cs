@@ -56,8 +56,8 @@ namespace XLua.CSObjectWrap
 			//translator.DelayWrapLoader(typeof(QAnimation), QAnimationWrap.__Register);
 			// The fill-origin and fill-method enums of Image are each nested types, so each one
 			// needs its own entry for scripts to set fill settings by name.
-			//translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginVertical), UnityEngineUIImageOriginVerticalWrap.__Register);
-			//translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginHorizontal), UnityEngineUIImageOriginHorizontalWrap.__Register);
+			translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginVertical), UnityEngineUIImageOriginVerticalWrap.__Register);
+			translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginHorizontal), UnityEngineUIImageOriginHorizontalWrap.__Register);
 			//translator.DelayWrapLoader(typeof(global::UGUIAnchorFitNotchScreen.Side), UGUIAnchorFitNotchScreenSideWrap.__Register);
 			//translator.DelayWrapLoader(typeof(global::GroupDynamicSelectScroll.GroupSelectType), GroupDynamicSelectScrollGroupSelectTypeWrap.__Register);
         }
@@ -66,7 +66,7 @@ namespace XLua.CSObjectWrap
 		{
 			var translator = translatorBase as ObjectTranslatorExtensions;
 			//translator.DelayWrapLoader(typeof(WJSound2D.PlayingEffectInfo), WJSound2DPlayingEffectInfoWrap.__Register);
-			//translator.DelayWrapLoader(typeof(UnityEngine.RectTransform.Axis), UnityEngineRectTransformAxisWrap.__Register);
+			translator.DelayWrapLoader(typeof(UnityEngine.RectTransform.Axis), UnityEngineRectTransformAxisWrap.__Register);
 			// GameDownloader.emState and GameDownloaderManager.TaskInfo are nested types of the
 			// download classes, and they are registered separately from those classes.
 			//translator.DelayWrapLoader(typeof(AssetBundleBrowser.AssetBundlePacker.GameDownloader.emState), AssetBundleBrowserAssetBundlePackerGameDownloaderemStateWrap.__Register);
@@ -83,7 +83,7 @@ namespace XLua.CSObjectWrap
 			// RenveVanHelper.
 			//translator.DelayWrapLoader(typeof(TORVILOR.RenveVanHelper.ADS_FAILED), TORVILORRenveVanHelperADS_FAILEDWrap.__Register);
 			translator.DelayWrapLoader(typeof(SceneVariable), SceneVariableWrap.__Register);
-			//translator.DelayWrapLoader(typeof(DeerUIEventListener), DeerUIEventListenerWrap.__Register);
+			translator.DelayWrapLoader(typeof(DeerUIEventListener), DeerUIEventListenerWrap.__Register);
 			//translator.DelayWrapLoader(typeof(MainApp.AppResInfo), MainAppAppResInfoWrap.__Register);
         }
 		
