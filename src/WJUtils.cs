@@ -62,4 +62,41 @@ public class WJUtils
     }
 
     internal static HashSet<string> sPurchasedProducts = new HashSet<string>();
+
+    // 最近一次截屏：相机渲染到的RenderTexture和读出的纹理（WJUtilsExt在其上裁剪）
+    protected internal static RenderTexture s_lastCSRender;
+    protected internal static Texture2D s_lastCSTexture;
+
+    // 截屏：把相机（默认主相机）按屏幕大小渲染到s_lastCSRender，读出到s_lastCSTexture并返回
+    public static Texture2D CaptureScreen(Camera camera = null)
+    {
+        if (camera == null)
+        {
+            camera = Camera.main;
+        }
+        if (s_lastCSRender == null || s_lastCSRender.width != Screen.width || s_lastCSRender.height != Screen.height)
+        {
+            s_lastCSRender = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
+        }
+        camera.targetTexture = s_lastCSRender;
+        camera.Render();
+        camera.targetTexture = null;
+
+        if (s_lastCSTexture != null)
+        {
+            Object.Destroy(s_lastCSTexture);
+        }
+        s_lastCSTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+        RenderTexture.active = s_lastCSRender;
+        s_lastCSTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+        s_lastCSTexture.Apply();
+        RenderTexture.active = null;
+        return s_lastCSTexture;
+    }
+
+    // QA测试包才打开调试功能
+    public static bool IsQADebug()
+    {
+        return Debug.isDebugBuild;
+    }
 }

@@ -1,11 +1,12 @@
 // Stand-in for the Unity engine's textures: Texture is a size; Texture2D and RenderTexture hold their pixels in memory
 // (row 0 at the bottom, as in Unity). RenderTexture.active is the target that Graphics.DrawTexture draws into and
-// ReadPixels reads. Nothing is uploaded to a GPU: Apply, Create and Release keep the pixels as they are.
+// ReadPixels reads. Nothing is uploaded to a GPU: Apply, Create and Release keep the pixels as they are (Apply only
+// drops an RGB24 texture's alpha). EncodeToPNG writes PNG bytes through the BigGustave package.
 using System;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
     public enum RenderTextureFormat { ARGB32 = 0 }
 
     public partial class Texture : Object
@@ -32,7 +33,9 @@ namespace UnityEngine
     public partial class Texture2D : Texture
     {
         public Texture2D(int width, int height) : base(width, height) { }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : base(width, height) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : base(width, height) { format = textureFormat; }
+
+        public TextureFormat format { get; } = TextureFormat.ARGB32;
 
         /// <summary>Copies the source rect of RenderTexture.active (bottom-left origin) to (destX, destY) of this texture.</summary>
         public void ReadPixels(Rect source, int destX, int destY)
@@ -49,7 +52,18 @@ namespace UnityEngine
         }
 
         /// <summary>The pixels row by row from the bottom, as a copy.</summary>
-        public Color[] GetPixels() => (Color[])m_pixels.Clone();
+        public Color[] GetPixels(int miplevel = 0) => (Color[])m_pixels.Clone();
+
+        public void SetPixels(Color[] colors, int miplevel = 0) => SetPixels(0, 0, width, height, colors);
+
+        /// <summary>The colour at (u, v) in [0,1], blended from the four nearest pixel centres; the texture repeats.</summary>
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float fx = u * width - 0.5f, fy = v * height - 0.5f;
+            int x = (int)Math.Floor(fx), y = (int)Math.Floor(fy);
+            Color At(int i, int j) => m_pixels[((j % height + height) % height) * width + (i % width + width) % width];
+            return Color.Lerp(Color.Lerp(At(x, y), At(x + 1, y), fx - x), Color.Lerp(At(x, y + 1), At(x + 1, y + 1), fx - x), fy - y);
+        }
 
         /// <summary>Writes a blockWidth × blockHeight block at (x, y) from colors laid row by row from the bottom.</summary>
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
@@ -59,7 +73,28 @@ namespace UnityEngine
             for (int j = 0; j < blockHeight; j++) Array.Copy(colors, j * blockWidth, m_pixels, (y + j) * width + x, blockWidth);
         }
 
-        public void Apply() { }
+        /// <summary>An RGB24 texture keeps no alpha: its pixels turn opaque.</summary>
+        public void Apply()
+        {
+            if (format == TextureFormat.RGB24)
+                for (int i = 0; i < m_pixels.Length; i++) m_pixels[i].a = 1f;
+        }
+
+        /// <summary>PNG bytes (through BigGustave), the top row first.</summary>
+        public byte[] EncodeToPNG()
+        {
+            var png = BigGustave.PngBuilder.Create(width, height, true);
+            static byte B(float f) => (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color c = m_pixels[y * width + x];
+                    png.SetPixel(new BigGustave.Pixel(B(c.r), B(c.g), B(c.b), B(c.a), false), x, height - 1 - y);
+                }
+            using var stream = new System.IO.MemoryStream();
+            png.Save(stream);
+            return stream.ToArray();
+        }
     }
 
     public partial class RenderTexture : Texture

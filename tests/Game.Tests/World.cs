@@ -18,6 +18,8 @@ namespace Game.Tests
             EngineHost.SetPersistentDataPath(DataPath);
             WJUtils.sLastClickTimes.Clear();
             WJUtils.sPurchasedProducts.Clear();
+            WJUtils.s_lastCSRender = null;
+            WJUtils.s_lastCSTexture = null;
         }
 
         public virtual void Dispose()
