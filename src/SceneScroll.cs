@@ -250,16 +250,15 @@ public class SceneScroll : MonoBehaviour
             }
         }
 
+        if (isAddCurrentPos == true)
+        {
+            // The target is the main layer's; each layer's position comes from it by its own ratio.
+            toPos = mMainSceneLayerGo.transform.localPosition + toPos;
+        }
         for (int i = 0; i < SceneLayerList.Count; i++)
         {
             GameObject layerGo = SceneLayerList[i];
 
-            if (isAddCurrentPos == true)
-            {
-                // toPos carries over from one iteration to the next, so each layer after the first
-                // starts from the value the previous layer ended with.
-                toPos = layerGo.transform.localPosition + toPos;
-            }
             // Parallax factor, floored at 0.5. With the default 0.1, layer 0 gets 1.0, layer 1
             // gets 0.9, layer 4 gets 0.6, and layer 5 and later get 0.5.
             float ratio = 1f - LayerMoveDecreaseRatio * i;
@@ -267,21 +266,21 @@ public class SceneScroll : MonoBehaviour
             {
                 ratio = 0.5f;
             }
-            toPos *= ratio;
+            Vector3 layerPos = toPos * ratio;
             if (moveTime > 0f)
             {
                 if (isLinerAni == false)
                 {
-                    layerGo.transform.DOLocalMove(toPos, moveTime).SetEase(Ease.OutQuad);
+                    layerGo.transform.DOLocalMove(layerPos, moveTime).SetEase(Ease.OutQuad);
                 }
                 else
                 {
-                    layerGo.transform.DOLocalMove(toPos, moveTime).SetEase(Ease.Linear);
+                    layerGo.transform.DOLocalMove(layerPos, moveTime).SetEase(Ease.Linear);
                 }
             }
             else
             {
-                layerGo.transform.localPosition = toPos;
+                layerGo.transform.localPosition = layerPos;
             }
         }
     }
