@@ -13,7 +13,7 @@ public class PaintCheckerFromTexture : MonoBehaviour
 
     private RenderTexturePainter painter; // 绘制涂色目标
     public Transform pen; // 涂色笔
-    private const float endProcess = .95f;
+    public const float endProcess = .95f;
 
     LineChecker lineChecker; // 轨迹点记录
     SpriteDragLine spriteDragLine;
@@ -111,25 +111,23 @@ public class PaintCheckerFromTexture : MonoBehaviour
             var t = drawPoints[i];
             if (drawedPoints.Contains(t))
             {
+                continue;
             }
 
             // Each stamp is turned by its point's rotation converted to this texture's axes, plus
             // a 90 degree offset.
             painter.penRoateAngle = RightCoordToLeftCoord(t.localRotation) * offest;
             painter.Drawing(Camera.main.WorldToScreenPoint(t.position));
-            // Points are added on every frame without a duplicate check, so the list keeps
-            // growing.
             drawedPoints.Add(t);
             hasDraw = true;
         }
 
         var points = lineChecker.GetActivePoints();
 
-        if (points.Count > 0)
+        if (points.Count > 1)
         {
             // 获取2个端点，计算rotation
             var startRotation = points[0].localRotation;
-            // Needs at least two active points; a single one throws here.
             var endRotation = points[1].localRotation;
 
             // 绘画轨迹点距离
@@ -156,8 +154,8 @@ public class PaintCheckerFromTexture : MonoBehaviour
             }
         }
 
-        // EndDraw runs only when recorded points were stamped; the pen-head stamp alone does not
-        // trigger it.
+        // EndDraw runs only when new recorded points were stamped; the pen-head stamp alone does
+        // not trigger it.
         if (hasDraw)
         {
             painter.EndDraw();

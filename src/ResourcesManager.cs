@@ -13,5 +13,14 @@ namespace AssetBundleBrowser.AssetBundlePacker
             string ext = Path.GetExtension(relativePath);
             return Resources.Load(ext.Length > 0 ? relativePath.Substring(0, relativePath.Length - ext.Length) : relativePath);
         }
+
+        /// <summary>
+        /// 同上，只返回该类型的资源；类型不符时返回 null。
+        /// </summary>
+        public static Object LoadByRelativePath(System.Type type, string relativePath)
+        {
+            Object asset = LoadByRelativePath(relativePath);
+            return asset != null && type.IsInstanceOfType(asset) ? asset : null;
+        }
     }
 }

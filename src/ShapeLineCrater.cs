@@ -138,8 +138,8 @@ public class ShapeLineCrater : MonoBehaviour
         distanceStep = totalLength / keyCount;
         countWaydistance = 0f;
         starPoints.Clear();
-        // With the first star off, a full set holds keyCount points, so the end check below still
-        // appends the curve end.
+        // With the first star off, a full set holds keyCount points, so the end check below
+        // appends the curve end only when rounding left the last star short.
         if (generate1stStar)
             starPoints.Add(point[0]);
         if (keyCount > 1)
@@ -160,7 +160,7 @@ public class ShapeLineCrater : MonoBehaviour
                     countWaydistance = 0f;
                 }
             }
-            if (starPoints.Count < keyCount + 1)
+            if (starPoints.Count < keyCount + (generate1stStar ? 1 : 0))
             {
                 var lastPoint = point[point.Count - 1];
                 starPoints.Add(lastPoint);

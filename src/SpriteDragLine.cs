@@ -420,7 +420,7 @@ public class SpriteDragLine : MonoBehaviour
     /// <summary>
     /// Only the end is capped here; a point before startT stays on the extended line. A positive
     /// dot means dst lies past endT. Example: start (0,0), end (4,0), dst (5,0) gives t = 4, so the
-    /// result is (4,0).
+    /// result is (4,0). The result keeps pos's z.
     /// </summary>
     private Vector3 GetCoord(Vector3 pos)
     {
@@ -430,7 +430,7 @@ public class SpriteDragLine : MonoBehaviour
         float t = Vector2.Dot(v, v1); //向量点积（Dot product） dst处于end之后
         if (t > 0)
             dst = endT.position;
-        return dst;
+        return new Vector3(dst.x, dst.y, pos.z);
     }
 
     public bool LineEnd()
@@ -496,6 +496,7 @@ public class SpriteDragLine : MonoBehaviour
 
 			return;
 		}
+        bool wasLineEnd = LineEnd();
        dragTarget.position = Vector3.Lerp(dragTarget.position, m_currentPosition, m_dragMoveDamp);
 
         if(shouldRotateDragTarget)
@@ -570,6 +571,11 @@ public class SpriteDragLine : MonoBehaviour
         if(OnDragAction != null)
         {
             OnDragAction(this);
+        }
+        // Raised on the frame the sprite comes within lineEndDistance of endT.
+        if (!wasLineEnd && LineEnd() && OnLineToEndAction != null)
+        {
+            OnLineToEndAction(this);
         }
     }
 

@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine's immediate drawing: Graphics.DrawTexture and the GL pixel matrix, on the CPU into
-// RenderTexture.active. No shader is run: DrawTexture copies the source texture's pixels (nearest sample) into the
-// target rect, whatever the material. GL.LoadPixelMatrix maps its range onto the whole target.
+// Stand-in for the Unity engine's immediate drawing: Graphics.DrawTexture, Graphics.Blit and the GL pixel matrix, on the
+// CPU. No shader is run: DrawTexture copies the source texture's pixels (nearest sample) into the target rect of
+// RenderTexture.active, whatever the material; Blit copies them over the whole target. GL.LoadPixelMatrix maps its range
+// onto the whole target.
 using System;
 using System.Collections.Generic;
 
@@ -20,6 +21,14 @@ namespace UnityEngine
 
     public static class Graphics
     {
+        /// <summary>Copies the source's pixels over the whole of dest, scaled (nearest sample).</summary>
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+            for (int y = 0; y < dest.height; y++)
+                for (int x = 0; x < dest.width; x++)
+                    dest.m_pixels[y * dest.width + x] = source.Sample((x + 0.5f) / dest.width, (y + 0.5f) / dest.height);
+        }
+
         public static void DrawTexture(Rect screenRect, Texture texture, Material mat)
         {
             RenderTexture rt = RenderTexture.active;

@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
         readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
+        readonly Dictionary<string, Vector4> m_vectors = new Dictionary<string, Vector4>();
 
         public Material(Shader shader)
         {
@@ -26,5 +27,7 @@ namespace UnityEngine
         public Texture GetTexture(string name) => m_textures.TryGetValue(name, out var t) ? t : null;
         public void SetFloat(string name, float value) => m_floats[name] = value;
         public float GetFloat(string name) => m_floats.TryGetValue(name, out var f) ? f : 0f;
+        public void SetVector(string name, Vector4 value) => m_vectors[name] = value;
+        public Vector4 GetVector(string name) => m_vectors.TryGetValue(name, out var v) ? v : Vector4.zero;
     }
 }

@@ -50,6 +50,7 @@ namespace UnityEngine
 
         /// <summary>The pixels row by row from the bottom, as a copy.</summary>
         public Color[] GetPixels() => (Color[])m_pixels.Clone();
+        public void SetPixels(Color[] colors) => Array.Copy(colors, m_pixels, m_pixels.Length);
 
         /// <summary>Writes a blockWidth × blockHeight block at (x, y) from colors laid row by row from the bottom.</summary>
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
