@@ -11,7 +11,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
     }
 
     public struct LayerMask
