@@ -2,6 +2,22 @@ using UnityEngine;
 
 public class WJUtils
 {
+    public enum ChartboostLocation
+    {
+        Default,
+        Startup,
+        HomeScreen,
+        LevelComplete,
+    }
+
+    // 应用商店审核状态
+    public enum ReviewStatus
+    {
+        Uninitialized,
+        NotInReview,
+        InReview,
+    }
+
     // 设备号
     public static string GetDeviceUID()
     {

@@ -35,5 +35,35 @@ namespace XLua
         {
             translator.Push(L, val);
         }
+
+        public static void PushAssetBundleBrowserAssetBundlePackerGameDownloaderemState(this ObjectTranslator translator, RealStatePtr L, AssetBundleBrowser.AssetBundlePacker.GameDownloader.emState val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushLIBIIWJAdUtilsChartboostLevel(this ObjectTranslator translator, RealStatePtr L, TORVILOR.WJAdUtils.ChartboostLevel val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushTORVILORRenveVanHelperADS_FAILED(this ObjectTranslator translator, RealStatePtr L, TORVILOR.RenveVanHelper.ADS_FAILED val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushUGUIAnchorFitNotchScreenSide(this ObjectTranslator translator, RealStatePtr L, UGUIAnchorFitNotchScreen.Side val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushWJUtilsChartboostLocation(this ObjectTranslator translator, RealStatePtr L, WJUtils.ChartboostLocation val)
+        {
+            translator.Push(L, val);
+        }
+
+        public static void PushWJUtilsReviewStatus(this ObjectTranslator translator, RealStatePtr L, WJUtils.ReviewStatus val)
+        {
+            translator.Push(L, val);
+        }
     }
 }

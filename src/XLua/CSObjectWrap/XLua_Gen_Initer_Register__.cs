@@ -45,8 +45,8 @@ namespace XLua.CSObjectWrap
 			// static methods become callable from scripts.
 			// ShortcutExtensions, TweenExtensions and TweenSettingsExtensions are static classes,
 			// and they are wrapped as such.
-			//translator.DelayWrapLoader(typeof(DG.Tweening.TweenSettingsExtensions), DGTweeningTweenSettingsExtensionsWrap.__Register);
-			//translator.DelayWrapLoader(typeof(WJApplication), WJApplicationWrap.__Register);
+			translator.DelayWrapLoader(typeof(DG.Tweening.TweenSettingsExtensions), DGTweeningTweenSettingsExtensionsWrap.__Register);
+			translator.DelayWrapLoader(typeof(WJApplication), WJApplicationWrap.__Register);
         }
 		
 		static void wrapInit3(LuaEnv luaenv, ObjectTranslator translatorBase)
@@ -58,33 +58,33 @@ namespace XLua.CSObjectWrap
 			// needs its own entry for scripts to set fill settings by name.
 			//translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginVertical), UnityEngineUIImageOriginVerticalWrap.__Register);
 			//translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginHorizontal), UnityEngineUIImageOriginHorizontalWrap.__Register);
-			//translator.DelayWrapLoader(typeof(global::UGUIAnchorFitNotchScreen.Side), UGUIAnchorFitNotchScreenSideWrap.__Register);
+			translator.DelayWrapLoader(typeof(global::UGUIAnchorFitNotchScreen.Side), UGUIAnchorFitNotchScreenSideWrap.__Register);
 			//translator.DelayWrapLoader(typeof(global::GroupDynamicSelectScroll.GroupSelectType), GroupDynamicSelectScrollGroupSelectTypeWrap.__Register);
         }
 		
 		static void wrapInit4(LuaEnv luaenv, ObjectTranslator translatorBase)
 		{
 			var translator = translatorBase as ObjectTranslatorExtensions;
-			//translator.DelayWrapLoader(typeof(WJSound2D.PlayingEffectInfo), WJSound2DPlayingEffectInfoWrap.__Register);
+			translator.DelayWrapLoader(typeof(WJSound2D.PlayingEffectInfo), WJSound2DPlayingEffectInfoWrap.__Register);
 			//translator.DelayWrapLoader(typeof(UnityEngine.RectTransform.Axis), UnityEngineRectTransformAxisWrap.__Register);
 			// GameDownloader.emState and GameDownloaderManager.TaskInfo are nested types of the
 			// download classes, and they are registered separately from those classes.
-			//translator.DelayWrapLoader(typeof(AssetBundleBrowser.AssetBundlePacker.GameDownloader.emState), AssetBundleBrowserAssetBundlePackerGameDownloaderemStateWrap.__Register);
+			translator.DelayWrapLoader(typeof(AssetBundleBrowser.AssetBundlePacker.GameDownloader.emState), AssetBundleBrowserAssetBundlePackerGameDownloaderemStateWrap.__Register);
 			// Each closed generic base class is its own type to xLua. Members declared on
 			// AssetBundleBaseGameManager<AssetBundleManager> get a wrapper only through this
 			// entry.
-			//translator.DelayWrapLoader(typeof(AssetBundleBrowser.AssetBundlePacker.AssetBundleBaseGameManager<AssetBundleBrowser.AssetBundlePacker.AssetBundleManager>), AssetBundleBrowserAssetBundlePackerAssetBundleBaseGameManager_1_AssetBundleBrowserAssetBundlePackerAssetBundleManager_Wrap.__Register);
+			translator.DelayWrapLoader(typeof(AssetBundleBrowser.AssetBundlePacker.AssetBundleBaseGameManager<AssetBundleBrowser.AssetBundlePacker.AssetBundleManager>), AssetBundleBrowserAssetBundlePackerAssetBundleBaseGameManager_1_AssetBundleBrowserAssetBundlePackerAssetBundleManager_Wrap.__Register);
 			// The nested types of WJUtils each get an entry, apart from WJUtils itself.
-			//translator.DelayWrapLoader(typeof(global::WJUtils.ReviewStatus), WJUtilsReviewStatusWrap.__Register);
-			//translator.DelayWrapLoader(typeof(global::WJUtils.ChartboostLocation), WJUtilsChartboostLocationWrap.__Register);
-			//translator.DelayWrapLoader(typeof(TORVILOR.WJAdUtils.ChartboostLevel), LIBIIWJAdUtilsChartboostLevelWrap.__Register);
+			translator.DelayWrapLoader(typeof(global::WJUtils.ReviewStatus), WJUtilsReviewStatusWrap.__Register);
+			translator.DelayWrapLoader(typeof(global::WJUtils.ChartboostLocation), WJUtilsChartboostLocationWrap.__Register);
+			translator.DelayWrapLoader(typeof(TORVILOR.WJAdUtils.ChartboostLevel), LIBIIWJAdUtilsChartboostLevelWrap.__Register);
 			translator.DelayWrapLoader(typeof(ABTestCsUtils.ABConfVersionType), ABTestCsUtilsABConfVersionTypeWrap.__Register);
 			// RenveVanHelper.ADS_FAILED is a nested type and is registered apart from
 			// RenveVanHelper.
-			//translator.DelayWrapLoader(typeof(TORVILOR.RenveVanHelper.ADS_FAILED), TORVILORRenveVanHelperADS_FAILEDWrap.__Register);
+			translator.DelayWrapLoader(typeof(TORVILOR.RenveVanHelper.ADS_FAILED), TORVILORRenveVanHelperADS_FAILEDWrap.__Register);
 			translator.DelayWrapLoader(typeof(SceneVariable), SceneVariableWrap.__Register);
 			//translator.DelayWrapLoader(typeof(DeerUIEventListener), DeerUIEventListenerWrap.__Register);
-			//translator.DelayWrapLoader(typeof(MainApp.AppResInfo), MainAppAppResInfoWrap.__Register);
+			translator.DelayWrapLoader(typeof(MainApp.AppResInfo), MainAppAppResInfoWrap.__Register);
         }
 		
 		
