@@ -8,7 +8,7 @@ namespace UnityEngine
         public float shadowStrength = 1f;
     }
 
-    public partial class LineRenderer : Component
+    public partial class LineRenderer : Renderer
     {
         public Color startColor = Color.white;
         public Color endColor = Color.white;

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Each test starts from an empty world, a zero clock, the 2048x1536 screen and a fresh persistent folder.</summary>
+    /// <summary>Each test starts from an empty world, a zero clock, a 2048x1536 screen and a fresh persistent folder.</summary>
     public abstract class World : IDisposable
     {
         protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
