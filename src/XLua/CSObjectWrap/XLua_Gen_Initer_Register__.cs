@@ -29,8 +29,8 @@ namespace XLua.CSObjectWrap
 			// Types in the MainApp namespace are named by full name, while global:: marks types
 			// declared outside any namespace. Both forms resolve to the same registration call.
 			//translator.DelayWrapLoader(typeof(global::DailyBonusManager), DailyBonusManagerWrap.__Register);
-			//translator.DelayWrapLoader(typeof(global::RedeemCodeManager), RedeemCodeManagerWrap.__Register);
-			//translator.DelayWrapLoader(typeof(global::RedeemCodeScript), RedeemCodeScriptWrap.__Register);
+			translator.DelayWrapLoader(typeof(global::RedeemCodeManager), RedeemCodeManagerWrap.__Register);
+			translator.DelayWrapLoader(typeof(global::RedeemCodeScript), RedeemCodeScriptWrap.__Register);
         }
 		
 		static void wrapInit1(LuaEnv luaenv, ObjectTranslator translatorBase)

@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static class UGUITools
+{
+    /// <summary>
+    /// 点击（按下后没有拖动就抬起）物体时调用 callback，经由物体上的 DeerUIEventListener（没有就加一个）。
+    /// </summary>
+    public static void AddClickEvent(GameObject go, Action<PointerEventData> callback)
+    {
+        DeerUIEventListener listener = go.GetComponent<DeerUIEventListener>();
+        if (listener == null)
+            listener = go.AddComponent<DeerUIEventListener>();
+        listener.OnSingleClick += (sender, data) => callback(data);
+    }
+}
