@@ -38,7 +38,6 @@ namespace Game.Tests
         public override void Dispose()
         {
             m_server.Dispose();
-            EngineHost.SetScreen(2048, 1536);
             base.Dispose();
         }
 

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Each test starts from an empty world, a zero clock and a fresh persistent folder.</summary>
+    /// <summary>Each test starts from an empty world, a zero clock, a 2048x1536 screen and a fresh persistent folder.</summary>
     public abstract class World : IDisposable
     {
         protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -15,6 +15,7 @@ namespace Game.Tests
         protected World()
         {
             EngineHost.Reset();
+            EngineHost.SetScreen(2048, 1536);
             EngineHost.SetPersistentDataPath(DataPath);
             WJUtils.sLastClickTimes.Clear();
             WJUtils.sPurchasedProducts.Clear();
