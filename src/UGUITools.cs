@@ -9,9 +9,6 @@ public static class UGUITools
     /// </summary>
     public static void AddClickEvent(GameObject go, Action<PointerEventData> callback)
     {
-        DeerUIEventListener listener = go.GetComponent<DeerUIEventListener>();
-        if (listener == null)
-            listener = go.AddComponent<DeerUIEventListener>();
-        listener.OnSingleClick += (sender, data) => callback(data);
+        DeerCSUtils.GetComponent<DeerUIEventListener>(go).OnSingleClick += (sender, data) => callback(data);
     }
 }
