@@ -80,7 +80,8 @@ namespace Game.Tests
         [Fact]
         public void ShowFromLuaPutsTheDialogOnTheUICanvasWithVersionAndServer()
         {
-            m_dialog = (GameObject)XLuaManager.Instance.GetLuaEnv().DoString("return CS.RedeemCodeManager.Show(false)")[0];
+            using (LuaEnv lua = XLuaManager.Instance.GetLuaEnv())
+                m_dialog = (GameObject)lua.DoString("return CS.RedeemCodeManager.Show(false)")[0];
             Assert.Same(ThingManager.Instance.transform, m_dialog.transform.parent);
             Assert.Equal(Application.version, Find("Top/VersionLabel").GetComponent<Text>().text);
             Assert.Equal("7服（Panda）", Find("Bottom/ServerInfo/Label").GetComponent<Text>().text);
