@@ -1,3 +1,5 @@
+using AssetBundleBrowser.AssetBundlePacker;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,6 +29,17 @@ public class ItemDownload : MonoBehaviour
 
     public void StartDownload()
     {
+        // 下载卡片的小游戏场景所在的AssetBundle
+        List<string> assetBundles = new List<string>();
+        foreach (string sceneName in GetMiniGameNames(itemConfig))
+        {
+            assetBundles.Add(AssetBundleManager.Instance.FindAssetBundleNameByScene(sceneName));
+        }
+
+        mDownloadingTextGo.SetActive(true);
+        mWaveProgressGo.SetActive(true);
+        StartDownloadUpdateCallback(0);
+        gameObject.AddComponent<GameDownloader>().StartDownload(assetBundles, StartDownloadUpdateCallback, StartDownloadEndCallback);
     }
 
     public bool IsCanPlayThisItem()
@@ -38,6 +51,36 @@ public class ItemDownload : MonoBehaviour
 
     public void RefreshItemDownloadState()
     {
+        mDownloadStateGo.SetActive(!IsItemContentOnDevice(itemConfig));
+    }
+
+    // 卡片的内容：它的小游戏场景
+    private static IEnumerable<string> GetMiniGameNames(SelectScroll.ItemConfig config)
+    {
+        foreach (string sceneName in new[] { config.miniGameName001, config.miniGameName002, config.miniGameName003 })
+        {
+            if (!string.IsNullOrEmpty(sceneName))
+            {
+                yield return sceneName;
+            }
+        }
+    }
+
+    // 不用下载属性的卡片总可以玩；否则要它的小游戏场景都已在设备上
+    private bool IsItemContentOnDevice(SelectScroll.ItemConfig config)
+    {
+        if (!isUseDownloadProperty)
+        {
+            return true;
+        }
+        foreach (string sceneName in GetMiniGameNames(config))
+        {
+            if (!AssetBundleManager.Instance.CheckIsSceneReady(sceneName))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     public void StartDownloadUpdateCallback(float progress)
@@ -83,6 +126,15 @@ public class ItemDownload : MonoBehaviour
 
     private void InitItem(GameObject itemGo, SelectScroll.ItemConfig config)
     {
+        itemGo.name = config.key;
+        mItemNameGo.GetComponent<Text>().text = config.itemMTKey;
+
+        // 内容在设备上时显示卡片自己的图，否则显示默认图
+        mSkGo.GetComponent<DynamicAsset>().assetData = (DynamicAssetData)ResourcesManager.LoadByRelativePath(config.itemPicPath);
+        mSkGo.transform.localScale = Vector3.one * config.itemPicScale;
+        bool isOnDevice = IsItemContentOnDevice(config);
+        mSkGo.SetActive(isOnDevice);
+        mDefaultPicGo.SetActive(!isOnDevice);
     }
 
     private void InitItemAllThing()

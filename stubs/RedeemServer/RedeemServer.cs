@@ -13,9 +13,8 @@ using System.Web;
 
 namespace GameServer
 {
-    public sealed class RedeemServer : IDisposable
+    public sealed class RedeemServer : HttpServer
     {
-        readonly HttpListener m_listener = new HttpListener();
         readonly Dictionary<string, int> m_rewards;
         readonly HashSet<string> m_used = new HashSet<string>();
 
@@ -23,29 +22,20 @@ namespace GameServer
         public RedeemServer(string prefix, IDictionary<string, int> rewards)
         {
             m_rewards = new Dictionary<string, int>(rewards);
-            m_listener.Prefixes.Add(prefix);
-            m_listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(prefix);
         }
 
-        void Serve()
+        protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
-            while (m_listener.IsListening)
+            if (request.HttpMethod != "POST" || !request.Url.AbsolutePath.EndsWith("/redeem"))
             {
-                HttpListenerContext context;
-                try { context = m_listener.GetContext(); }
-                catch (Exception) { return; }
-                using HttpListenerResponse response = context.Response;
-                if (context.Request.HttpMethod != "POST" || !context.Request.Url.AbsolutePath.EndsWith("/redeem"))
-                {
-                    response.StatusCode = 404;
-                    continue;
-                }
-                string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                byte[] answer = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(Redeem(HttpUtility.ParseQueryString(body)["code"] ?? "")));
-                response.ContentType = "application/json; charset=utf-8";
-                response.OutputStream.Write(answer, 0, answer.Length);
+                response.StatusCode = 404;
+                return;
             }
+            string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+            byte[] answer = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(Redeem(HttpUtility.ParseQueryString(body)["code"] ?? "")));
+            response.ContentType = "application/json; charset=utf-8";
+            response.OutputStream.Write(answer, 0, answer.Length);
         }
 
         Dictionary<string, object> Redeem(string code)
@@ -56,8 +46,6 @@ namespace GameServer
                 return new Dictionary<string, object> { ["result"] = 1, ["msg"] = "兑换码已使用" };
             return new Dictionary<string, object> { ["result"] = 0, ["msg"] = "兑换成功", ["reward"] = reward };
         }
-
-        public void Dispose() => m_listener.Close();
 
         /// <summary>dotnet run --project stubs/RedeemServer -- PREFIX CODE=REWARD...</summary>
         static void Main(string[] args)

@@ -1,15 +1,17 @@
-// Stand-in for Unity's UnityWebRequest (UnityEngine.Networking): a real HTTP request through .NET's HttpClient. POST of
-// form fields only; SendWebRequest starts it in the background, isDone turns true once the answer (or the failure) is
-// in, then result, error, responseCode and downloadHandler.text hold it.
+// Stand-in for Unity's UnityWebRequest (UnityEngine.Networking): a real HTTP request through .NET's HttpClient. GET, and
+// POST of form fields; SendWebRequest starts it in the background, isDone turns true once the answer (or the failure) is
+// in, then result, error, responseCode and downloadHandler.data and .text hold it.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
     public class DownloadHandler
     {
+        public byte[] data { get; internal set; }
         public string text { get; internal set; }
     }
 
@@ -22,6 +24,8 @@ namespace UnityEngine.Networking
         Task m_task;
 
         UnityWebRequest(HttpRequestMessage message) { m_message = message; }
+
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(new HttpRequestMessage(HttpMethod.Get, uri));
 
         public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields) =>
             new UnityWebRequest(new HttpRequestMessage(HttpMethod.Post, uri) { Content = new FormUrlEncodedContent(formFields) });
@@ -40,7 +44,8 @@ namespace UnityEngine.Networking
             {
                 using HttpResponseMessage response = await s_client.SendAsync(m_message);
                 responseCode = (long)response.StatusCode;
-                downloadHandler.text = await response.Content.ReadAsStringAsync();
+                downloadHandler.data = await response.Content.ReadAsByteArrayAsync();
+                downloadHandler.text = Encoding.UTF8.GetString(downloadHandler.data);
                 result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
                 if (result == Result.ProtocolError) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
             }

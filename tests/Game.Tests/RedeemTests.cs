@@ -41,7 +41,7 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -59,7 +59,7 @@ namespace Game.Tests
             EngineHost.Step();
         }
 
-        static void Until(Func<bool> done)
+        internal static void Until(Func<bool> done)
         {
             var watch = Stopwatch.StartNew();
             while (!done() && watch.ElapsedMilliseconds < 5000) { EngineHost.Step(); Thread.Sleep(2); }
