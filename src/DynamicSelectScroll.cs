@@ -6,6 +6,7 @@ using UnityEngine.EventSystems;
 using DG.Tweening;
 using Spine.Unity;
 using GlobalUtility;
+using InspectorNote;
 
 public class DynamicSelectScroll : MonoBehaviour
 {
@@ -356,7 +357,6 @@ public class DynamicSelectScroll : MonoBehaviour
 
             DeerUIEventListener tempUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(tempGo);
             tempUIEvent.IsRaycastToParentEvent = true;
-            tempUIEvent.OnSingleClick += ItemOnSingleClick;
 
             GameObjectInfo tempGoInfo = DeerCSUtils.GetComponent<GameObjectInfo>(tempGo);
             // The saved position is the base that UpdateItemSize adds its offset to every frame,
@@ -1150,7 +1150,7 @@ public class DynamicSelectScroll : MonoBehaviour
     private void ShowGameObjectToScreenCenterByNum(int showNum, float moveTime = 0, float offsetPosX = 0, bool isAddCurrentPos = false, AutoMoveEndCallback callback = null)
     {
         // showNum is one-based: item N uses config N - 1.
-        if (showNum < 0 || showNum > mItemConfingArray.array.Length)
+        if (showNum < 1 || showNum > mItemConfingArray.array.Length)
         {
             return;
         }
@@ -1296,14 +1296,14 @@ public class DynamicSelectScroll : MonoBehaviour
         CheckIsInitItem();
         // mLeftmostItemConfigNum is zero-based while ShowGameObjectToScreenCenterByNum expects
         // one-based numbers.
-        ShowGameObjectToScreenCenterByNum(mLeftmostItemConfigNum, moveTime, 0, false, callback);
+        ShowGameObjectToScreenCenterByNum(mLeftmostItemConfigNum + 1, moveTime, 0, false, callback);
     }
 
     // 恢复到滚动栏最右边位置
     public void ShowMapRightPos(float moveTime = 0, AutoMoveEndCallback callback = null)
     {
         CheckIsInitItem();
-        ShowGameObjectToScreenCenterByNum(mRightmostItemConfigNum, moveTime, 0, false, callback);
+        ShowGameObjectToScreenCenterByNum(mRightmostItemConfigNum + 1, moveTime, 0, false, callback);
     }
 
     public void ShowGameObjectToScreenCenterByName(string itemName, float moveTime = 0, float offsetPosX = 0, bool isAddCurrentPos = false, AutoMoveEndCallback callback = null)

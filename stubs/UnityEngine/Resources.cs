@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Resources.Load: an asset is the file under Assets/Resources/ (Application.dataPath)
-// whose path without its extension is the one asked for. A PNG loads as a Texture2D (through BigGustave); other files
-// load as nothing yet. Each load reads the file anew.
+// whose path without its extension is the one asked for. A PNG loads as a Texture2D (through BigGustave), an .asset as
+// its ScriptableObject; other files load as nothing yet. Each load reads the file anew.
 using System;
 using System.IO;
 using System.Linq;
@@ -16,6 +16,7 @@ namespace UnityEngine
             string file = Directory.Exists(dir)
                 ? Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name)
                 : null;
+            if (file != null && file.EndsWith(".asset", StringComparison.OrdinalIgnoreCase)) return ScriptableObject.Load(file);
             if (file == null || !file.EndsWith(".png", StringComparison.OrdinalIgnoreCase)) return null;
             var png = BigGustave.Png.Open(File.ReadAllBytes(file));
             var tex = new Texture2D(png.Width, png.Height) { name = name };
