@@ -578,10 +578,10 @@ public class DynamicSelectScroll : MonoBehaviour
     private void CheckCirculateItemLeftMove()
     {
         // In end mode, once the last config item is loaded no more recycling happens and the right
-        // limit is taken from that item's real position.
+        // limit is taken from that item's laid-out position.
         if (IsHaveEndType && mRightmostItemConfigNum == mItemConfingArray.array.Length - 1)
         {
-            mRightBorderX = -mAllItemList[mRightmostPointerNum].transform.localPosition.x - SpringbackWidth;
+            mRightBorderX = -mAllItemList[mRightmostPointerNum].GetComponent<GameObjectInfo>().GetSavedLocalPos().x - SpringbackWidth;
             return;
         }
 
@@ -608,10 +608,10 @@ public class DynamicSelectScroll : MonoBehaviour
     private void CheckCirculateItemRightMove()
     {
         // In end mode the first config item ends recycling on the left, and the left limit is set
-        // from its real position.
+        // from its laid-out position.
         if (IsHaveEndType && mLeftmostItemConfigNum == 0)
         {
-            mLeftBorderX = SpringbackWidth - mAllItemList[mLeftmostPointerNum].transform.localPosition.x;
+            mLeftBorderX = SpringbackWidth - mAllItemList[mLeftmostPointerNum].GetComponent<GameObjectInfo>().GetSavedLocalPos().x;
             return;
         }
 

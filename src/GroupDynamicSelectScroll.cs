@@ -382,7 +382,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         // The auto-move item numbers are 1-based. Out-of-range values are pulled back inside the
         // config array.
-        if (AutoMoveAniStartNum > mItemConfingArray.array.Length || AutoMoveAniEndNum < 0)
+        if (AutoMoveAniStartNum > mItemConfingArray.array.Length || AutoMoveAniStartNum < 0)
         {
             AutoMoveAniStartNum = mItemConfingArray.array.Length;
         }
@@ -425,7 +425,6 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
             DeerUIEventListener itemUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
             itemUIEvent.IsRaycastToParentEvent = true;
-            itemUIEvent.OnSingleClick += ItemOnSingleClick;
 
             GameObjectInfo item001Info = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
             // The laid-out position is stored as each item's resting point. UpdateItemSize and the
@@ -661,10 +660,10 @@ public class GroupDynamicSelectScroll : MonoBehaviour
     private void CheckCirculateItemLeftMove()
     {
         // In end mode, once the last config exists, no more recycling happens. The right border is
-        // locked to that item's actual position, less the springback margin.
+        // locked to that item's laid-out position, less the springback margin.
         if (IsHaveEndType && mRightmostItemConfigNum == mItemConfingArray.array.Length - 1)
         {
-            mRightBorderX = -mAllItemList[mRightmostPointerNum].transform.localPosition.x - SpringbackWidth;
+            mRightBorderX = -mAllItemList[mRightmostPointerNum].GetComponent<GameObjectInfo>().GetSavedLocalPos().x - SpringbackWidth;
             return;
         }
 
@@ -690,7 +689,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
         // In end mode, when config 0 is already pooled, the left border is locked to that item.
         if (IsHaveEndType && mLeftmostItemConfigNum == 0)
         {
-            mLeftBorderX = SpringbackWidth - mAllItemList[mLeftmostPointerNum].transform.localPosition.x;
+            mLeftBorderX = SpringbackWidth - mAllItemList[mLeftmostPointerNum].GetComponent<GameObjectInfo>().GetSavedLocalPos().x;
             return;
         }
 
@@ -1240,9 +1239,8 @@ public class GroupDynamicSelectScroll : MonoBehaviour
         }
 
         Sequence seqEndAni = DOTween.Sequence();
-        // This waits 0.6 s from the call, independent of delayTime. Per-frame updates and touch
-        // resume at that point.
-        seqEndAni.AppendInterval(jumpAniTime + 0.1f);
+        // This waits 0.1 s after the items land. Per-frame updates and touch resume at that point.
+        seqEndAni.AppendInterval(delayTime + jumpAniTime + 0.1f);
         seqEndAni.AppendCallback(() =>
         {
             StopGroupNoTouchAni();
@@ -1854,7 +1852,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
     private void ShowGameObjectToScreenCenterByNum(int showNum, float moveTime = 0, float offsetPosX = 0, bool isAddCurrentPos = false, AutoMoveEndCallback callback = null)
     {
         // showNum is 1-based: it points at config showNum - 1.
-        if (showNum < 0 || showNum > mItemConfingArray.array.Length)
+        if (showNum < 1 || showNum > mItemConfingArray.array.Length)
         {
             return;
         }
@@ -1906,7 +1904,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
     private void CreateAssignRangeItem(int leftNum, int rightNum)
     {
-        for (var i = 0; i < mAllItemList.Count - 1; i++)
+        for (var i = 0; i < mAllItemList.Count; i++)
         {
             DestroyImmediate(mAllItemList[i]);
         }
@@ -2071,15 +2069,15 @@ public class GroupDynamicSelectScroll : MonoBehaviour
     {
         CheckIsInitItem();
 
-        // Config indices are 0-based here but the callee treats them as 1-based numbers.
-        ShowGameObjectToScreenCenterByNum(mLeftmostItemConfigNum, moveTime, 0, false, callback);
+        // Config indices are 0-based here and the callee counts from 1.
+        ShowGameObjectToScreenCenterByNum(mLeftmostItemConfigNum + 1, moveTime, 0, false, callback);
     }
 
     public void ShowMapRightPos(float moveTime = 0, AutoMoveEndCallback callback = null)
     {
         CheckIsInitItem();
 
-        ShowGameObjectToScreenCenterByNum(mRightmostItemConfigNum, moveTime, 0, false, callback);
+        ShowGameObjectToScreenCenterByNum(mRightmostItemConfigNum + 1, moveTime, 0, false, callback);
     }
 
     public void ShowGameObjectToScreenCenterByName(string itemName, float moveTime = 0, float offsetPosX = 0, bool isAddCurrentPos = false, AutoMoveEndCallback callback = null)

@@ -26,6 +26,11 @@ namespace XLua
             translator.Push(L, val);
         }
 
+        public static void PushGroupDynamicSelectScrollGroupSelectType(this ObjectTranslator translator, RealStatePtr L, GroupDynamicSelectScroll.GroupSelectType val)
+        {
+            translator.Push(L, val);
+        }
+
         public static void PushUnityEngineRectTransformAxis(this ObjectTranslator translator, RealStatePtr L, UnityEngine.RectTransform.Axis val)
         {
             translator.Push(L, val);

@@ -108,6 +108,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
+            // The object itself is searched even when it is inactive; its children only while active, unless asked.
+            if (GetComponent<T>() is T self) return self;
             T[] all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default;
         }

@@ -73,19 +73,7 @@ namespace Game.Tests
         public void PastEitherEndTheStripStopsAtTheBorderAndSpringsBack()
         {
             var s = Make();
-            s.ShowMapLeftPos();
-            Drag(960, false, 50, 50);
-            Assert.Equal(460f, LayerX);
-            Release();
-            EngineHost.Run(0.6f);
-            Assert.Equal(420f, LayerX);
-
-            s.ShowGameObjectToScreenCenterByName("item010");
-            Drag(960, false, -150, -150);
-            Assert.Equal(-2380f, LayerX);
-            Release();
-            EngineHost.Run(0.6f);
-            Assert.Equal(-2340f, LayerX);
+            SpringsBackAtBothEnds(name => s.ShowGameObjectToScreenCenterByName(name));
         }
 
         [Fact]

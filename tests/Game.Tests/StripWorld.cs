@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using XLua;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -64,11 +65,13 @@ namespace Game.Tests
             return card;
         }
 
-        protected static GameObject Ui(string name, Transform parent, float w, float h)
+        protected static GameObject Ui(string name, Transform parent, float w, float h, float x = 0, float y = 0)
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>().sizeDelta = new Vector2(w, h);
+            var rt = go.AddComponent<RectTransform>();
+            rt.sizeDelta = new Vector2(w, h);
+            rt.anchoredPosition = new Vector2(x, y);
             return go;
         }
 
@@ -76,22 +79,41 @@ namespace Game.Tests
         protected GameObject CardGo(string name) => Layer.transform.Find(name).gameObject;
         protected float LayerX => Layer.transform.localPosition.x;
 
-        float m_pointerX;
+        /// <summary>
+        /// Of ten cards in end mode: a drag past the left end stops at the border (460) and the release springs back
+        /// inside it (420); so at the right end, once the last card is centred by the given call.
+        /// </summary>
+        protected void SpringsBackAtBothEnds(Action<string> centre)
+        {
+            Drag(960, false, 300, 300, 300, 300);
+            Assert.Equal(460f, LayerX);
+            Release();
+            EngineHost.Run(0.6f);
+            Assert.Equal(420f, LayerX);
 
-        /// <summary>Presses at the screen point (at the screen's mid height); each pointer action takes a frame.</summary>
-        protected void Press(float x) { m_pointerX = x; EngineHost.PressPointer(x, 540); EngineHost.Step(); }
+            centre("item010");
+            Drag(960, false, -150, -150);
+            Assert.Equal(-2380f, LayerX);
+            Release();
+            EngineHost.Run(0.6f);
+            Assert.Equal(-2340f, LayerX);
+        }
+
+        float m_pointerX, m_pointerY;
+
+        /// <summary>Presses at the screen point; each pointer action takes a frame.</summary>
+        protected void Press(float x, float y = 540) { m_pointerX = x; m_pointerY = y; EngineHost.PressPointer(x, y); EngineHost.Step(); }
         protected void MoveBy(params float[] dxs)
         {
-            foreach (float dx in dxs) { m_pointerX += dx; EngineHost.MovePointer(m_pointerX, 540); EngineHost.Step(); }
+            foreach (float dx in dxs) { m_pointerX += dx; EngineHost.MovePointer(m_pointerX, m_pointerY); EngineHost.Step(); }
         }
-        protected void Release() { EngineHost.ReleasePointer(m_pointerX, 540); EngineHost.Step(); }
+        protected void Release() { EngineHost.ReleasePointer(m_pointerX, m_pointerY); EngineHost.Step(); }
         protected void Drag(float x, bool release, params float[] dxs)
         {
             Press(x);
             MoveBy(dxs);
             if (release) Release();
         }
-
-        protected void Tap(float x) => Drag(x, true);
+        protected void Tap(float x, float y = 540) { Press(x, y); Release(); }
     }
 }

@@ -59,7 +59,7 @@ namespace XLua.CSObjectWrap
 			translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginVertical), UnityEngineUIImageOriginVerticalWrap.__Register);
 			translator.DelayWrapLoader(typeof(UnityEngine.UI.Image.OriginHorizontal), UnityEngineUIImageOriginHorizontalWrap.__Register);
 			//translator.DelayWrapLoader(typeof(global::UGUIAnchorFitNotchScreen.Side), UGUIAnchorFitNotchScreenSideWrap.__Register);
-			//translator.DelayWrapLoader(typeof(global::GroupDynamicSelectScroll.GroupSelectType), GroupDynamicSelectScrollGroupSelectTypeWrap.__Register);
+			translator.DelayWrapLoader(typeof(global::GroupDynamicSelectScroll.GroupSelectType), GroupDynamicSelectScrollGroupSelectTypeWrap.__Register);
         }
 		
 		static void wrapInit4(LuaEnv luaenv, ObjectTranslator translatorBase)
