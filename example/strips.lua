@@ -1,5 +1,6 @@
 -- The item strips from Lua: the game's data as a Lua global, a strip of cards that a drag scrolls and a release centres,
--- and the upper/lower-case group picker opening a group into the strip and the home button closing it.
+-- the upper/lower-case group picker opening a group into the strip and the home button closing it, and the strip that
+-- builds every card at once.
 -- dotnet run --project example -- example/strips.lua
 local UE = CS.UnityEngine
 local V2 = UE.Vector2
@@ -86,3 +87,19 @@ Host.Run(0.5)
 tap(124, 1418)                                 -- home
 Host.Run(1)
 print('group after home is None:', scroll:GetSelectGroupType() == T.None, 'cards:', layer.childCount)
+
+-- SelectScroll builds every card at once; the first showing scrolls from the sixth card back to the first, then to the third.
+UE.Object.Destroy(strip)
+local all = ui('AllCards', gameUI, 1663, 768)
+all:AddComponent(typeof(UE.UI.Image))
+all:SetActive(false)
+ui('itemLayer', all, 0, 0):AddComponent(typeof(UE.BoxCollider2D))
+local select = all:AddComponent(typeof(CS.SelectScroll))
+select.ItemPrefabGo = card
+all:SetActive(true)
+step()
+select:SetItemOnSingleClickCallback(function(go) print('tapped', go.name) end)
+print('cards built:', select:GetAllItemList().Count)
+select:ShowAutoMoveAniWithFirstShowAni(function() print('first showing ends on', select:GetScreenMidItemGo().name) end)
+Host.Run(1.1)
+tap(1024, 768)

@@ -1,5 +1,6 @@
 using AssetBundleBrowser.AssetBundlePacker;
 using DG.Tweening;
+using InspectorNote;
 using LitJson;
 using System.Collections.Generic;
 using UnityEngine;

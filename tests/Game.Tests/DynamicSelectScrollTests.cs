@@ -58,15 +58,8 @@ namespace Game.Tests
             s.SetItemOnMovingCallback((g, d) => log.Add("move"));
             s.SetItemOnTouchEndCallback((g, d) => log.Add("end"));
             s.SetPlayItemSkAniCallback((g, d) => log.Add("hint " + g.transform.parent.name + "/" + g.name));
-
-            Drag(960, false, -260, -5);
-            Assert.Equal(-765f, LayerX);
-            Release();
-            EngineHost.Run(0.35f);
-
-            Assert.Equal(-960f, LayerX);
+            DragCentresTheNextCard(log, -500f);
             Assert.Same(CardGo("item004"), s.GetScreenMidItemGo());
-            Assert.Equal(new[] { "begin SelectScroll", "move", "move", "end", "hint item004/itemPic" }, log);
         }
 
         [Fact]
@@ -99,14 +92,7 @@ namespace Game.Tests
         {
             var s = Make();
             s.ShowAutoMoveAniEndItem();
-            EngineHost.Step();
-            Assert.Equal(Vector3.one, CardGo("item003").transform.localScale);
-            Assert.Equal(Vector3.one * 0.6f, CardGo("item004").transform.localScale);
-
-            Drag(960, false, 230);
-            Assert.Equal(500f + 27.5f, CardGo("item003").transform.localPosition.x, 3);
-            Assert.Equal(960f + 27.5f, CardGo("item004").transform.localPosition.x, 3);
-            Assert.Equal(0.6f + 0.4f * (1 - 2.575f / 3f), CardGo("item003").transform.localScale.x, 3);
+            CentreCardIsLargest(-500f);
         }
 
         [Fact]
@@ -155,11 +141,7 @@ namespace Game.Tests
             var log = new List<string>();
             s.SetItemOnSingleClickCallback((g, d) => log.Add("tap " + g.name));
             s.SetPlayItemSkAniCallback((g, d) => log.Add("hint " + g.transform.parent.name));
-            Tap(960);
-            EngineHost.Run(5.1f);
-            Assert.Equal(new[] { "tap item003", "hint item003" }, log);
-            EngineHost.Run(6f);
-            Assert.Equal(3, log.Count);
+            TapCallsBackOnceAndIdleHints(log);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -80,23 +81,62 @@ namespace Game.Tests
         protected float LayerX => Layer.transform.localPosition.x;
 
         /// <summary>
-        /// Of ten cards in end mode: a drag past the left end stops at the border (460) and the release springs back
-        /// inside it (420); so at the right end, once the last card is centred by the given call.
+        /// Of ten cards (in end mode): a drag past the left end stops at the left border and the release springs back
+        /// inside it by the springback width (40); so at the right end, once the last card is centred by the given call.
         /// </summary>
-        protected void SpringsBackAtBothEnds(Action<string> centre)
+        protected void SpringsBackAtBothEnds(Action<string> centre, float left = 460, float right = -2380)
         {
-            Drag(960, false, 300, 300, 300, 300);
-            Assert.Equal(460f, LayerX);
+            Drag(960, false, 300, 300, 300, 300, 300);
+            Assert.Equal(left, LayerX);
             Release();
             EngineHost.Run(0.6f);
-            Assert.Equal(420f, LayerX);
+            Assert.Equal(left - 40, LayerX);
 
             centre("item010");
             Drag(960, false, -150, -150);
-            Assert.Equal(-2380f, LayerX);
+            Assert.Equal(right, LayerX);
             Release();
             EngineHost.Run(0.6f);
-            Assert.Equal(-2340f, LayerX);
+            Assert.Equal(right + 40, LayerX);
+        }
+
+        /// <summary>
+        /// With the third card centred (the layer at centredAt): a drag of 265 to the left and its release centre the
+        /// fourth card, and the touch and hint callbacks that the test set log "begin", "move", "end" and "hint".
+        /// </summary>
+        protected void DragCentresTheNextCard(List<string> log, float centredAt)
+        {
+            Drag(960, false, -260, -5);
+            Assert.Equal(centredAt - 265f, LayerX);
+            Release();
+            EngineHost.Run(0.35f);
+            Assert.Equal(centredAt - 460f, LayerX);
+            Assert.Equal(new[] { "begin SelectScroll", "move", "move", "end", "hint item004/itemPic" }, log);
+        }
+
+        /// <summary>
+        /// With the third card centred (the layer at centredAt) and the strip's minimum scale 0.6 from three world
+        /// units on: the centre card at full size, its neighbour at the minimum; half a spacing on, both pushed aside.
+        /// </summary>
+        protected void CentreCardIsLargest(float centredAt)
+        {
+            EngineHost.Step();
+            Assert.Equal(Vector3.one, CardGo("item003").transform.localScale);
+            Assert.Equal(Vector3.one * 0.6f, CardGo("item004").transform.localScale);
+            Drag(960, false, 230);
+            Assert.Equal(-centredAt + 27.5f, CardGo("item003").transform.localPosition.x, 3);
+            Assert.Equal(-centredAt + 460f + 27.5f, CardGo("item004").transform.localPosition.x, 3);
+            Assert.Equal(0.6f + 0.4f * (1 - 2.575f / 3f), CardGo("item003").transform.localScale.x, 3);
+        }
+
+        /// <summary>A tap on the centred third card calls back once; its hint comes at the snap and again when idle.</summary>
+        protected void TapCallsBackOnceAndIdleHints(List<string> log)
+        {
+            Tap(960);
+            EngineHost.Run(5.1f);
+            Assert.Equal(new[] { "tap item003", "hint item003" }, log);
+            EngineHost.Run(6f);
+            Assert.Equal(3, log.Count);
         }
 
         float m_pointerX, m_pointerY;
