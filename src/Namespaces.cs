@@ -4,3 +4,9 @@ namespace UI.Components { }
 namespace UI.Login { }
 namespace WebJson { }
 namespace CodeStage.AntiCheat.ObscuredTypes { }
+
+// 同样只被 using 的命名空间（GroupDynamicSelectScroll.cs、DynamicSelectScroll.cs）。
+namespace LuaCore { }
+namespace Lordevan.U2DPlcUtils { }
+namespace DeerFramework { }
+namespace GlobalUtility { }

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's asset loading. Resources.Load finds the file under Assets/Resources/ (Application.dataPath)
 // whose path without its extension is the one asked for; LoadFile (also under Addressables) reads an asset file: a PNG
 // loads as a Texture2D (through BigGustave) and anew each time; a .prefab, once, as a GameObject template (kept under an
-// inactive holder, so only its copies run); other files as a TextAsset. A prefab file is JSON:
-// { "name", "active", "components": [{ "type": full type name, field or property: JSON value... }], "children": [...] }.
+// inactive holder, so only its copies run); an .asset as its ScriptableObject; other files as a TextAsset. A prefab
+// file is JSON: { "name", "active", "components": [{ "type": full type name, field or property: JSON value... }], "children": [...] }.
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -43,6 +43,7 @@ namespace UnityEngine
                 }
                 return prefab;
             }
+            if (file.EndsWith(".asset", StringComparison.OrdinalIgnoreCase)) return ScriptableObject.Load(file);
             if (!file.EndsWith(".png", StringComparison.OrdinalIgnoreCase)) return new TextAsset(File.ReadAllText(file)) { name = name };
             var png = BigGustave.Png.Open(File.ReadAllBytes(file));
             var tex = new Texture2D(png.Width, png.Height) { name = name };
