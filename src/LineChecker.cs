@@ -9,7 +9,7 @@ using UnityEngine;
 public class LineChecker : MonoBehaviour
 {
     public bool autoMove;
-    public float autoMoveSpeed = 3f;
+    private float autoMoveSpeed = 3f;
 
     public List<Transform> tracePoints = new List<Transform>();
     public List<Transform> drawPoints = new List<Transform>();

@@ -22,8 +22,6 @@ public class RedeemCodeScript : MonoBehaviour
     public RawImage congratContainer;
     public Action<int> onRedeemUsed;
 
-    private bool m_redeeming;
-
     /// <summary>
     /// 显示（flag 为 true）或隐藏面板；给了 parent 就放到它下面。
     /// </summary>
@@ -46,9 +44,6 @@ public class RedeemCodeScript : MonoBehaviour
         codeManager.callBack = OnRedeemed;
         UGUITools.AddClickEvent(submitBtn.gameObject, (PointerEventData sender) =>
         {
-            if (m_redeeming)
-                return;
-            m_redeeming = true;
             submitBtn.sprite = disableSprite;
             loadingAnim.gameObject.SetActive(true);
             codeManager.Redeem(inputBar.text);
@@ -57,7 +52,6 @@ public class RedeemCodeScript : MonoBehaviour
 
     private void OnRedeemed(string code, JsonData answer)
     {
-        m_redeeming = false;
         submitBtn.sprite = enableSprite;
         loadingAnim.gameObject.SetActive(false);
         if ((int)answer["result"] != WelrovoRedeemCodeManager.RESULT_OK)

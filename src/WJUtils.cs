@@ -74,7 +74,7 @@ public class WJUtils
     // 内购：是否已购买（没有商店：只有测试自己记下的购买）
     public static bool IsInAppPurchased(string productId, string bundleProductId)
     {
-        return sPurchasedProducts.Contains(productId) || (bundleProductId != null && sPurchasedProducts.Contains(bundleProductId));
+        return sPurchasedProducts.Contains(productId);
     }
 
     internal static HashSet<string> sPurchasedProducts = new HashSet<string>();
@@ -83,13 +83,10 @@ public class WJUtils
     protected internal static RenderTexture s_lastCSRender;
     protected internal static Texture2D s_lastCSTexture;
 
-    // 截屏：把相机（默认主相机）按屏幕大小渲染到s_lastCSRender，读出到s_lastCSTexture并返回
-    public static Texture2D CaptureScreen(Camera camera = null)
+    // 截屏：把主相机按屏幕大小渲染到s_lastCSRender，读出到s_lastCSTexture并返回
+    public static Texture2D CaptureScreen()
     {
-        if (camera == null)
-        {
-            camera = Camera.main;
-        }
+        Camera camera = Camera.main;
         if (s_lastCSRender == null || s_lastCSRender.width != Screen.width || s_lastCSRender.height != Screen.height)
         {
             s_lastCSRender = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);

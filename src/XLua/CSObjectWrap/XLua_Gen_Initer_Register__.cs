@@ -24,8 +24,7 @@ namespace XLua.CSObjectWrap
 			// the first time a script touches that type, so startup never pays for types a script
 			// never uses. A type left out of these lists is not wrapped here. Adding a type
 			// requires both the entry and a matching generated Wrap class, or this file no longer
-			// compiles. An entry written as a comment waits for its type: it joins when the type
-			// and its wrap are in the build.
+			// compiles.
 			// Types in the MainApp namespace are named by full name, while global:: marks types
 			// declared outside any namespace. Both forms resolve to the same registration call.
 			translator.DelayWrapLoader(typeof(global::DailyBonusManager), DailyBonusManagerWrap.__Register);
