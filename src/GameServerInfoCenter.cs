@@ -12,7 +12,7 @@ public class CountryServerInfo
 }
 
 /// <summary>
-/// 当前服务器：默认读游戏设置 Resources/GameServerInfo.json，选服后改为所选的服。
+/// 当前服务器：读游戏设置 Resources/GameServerInfo.json。
 /// </summary>
 public static class GameServerInfoCenter
 {
@@ -30,6 +30,5 @@ public static class GameServerInfoCenter
             }
             return s_currentServerInfo;
         }
-        set { s_currentServerInfo = value; }
     }
 }

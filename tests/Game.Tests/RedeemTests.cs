@@ -18,7 +18,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The redeem dialog and panel on the UI canvas (ThingManager's), against the redeem server stand-in on a free port of
-    /// this machine that holds GIFT100 (reward 100); the player's server is entry 7, "Panda", at that address.
+    /// this machine that holds GIFT100 (reward 100); the player's server is the settings' entry 1, "Panda", pointed at that address.
     /// </summary>
     public class RedeemTests : World
     {
@@ -29,7 +29,7 @@ namespace Game.Tests
         {
             string url = "http://127.0.0.1:" + FreePort() + "/";
             m_server = new RedeemServer(url, new Dictionary<string, int> { ["GIFT100"] = 100 });
-            GameServerInfoCenter.currentServerInfo = new CountryServerInfo { entryId = 7, name = "Panda", url = url };
+            GameServerInfoCenter.currentServerInfo.url = url;
             new GameObject("EventSystem", typeof(EventSystem));
             _ = ThingManager.Instance;
             EngineHost.Step();
@@ -84,7 +84,7 @@ namespace Game.Tests
                 m_dialog = (GameObject)lua.DoString("return CS.RedeemCodeManager.Show(false)")[0];
             Assert.Same(ThingManager.Instance.transform, m_dialog.transform.parent);
             Assert.Equal(Application.version, Find("Top/VersionLabel").GetComponent<Text>().text);
-            Assert.Equal("7服（Panda）", Find("Bottom/ServerInfo/Label").GetComponent<Text>().text);
+            Assert.Equal("1服（Panda）", Find("Bottom/ServerInfo/Label").GetComponent<Text>().text);
         }
 
         [Fact]
