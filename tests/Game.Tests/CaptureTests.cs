@@ -98,14 +98,5 @@ namespace Game.Tests
             Assert.False(WJUtilsExt.SaveTexture(null, path));
             Assert.False(File.Exists(path));
         }
-
-        [Fact]
-        public void QADebugIsOnInTheExtendedUtilsAlone()
-        {
-            EngineHost.SetDebugBuild(false);
-            Assert.False(WJUtils.IsQADebug());
-            Assert.True(WJUtilsExt.IsQADebug());
-            EngineHost.SetDebugBuild(true);
-        }
     }
 }

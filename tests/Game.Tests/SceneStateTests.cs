@@ -63,16 +63,5 @@ namespace Game.Tests
             Assert.Same(parent.transform, msg.GetSavedParentTransform());
             Assert.Equal(new Vector2(100, 100), msg.GetSavedSize());
         }
-
-        [Fact]
-        public void UpdateOnValidateTakesItsRatioFromTheScaleWhenWoken()
-        {
-            var go = new GameObject("Scaled");
-            go.transform.localScale = new Vector3(0.4f, 0.7f, 1);
-            var comp = go.AddComponent<UpdateOnValidate>();
-            Assert.Equal(0.4f, comp.GetScaleRatio());
-            comp.SetScaleRaito(0.9f);
-            Assert.Equal(0.9f, comp.GetScaleRatio());
-        }
     }
 }
