@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 namespace Spine
 {
-    public enum TextureWrap { MirroredRepeat, ClampToEdge, Repeat }
+    public enum TextureWrap { ClampToEdge = 1 }
 
-    public enum TransformMode { Normal, OnlyTranslation, NoRotationOrReflection, NoScale, NoScaleOrReflection }
+    public enum TransformMode { Normal, OnlyTranslation, NoRotationOrReflection }
 
     public class AtlasPage
     {
