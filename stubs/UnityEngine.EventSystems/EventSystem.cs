@@ -34,7 +34,6 @@ namespace UnityEngine.EventSystems
         public float clickTime;
         public int clickCount;
 
-        public Camera enterEventCamera => pointerCurrentRaycast.module != null ? pointerCurrentRaycast.module.eventCamera : null;
         public Camera pressEventCamera => pointerPressRaycast.module != null ? pointerPressRaycast.module.eventCamera : null;
         public bool IsPointerMoving() => delta.sqrMagnitude > 0f;
     }
@@ -46,7 +45,6 @@ namespace UnityEngine.EventSystems
         public float distance;
         public int index, depth, sortingLayer, sortingOrder;
         public Vector2 screenPosition;
-        public bool isValid => module != null && gameObject != null;
     }
 
     public abstract class BaseRaycaster : UIBehaviour

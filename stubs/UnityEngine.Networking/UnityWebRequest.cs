@@ -17,7 +17,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3, DataProcessingError = 4 }
+        public enum Result { Success = 1, ConnectionError = 2, ProtocolError = 3 }
 
         static readonly HttpClient s_client = new HttpClient();
         readonly HttpRequestMessage m_message;

@@ -12,7 +12,6 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform => (RectTransform)transform;
         public Canvas canvas => GetComponentInParent<Canvas>();
-        public virtual Texture mainTexture => null;
 
         /// <summary>
         /// Unity's rule: false when an enabled ICanvasRaycastFilter on this object or a parent says no; a CanvasGroup
@@ -51,13 +50,11 @@ namespace UnityEngine.UI
     public partial class RawImage : MaskableGraphic
     {
         public Texture texture;
-        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
-        public override Texture mainTexture => texture;
+        public Texture mainTexture => texture;
     }
 
     public partial class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 }

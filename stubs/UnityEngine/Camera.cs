@@ -5,12 +5,7 @@ namespace UnityEngine
 {
     public partial class Camera : Behaviour
     {
-        /// <summary>The stand-in projects orthographically only.</summary>
-        public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float depth;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
 
         public static Camera main
         {
@@ -26,9 +21,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
-        public float aspect => (float)Screen.width / Screen.height;
         float PixelsPerUnit => Screen.height / (2f * orthographicSize);
 
         /// <summary>x, y in screen pixels from the bottom left; z is the distance in front of the camera.</summary>

@@ -33,16 +33,6 @@ namespace UnityEngine
         }
 
         public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (Transform t = transform.parent; t != null; t = t.parent)
-                    if (t.GetComponent<Canvas>() is Canvas c && c.isActiveAndEnabled) root = c;
-                return root;
-            }
-        }
 
         /// <summary>Places every root canvas in screen space (the host does this at the start of each frame).</summary>
         internal static void PlaceScreenSpaceCanvases()
@@ -77,7 +67,6 @@ namespace UnityEngine
     public partial class CanvasGroup : Behaviour, ICanvasRaycastFilter
     {
         public float alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
         public bool ignoreParentGroups;
 

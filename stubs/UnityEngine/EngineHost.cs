@@ -195,8 +195,6 @@ namespace UnityEngine
             s_invokes.Add(new InvokeEntry { target = target, method = method, due = s_time + time, repeat = repeat });
         internal static void CancelInvoke(MonoBehaviour target, string method) =>
             s_invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour target, string method) =>
-            s_invokes.Any(i => i.target == target && i.method == method);
 
         static void RunInvokes()
         {

@@ -5,7 +5,6 @@ namespace UnityEngine
     public partial class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
 
         /// <summary>True when the shape, on an active and enabled collider, holds the world point.</summary>
         public bool OverlapPoint(Vector2 point)

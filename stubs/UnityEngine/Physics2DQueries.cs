@@ -1,8 +1,7 @@
 // Stand-in for the Unity engine's 2D physics queries: Physics2D.Raycast/RaycastAll (tested at their origin only),
 // OverlapPointAll/OverlapCircleAll/OverlapBoxAll over the active and enabled colliders, filtered by layer mask and by
-// depth (the collider's z), nearest the camera (smallest z) first; CircleCollider2D; PolygonCollider2D's point test;
-// Collider2D.bounds; LayerMask with its name table (Unity's built-in layers and the project's layer "In" at 8; the
-// host may name other layers). No physics is simulated.
+// depth (the collider's z), nearest the camera (smallest z) first; PolygonCollider2D's point test;
+// Collider2D.bounds; LayerMask with its name table (Unity's built-in layers and the project's layer "In" at 8). No physics is simulated.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -29,15 +28,6 @@ namespace UnityEngine
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 
         public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : System.Array.IndexOf(s_names, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_names[layer] : "";
-        public static int GetMask(params string[] layerNames) =>
-            layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
-    }
-
-    public static partial class EngineHost
-    {
-        /// <summary>Names a layer, as the project's tag and layer settings do.</summary>
-        public static void SetLayerName(int layer, string name) => LayerMask.s_names[layer] = name ?? "";
     }
 
     public static class Physics2D
@@ -121,17 +111,6 @@ namespace UnityEngine
         {
             new Vector2(-size.x, -size.y) * 0.5f, new Vector2(-size.x, size.y) * 0.5f, new Vector2(size.x, size.y) * 0.5f, new Vector2(size.x, -size.y) * 0.5f,
         } };
-    }
-
-    public partial class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-
-        internal override bool ContainsLocal(Vector2 p) => p.magnitude <= radius;
-        internal override Vector2[][] LocalOutline() => new[]
-        {
-            Enumerable.Range(0, 32).Select(i => new Vector2(Mathf.Cos(i * Mathf.PI / 16f), Mathf.Sin(i * Mathf.PI / 16f)) * radius).ToArray(),
-        };
     }
 
     public partial class PolygonCollider2D
