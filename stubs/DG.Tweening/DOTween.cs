@@ -37,6 +37,9 @@ namespace DG.Tweening
 
         public static Sequence Sequence() => Add(new Sequence());
 
+        public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
+            ToFloat(null, getter, setter, endValue, duration);
+
         /// <summary>Kills the top-level tweens with this target or id; returns how many.</summary>
         public static int Kill(object targetOrId, bool complete = false)
         {

@@ -61,6 +61,7 @@ namespace DG.Tweening
         class Item { public float at; public Tween tween; public TweenCallback callback; }
 
         readonly List<Item> m_items = new List<Item>();
+        float m_last;
 
         internal Sequence() { ease = Ease.Linear; }
 
@@ -68,15 +69,20 @@ namespace DG.Tweening
         {
             if (t != null) { DOTween.s_tweens.Remove(t); t.sequence = this; }
             m_items.Add(new Item { at = at, tween = t, callback = callback });
+            m_last = at;
             duration = Math.Max(duration, at + (t?.duration ?? 0f));
             return this;
         }
 
         internal Sequence AppendInterval(float interval)
         {
+            m_last = duration;
             duration += interval;
             return this;
         }
+
+        /// <summary>Where the last tween, callback or interval was put (Join puts the next one there too).</summary>
+        internal float Last => m_last;
 
         internal override void Render(float prev, float to)
         {

@@ -1,6 +1,6 @@
 // Small working replacement of DOTween (DG.Tweening), own code written from the project's calls: the settings that
 // are chained on a tween (ease, id, target, OnComplete, the SetOptions overloads Lua reaches through XLua's
-// extension-method map) and the building of a Sequence (Append, Insert, AppendInterval, AppendCallback).
+// extension-method map) and the building of a Sequence (Append, Join, Insert, AppendInterval, AppendCallback).
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using UnityEngine;
@@ -15,6 +15,7 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 
         public static Sequence Append(this Sequence s, Tween t) => s.Insert(s.duration, t, null);
+        public static Sequence Join(this Sequence s, Tween t) => s.Insert(s.Last, t, null);
         public static Sequence Insert(this Sequence s, float atPosition, Tween t) => s.Insert(atPosition, t, null);
         public static Sequence AppendInterval(this Sequence s, float interval) => s.AppendInterval(interval);
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s.Insert(s.duration, null, callback);
