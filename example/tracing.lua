@@ -50,6 +50,7 @@ local pen = node('PenRoot', nil, 0, 0)
 pen.gameObject:AddComponent(typeof(UE.SpriteRenderer))
 pen.gameObject:AddComponent(typeof(UE.BoxCollider2D)).size = V2(0.5, 0.5)
 local drag = pen.gameObject:AddComponent(typeof(CS.SpriteDragLine))
+drag.dragOffsetZ = -1 -- the pen lifted off the dots' plane while dragged
 node('Pen', pen, 0, 0, false)
 checker.pen = pen
 drag:OnBeginDragAction('+', function(d) print('pen picked up') end)

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 轨迹点检查：轨迹点为本物体下 ShapeLineCrater 生成的关键点（KeyPointNode 的子节点，按顺序）。
 /// 笔（PaintCheckerFromTexture.pen 上的 SpriteDragLine）到达当前线段终点时，记入 drawPoints，
-/// 并把笔的 startT、endT、thirdT 移到下一段。autoMove 时笔自己沿轨迹前进。
+/// 并把笔的 startT、endT、thirdT 移到下一段。autoMove 时笔在按住时自己沿轨迹前进。
 /// </summary>
 public class LineChecker : MonoBehaviour
 {
@@ -50,7 +50,7 @@ public class LineChecker : MonoBehaviour
             return;
         }
         Transform pen = spriteDragLine.transform;
-        if (autoMove)
+        if (autoMove && Input.GetMouseButton(0))
         {
             Vector3 end = spriteDragLine.endT.position;
             pen.position = Vector3.MoveTowards(pen.position, new Vector3(end.x, end.y, pen.position.z), autoMoveSpeed * Time.deltaTime);

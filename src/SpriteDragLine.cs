@@ -435,7 +435,7 @@ public class SpriteDragLine : MonoBehaviour
 
     public bool LineEnd()
     {
-        float d = Vector3.Distance(endT.position, transform.position);
+        float d = Vector2.Distance(endT.position, transform.position);
         return d <= lineEndDistance;
     }
 

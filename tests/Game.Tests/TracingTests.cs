@@ -101,10 +101,13 @@ namespace Game.Tests
             Assert.Equal((0, 0), (track.transform.Find("KeyPointNode").childCount, stars.childCount));
         }
 
-        [Fact]
-        public void PenDraggedAlongTheLineReachesTheEndAndKeepsItsDepth()
+        [Theory]
+        [InlineData(0f)]
+        [InlineData(-2f)]
+        public void PenDraggedAlongTheLineReachesTheEndAndKeepsItsDepth(float dragOffsetZ)
         {
             var drag = Pen(-4, 4);
+            drag.dragOffsetZ = dragOffsetZ;
             var log = new List<string>();
             drag.OnBeginDragAction += d => log.Add("begin");
             drag.OnLineToEndAction += d => log.Add("line end");
@@ -113,7 +116,7 @@ namespace Game.Tests
             Press(-4, 0);
             Slide(-3.5f, 4.5f, 1f);
             EngineHost.Run(0.3f);
-            Near(new Vector3(4, 0, -1), drag.transform.position);
+            Near(new Vector3(4, 0, -1 + dragOffsetZ), drag.transform.position);
             Assert.True(drag.LineEnd() && drag.isDragging);
             Release(4.5f, 1);
 
@@ -274,6 +277,10 @@ namespace Game.Tests
             checker.GetComponent<LineChecker>().autoMove = true;
             int ended = 0;
             checker.onPaintEnd = c => ended++;
+
+            EngineHost.Run(4f);
+            Near(new Vector3(-4, 0, 0), pen.transform.position);
+            Assert.Equal(0, ended);
 
             Press(0, 1.5f);
             EngineHost.Run(3.5f);
