@@ -56,12 +56,18 @@ namespace AssetBundleBrowser.AssetBundlePacker
         // 从内容服务器下载这些 AssetBundle 的文件到 AssetBundleManager 的 ResRoot；每个文件下完报告进度，最后报告是否完成
         public void StartDownload(List<string> assetBundles, Action<float> updateCallback, Action<bool> endCallback)
         {
-            foreach (string assetBundle in assetBundles)
-            {
-                mFiles.AddRange(AssetBundleManager.Instance.ResourcesManifest.AssetBundles[assetBundle].Assets);
-            }
             mUpdateCallback = updateCallback;
             mEndCallback = endCallback;
+            foreach (string assetBundle in assetBundles)
+            {
+                // 清单中没有的 AssetBundle（场景不在清单里）：下载失败
+                if (assetBundle == null || !AssetBundleManager.Instance.ResourcesManifest.AssetBundles.TryGetValue(assetBundle, out var data))
+                {
+                    End(emState.Failed);
+                    return;
+                }
+                mFiles.AddRange(data.Assets);
+            }
             State = emState.DownloadAssetBundle;
         }
 

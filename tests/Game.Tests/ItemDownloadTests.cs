@@ -110,6 +110,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACardWhoseSceneTheManifestLacksEndsAsAFailedDownload()
+        {
+            ItemDownload item = Card();
+            item.itemConfig.miniGameName001 = "NotInTheManifest";
+            Assert.Equal(new[] { 0f }, Download(item));
+            Assert.False(item.IsCanPlayThisItem());
+            Assert.True(Part(item, "downloadState").activeSelf && Part(item, "dowloadingText").activeSelf && Part(item, "waveProgress").activeSelf);
+        }
+
+        [Fact]
         public void ACardWithoutTheDownloadPropertyIsPlayable()
         {
             ItemDownload item = Card(useDownload: false);
