@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine's RectTransform and RectTransformUtility, in a simple model: the local position is
 // kept as the Transform's; anchors, pivot and sizeDelta give the rect and the anchored position against the parent's
-// rect, as Unity computes them. No layout pass runs (the screen-space canvases are placed by Canvas).
+// rect, as Unity computes them. Like Unity, a rect keeps its anchored position when its parent or the parent's rect
+// changes, and its local position follows. No layout pass runs (the screen-space canvases are placed by Canvas).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public partial class RectTransform : Transform
@@ -23,15 +26,30 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 anchorMin { get => m_anchorMin; set => m_anchorMin = value; }
-        public Vector2 anchorMax { get => m_anchorMax; set => m_anchorMax = value; }
-        public Vector2 sizeDelta { get => m_sizeDelta; set => m_sizeDelta = value; }
-        /// <summary>Like Unity, a new pivot keeps the anchored position, so the rect moves around it.</summary>
-        public Vector2 pivot
+        /// <summary>The anchored positions of this rect (with self) and of the rects under it.</summary>
+        internal List<(RectTransform rect, Vector2 anchored)> Anchored(bool self)
         {
-            get => m_pivot;
-            set { Vector2 ap = anchoredPosition; m_pivot = value; anchoredPosition = ap; }
+            var kept = new List<(RectTransform, Vector2)>();
+            if (self) kept.Add((this, anchoredPosition));
+            foreach (var c in m_children) if (c is RectTransform r) kept.AddRange(r.Anchored(true));
+            return kept;
         }
+        internal static void Restore(List<(RectTransform rect, Vector2 anchored)> kept)
+        {
+            foreach (var (r, a) in kept) r.anchoredPosition = a;
+        }
+        /// <summary>A change of anchors, size or pivot keeps the anchored positions, so the rect moves around them.</summary>
+        void Keep(System.Action change)
+        {
+            var kept = Anchored(true);
+            change();
+            Restore(kept);
+        }
+
+        public Vector2 anchorMin { get => m_anchorMin; set => Keep(() => m_anchorMin = value); }
+        public Vector2 anchorMax { get => m_anchorMax; set => Keep(() => m_anchorMax = value); }
+        public Vector2 sizeDelta { get => m_sizeDelta; set => Keep(() => m_sizeDelta = value); }
+        public Vector2 pivot { get => m_pivot; set => Keep(() => m_pivot = value); }
 
         public Rect rect
         {
@@ -60,8 +78,9 @@ namespace UnityEngine
             set
             {
                 Vector2 d = value - offsetMin;
-                m_sizeDelta -= d;
-                anchoredPosition += Vector2.Scale(d, Vector2.one - m_pivot);
+                Vector2 ap = anchoredPosition + Vector2.Scale(d, Vector2.one - m_pivot);
+                sizeDelta = m_sizeDelta - d;
+                anchoredPosition = ap;
             }
         }
         public Vector2 offsetMax
@@ -70,8 +89,9 @@ namespace UnityEngine
             set
             {
                 Vector2 d = value - offsetMax;
-                m_sizeDelta += d;
-                anchoredPosition += Vector2.Scale(d, m_pivot);
+                Vector2 ap = anchoredPosition + Vector2.Scale(d, m_pivot);
+                sizeDelta = m_sizeDelta + d;
+                anchoredPosition = ap;
             }
         }
     }

@@ -30,6 +30,7 @@ namespace UnityEngine
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             bool wasActive = gameObject.activeInHierarchy;
+            var kept = (this as RectTransform)?.Anchored(!worldPositionStays);
             if (m_parent != null) m_parent.m_children.Remove(this);
             m_parent = null;
             if (p != null) AttachTo(p);
@@ -40,6 +41,7 @@ namespace UnityEngine
                 rotation = rot;
                 position = pos;
             }
+            if (kept != null) RectTransform.Restore(kept);
             bool isActive = gameObject.activeInHierarchy;
             if (wasActive != isActive) EngineHost.HierarchyActiveChanged(gameObject, isActive);
         }

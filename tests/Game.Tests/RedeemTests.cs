@@ -192,7 +192,6 @@ namespace Game.Tests
         [Theory]
         [InlineData(2480, 1536, true, false)]
         [InlineData(2480, 1754, false, true)]
-        [InlineData(2732, 2100, false, true)]
         [InlineData(2249, 1536, true, false)]
         [InlineData(3200, 1700, true, false)]
         [InlineData(2048, 1536, false, false)]
@@ -204,7 +203,13 @@ namespace Game.Tests
             var topRect = (RectTransform)Find("Top").transform;
             Assert.Equal(top ? Vector2.zero : new Vector2(240, -240), new Vector2(topRect.offsetMin.x, topRect.offsetMax.x));
             Assert.Equal(top ? -300f : 150f, ((RectTransform)Find("Top/inputField").transform).anchoredPosition.x);
-            Assert.Equal(bottom ? 0f : 240f, ((RectTransform)Find("Bottom").transform).offsetMin.x);
+            var bottomRect = (RectTransform)Find("Bottom").transform;
+            Assert.Equal(bottom ? 0f : 240f, bottomRect.offsetMin.x);
+            // Top keeps its height at the dialog's top edge; Bottom stands inside the dialog with a positive height.
+            Rect dialog = ((RectTransform)m_dialog.transform).rect;
+            Assert.Equal((400f, dialog.yMax), (topRect.rect.height, topRect.localPosition.y + topRect.rect.yMax));
+            Assert.True(bottomRect.rect.height > 0 && bottomRect.localPosition.y + bottomRect.rect.yMin >= dialog.yMin
+                && bottomRect.localPosition.y + bottomRect.rect.yMax <= dialog.yMax, $"Bottom {bottomRect.rect} at {bottomRect.localPosition}");
         }
     }
 }

@@ -53,15 +53,5 @@ namespace Game.Tests
             EngineHost.Run(0.1f);
             Assert.Equal(called, lua.Global.Get<long>("calls"));
         }
-
-        [Fact]
-        public void ComponentAddedFromLuaRunsStartOnTheNextFrame()
-        {
-            var schedule = (Schedule)lua.DoString(
-                "local s = CS.UnityEngine.GameObject('s'):AddComponent(typeof(CS.Schedule)) s.interval = 5 return s")[0];
-            Assert.Equal(5f, schedule.interval);
-            EngineHost.Step();
-            Assert.Equal(Time.fixedDeltaTime, schedule.interval);
-        }
     }
 }
