@@ -38,18 +38,20 @@ namespace UnityEngine
         {
             foreach (var (r, a) in kept) r.anchoredPosition = a;
         }
-        /// <summary>A change of anchors, size or pivot keeps the anchored positions, so the rect moves around them.</summary>
-        void Keep(System.Action change)
+        /// <summary>A change of anchors, size or pivot keeps the anchored positions, so the rect moves around them.
+        /// The same value changes nothing (the canvases set their size every frame).</summary>
+        void Keep(ref Vector2 field, Vector2 value)
         {
+            if (field.Equals(value)) return;
             var kept = Anchored(true);
-            change();
+            field = value;
             Restore(kept);
         }
 
-        public Vector2 anchorMin { get => m_anchorMin; set => Keep(() => m_anchorMin = value); }
-        public Vector2 anchorMax { get => m_anchorMax; set => Keep(() => m_anchorMax = value); }
-        public Vector2 sizeDelta { get => m_sizeDelta; set => Keep(() => m_sizeDelta = value); }
-        public Vector2 pivot { get => m_pivot; set => Keep(() => m_pivot = value); }
+        public Vector2 anchorMin { get => m_anchorMin; set => Keep(ref m_anchorMin, value); }
+        public Vector2 anchorMax { get => m_anchorMax; set => Keep(ref m_anchorMax, value); }
+        public Vector2 sizeDelta { get => m_sizeDelta; set => Keep(ref m_sizeDelta, value); }
+        public Vector2 pivot { get => m_pivot; set => Keep(ref m_pivot, value); }
 
         public Rect rect
         {
