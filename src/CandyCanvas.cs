@@ -414,7 +414,6 @@ public class CandyCanvas : MonoBehaviour
         RenderTexture.active = oldActiveRender;
 
         RenderTexture.ReleaseTemporary(finalTex);
-        Object.Destroy(finalTex);
         Object.Destroy(drawSaveMat);
     }
     /// <summary>

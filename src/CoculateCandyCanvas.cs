@@ -426,7 +426,6 @@ public class CoculateCandyCanvas : MonoBehaviour
         RenderTexture.active = previous;
         RenderTexture.ReleaseTemporary(temp);
 
-        GameObject.Destroy(temp);
         GameObject.Destroy(mat);
     }
 

@@ -441,7 +441,6 @@ public class DirtCandyCanvas : MonoBehaviour
         _tex.Apply();
         RenderTexture.active = tempRender;
         RenderTexture.ReleaseTemporary(_renderPrev);
-        Destroy(_renderPrev);
         Destroy(_targetMatt);
 
     }

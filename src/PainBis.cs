@@ -415,7 +415,6 @@ public class PainBis : MonoBehaviour
         tex.Apply();
         RenderTexture.active = t;
         RenderTexture.ReleaseTemporary(rtt);
-        Destroy(rtt);
         Destroy(mat);
     }
 

@@ -453,8 +453,6 @@ public class PainBisThree : MonoBehaviour
 
         RenderTexture.active = oldActive;
         RenderTexture.ReleaseTemporary(tempTexture);
-        // Destroy after ReleaseTemporary removes the texture from the temporary pool.
-        GameObject.Destroy(tempTexture);
         GameObject.Destroy(mat);
     }
 

@@ -499,7 +499,6 @@ public class PainBisTwo : MonoBehaviour
             RenderTexture.active = pre_render_texture;
 
             RenderTexture.ReleaseTemporary(temp_render_texture);
-            Destroy(temp_render_texture);
             Destroy(saveMat);
         }
 

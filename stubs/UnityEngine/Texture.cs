@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's textures: Texture is a size; Texture2D and RenderTexture hold their pixels in memory
 // (row 0 at the bottom, as in Unity). RenderTexture.active is the target that Graphics.DrawTexture draws into and
-// ReadPixels reads. Nothing is uploaded to a GPU: Apply, Create and Release keep the pixels as they are (Apply only
-// drops an RGB24 texture's alpha). EncodeToPNG writes PNG bytes through the BigGustave package.
+// ReadPixels reads. GetTemporary hands back a texture given to ReleaseTemporary before, as Unity's pool does. Nothing is
+// uploaded to a GPU: Apply, Create and Release keep the pixels as they are (Apply only drops an RGB24 texture's alpha).
+// EncodeToPNG writes PNG bytes through the BigGustave package.
 using System;
 
 namespace UnityEngine
@@ -107,8 +108,16 @@ namespace UnityEngine
         public bool Create() => true;
         public void Release() { }
 
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) =>
-            new RenderTexture(width, height, depthBuffer, format);
-        public static void ReleaseTemporary(RenderTexture temp) { }
+        static readonly System.Collections.Generic.List<RenderTexture> s_temporaries = new System.Collections.Generic.List<RenderTexture>();
+
+        /// <summary>A released temporary of the same size if there is one (as it is, even destroyed), else a new one.</summary>
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
+        {
+            RenderTexture temp = s_temporaries.Find(t => t.width == width && t.height == height);
+            if (temp is null) return new RenderTexture(width, height, depthBuffer, format);
+            s_temporaries.Remove(temp);
+            return temp;
+        }
+        public static void ReleaseTemporary(RenderTexture temp) => s_temporaries.Add(temp);
     }
 }

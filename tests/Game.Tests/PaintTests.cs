@@ -144,6 +144,10 @@ namespace Game.Tests
             var saved = new Texture2D(32, 32);
             canvas.SaveResultToTexture(ref saved);
             Assert.All(saved.GetPixels(), p => Assert.Equal(Color.white, p));
+
+            // The save's temporary target goes back to the pool alive, so the next one handed out is not destroyed.
+            EngineHost.Step();
+            Assert.True(RenderTexture.GetTemporary(32, 32, 0, RenderTextureFormat.ARGB32) != null);
         }
 
         int m_hits;
