@@ -93,6 +93,7 @@ public class CandyCanvas : MonoBehaviour
             mRenderTexture.Release();
             Destroy(mRenderTexture);
         }
+        Object.Destroy(mPaintMat);
         mRenderTexture = null;
         mNoneTexture = null;
     }
@@ -162,11 +163,12 @@ public class CandyCanvas : MonoBehaviour
         // render textures are fully covered.
         GL.LoadPixelMatrix(0, rtt.width, rtt.width, 0);
 
-        // A new material is built on every clear and never destroyed.
+        // A new material is built on every clear and destroyed once drawn.
         Material m = new Material(Shader.Find("LBShader/CoverDest"));
         m.color = color;
         Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.width), mNoneTexture, m);
         GL.PopMatrix();
+        Object.Destroy(m);
         RenderTexture.active = oldActiveRender;
     }
     protected void RenderToTexture(RenderTexture dest, Texture src, Vector2 posInPixel, Color color ,Vector2 scale)
@@ -228,6 +230,7 @@ public class CandyCanvas : MonoBehaviour
 
     public void SetPaintBrushShader(string name)
     {
+        Object.Destroy(mPaintMat);
         mPaintMat = new Material(Shader.Find(name));
     }
 
@@ -258,11 +261,11 @@ public class CandyCanvas : MonoBehaviour
                     localPos.y = TextureHeigth - localPos.y;        //RT底图是上下左右反转
                     drawPixelPositions.Add(localPos);
 
-                    int u = (int)(localPosPer.x / mTileLocationSize.x);
+                    int u = Mathf.Min((int)(localPosPer.x / mTileLocationSize.x), mFillNumU - 1);
                     int v = (int)(localPosPer.y / mTileLocationSize.y);
-                    // Row-major tile index. A point on the far right or top edge yields u ==
-                    // mFillNumU or v == mFillNumV, which is why mFillSign has one spare slot and
-                    // the index is range-checked.
+                    // Row-major tile index. A point on the far right edge stays in the last
+                    // column; one on the top edge yields v == mFillNumV, which is why mFillSign
+                    // has one spare slot and the index is range-checked.
                     int index = v * mFillNumU + u;
                     if (index < mFillSign.Length)
                     {
@@ -288,7 +291,7 @@ public class CandyCanvas : MonoBehaviour
                 Vector3 localPosPer = new Vector3(localPos.x / TextureWith, localPos.y / TextureHeigth);
                 localPos.y = TextureHeigth - localPos.y;        //RT底图是上下左右反转
 
-                int u = (int)(localPosPer.x / mTileLocationSize.x);
+                int u = Mathf.Min((int)(localPosPer.x / mTileLocationSize.x), mFillNumU - 1);
                 int v = (int)(localPosPer.y / mTileLocationSize.y);
                 int index = v * mFillNumU + u;
                 if (index < mFillSign.Length)

@@ -116,11 +116,7 @@ public class CoculateAutoDrawnCanvas : MonoBehaviour
     //自动开始画下去
     public void AutoBeginDrawn()
     {
-        Vector3 drawnPos = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            drawnPos = DrawnCheckPointGo.transform.position;
-        }
+        Vector3 drawnPos = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (var c in m_drawnCanvasList)
         {
             c.BeginDraw(drawnPos, Color.red, m_drawScale);
@@ -131,11 +127,7 @@ public class CoculateAutoDrawnCanvas : MonoBehaviour
     /// </summary>
     public void AutoDrawing()
     {
-        Vector3 drawnPos = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            drawnPos = DrawnCheckPointGo.transform.position;
-        }
+        Vector3 drawnPos = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (var c in m_drawnCanvasList)
         {
             // The callback fires once for each canvas that drew, so one move over two overlapping
@@ -203,7 +195,8 @@ public class CoculateAutoDrawnCanvas : MonoBehaviour
     public Texture2D GetCanvasTexture(string canvasName)
     {
         var c = GetCanvasByName(canvasName);
-        // No null check: an unknown name throws here.
+        // An unknown name gives no texture.
+        if (c == null) return null;
         Texture t = c.GetComponent<RawImage>().material.GetTexture("_MainTex");
 
         Texture2D savedTex = new Texture2D(t.width, t.height);

@@ -92,6 +92,7 @@ public class CoculateCandyCanvas : MonoBehaviour
             mRenderTexture.Release();
             Destroy(mRenderTexture);
         }
+        GameObject.Destroy(mPaintMat);
         mRenderTexture = null;
         mNoneTexture = null;
     }
@@ -165,6 +166,7 @@ public class CoculateCandyCanvas : MonoBehaviour
         mat.color = color;
         Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.height), mNoneTexture, mat);
         GL.PopMatrix();
+        GameObject.Destroy(mat);
         RenderTexture.active = previous;
     }
 
@@ -240,10 +242,11 @@ public class CoculateCandyCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call creates a new Material. The previous one is not destroyed here.
+    /// Each call creates a new Material and destroys the previous one.
     /// </summary>
     public void SetPaintBrushShader(string name)
     {
+        GameObject.Destroy(mPaintMat);
         mPaintMat = new Material(Shader.Find(name));
     }
 
@@ -276,10 +279,10 @@ public class CoculateCandyCanvas : MonoBehaviour
                     posInPixel.y = TextureHeigth - posInPixel.y;
                     stepPosList.Add(posInPixel);
 
-                    int xNum = (int)(posInTex.x / mTileLocationSize.x);
+                    int xNum = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
                     int yNum = (int)(posInTex.y / mTileLocationSize.y);
                     // The tile index runs row-major. The bound check skips indices at or past the
-                    // array end, which can occur when a point lies exactly on the far edge.
+                    // array end, which can occur when a point lies exactly on the top edge.
                     int tileIndex = (yNum * mFillNumU + xNum);
                     // Each tile is counted only once, so mCurFillCount never exceeds the flag
                     // count.
@@ -300,7 +303,7 @@ public class CoculateCandyCanvas : MonoBehaviour
             Vector3 posInTex = new Vector3(posInPixel.x / TextureWith, posInPixel.y / TextureHeigth);
             posInPixel.y = TextureHeigth - posInPixel.y;
 
-            int xNum = (int)(posInTex.x / mTileLocationSize.x);
+            int xNum = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
             int yNum = (int)(posInTex.y / mTileLocationSize.y);
             int tileIndex = (yNum * mFillNumU + xNum);
             if (tileIndex < mFillSign.Length && !mFillSign[tileIndex])

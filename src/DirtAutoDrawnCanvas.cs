@@ -161,11 +161,7 @@ public class DirtAutoDrawnCanvas : MonoBehaviour
     /// </summary>
     public void AutoBeginDrawn()
     {
-        Vector3 _penPos = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            _penPos = DrawnCheckPointGo.transform.position;
-        }
+        Vector3 _penPos = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (DirtCandyCanvas _canvas in m_drawnCanvasList)
         {
             _canvas.BeginDraw(_penPos, Color.red, m_drawScale);
@@ -174,11 +170,7 @@ public class DirtAutoDrawnCanvas : MonoBehaviour
 
     public void AutoDrawing()
     {
-        Vector3 _penPos = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            _penPos = DrawnCheckPointGo.transform.position;
-        }
+        Vector3 _penPos = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (DirtCandyCanvas _canvas in m_drawnCanvasList)
         {
             // The callback fires once for every canvas the stroke touched in this call, so
@@ -263,8 +255,8 @@ public class DirtAutoDrawnCanvas : MonoBehaviour
     public Texture2D GetCanvasTexture(string canvasName)
     {
         var _canvas = GetCanvasByName(canvasName);
-        // The name must match a registered canvas. The result takes the size of the material's
-        // _MainTex.
+        // An unknown name gives no texture. The result takes the size of the material's _MainTex.
+        if (_canvas == null) return null;
         Texture _texture = _canvas.GetComponent<RawImage>().material.GetTexture("_MainTex");
         Texture2D _texture2d = new Texture2D(_texture.width,_texture.height);
         _canvas.SaveResultToTexture(ref _texture2d);

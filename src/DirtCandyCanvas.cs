@@ -111,6 +111,7 @@ public class DirtCandyCanvas : MonoBehaviour
             mRenderTexture.Release();
             Destroy(mRenderTexture);
         }
+        Destroy(mPaintMat);
         mRenderTexture = null;
         mNoneTexture = null;
     }
@@ -186,6 +187,7 @@ public class DirtCandyCanvas : MonoBehaviour
         _material.color = color;
         Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.height), mNoneTexture, _material);
         GL.PopMatrix();
+        Destroy(_material);
         RenderTexture.active = tempRender;
     }
 
@@ -260,6 +262,7 @@ public class DirtCandyCanvas : MonoBehaviour
     public void SetPaintBrushShader(string name)
     {
         // Shader.Find returns null for a shader not included in the build.
+        Destroy(mPaintMat);
         mPaintMat = new Material(Shader.Find(name));
     }
 
@@ -288,7 +291,7 @@ public class DirtCandyCanvas : MonoBehaviour
                     _localPosInRectTrans.y = TextureHeigth - _localPosInRectTrans.y;
                     _drawedPosInPic.Add(_localPosInRectTrans);
                     //check fill tile
-                    int _tileIndexU = (int)(_posInPicTexL.x / mTileLocationSize.x);
+                    int _tileIndexU = Mathf.Min((int)(_posInPicTexL.x / mTileLocationSize.x), mFillNumU - 1);
                     int _tileIndexV = (int)(_posInPicTexL.y / mTileLocationSize.y);
                     // Row-major index, e.g. u=2, v=3 with 5 per row gives 17.
                     int _tileIndex = _tileIndexV * mFillNumU + _tileIndexU;
@@ -318,7 +321,7 @@ public class DirtCandyCanvas : MonoBehaviour
                 _localPosInRectTrans.y = TextureHeigth - _localPosInRectTrans.y;
 
                 //check fill tile
-                int _tileIndexU = (int)(_posInPicTexL.x / mTileLocationSize.x);
+                int _tileIndexU = Mathf.Min((int)(_posInPicTexL.x / mTileLocationSize.x), mFillNumU - 1);
                 int _tileIndexV = (int)(_posInPicTexL.y / mTileLocationSize.y);
                 int _tileIndex = _tileIndexV * mFillNumU + _tileIndexU;
                 if (_tileIndex < mFillSign.Length && !mFillSign[_tileIndex])

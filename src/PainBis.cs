@@ -90,6 +90,7 @@ public class PainBis : MonoBehaviour
             mRenderTexture.Release();
             Destroy(mRenderTexture);
         }
+        Destroy(mPaintMat);
         mRenderTexture = null;
         mNoneTexture = null;
     }
@@ -165,6 +166,7 @@ public class PainBis : MonoBehaviour
         mat.color = color;
         Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.width), mNoneTexture, mat);
         GL.PopMatrix();
+        Destroy(mat);
         RenderTexture.active = t;
     }
     /// <summary>
@@ -243,6 +245,7 @@ public class PainBis : MonoBehaviour
 
     public void SetPaintBrushShader(string name)
     {
+        Destroy(mPaintMat);
         mPaintMat = new Material(Shader.Find(name));
     }
 
@@ -272,11 +275,11 @@ public class PainBis : MonoBehaviour
                     // puts y = 0 at the top.
                     newPos.y = TextureHeigth - newPos.y;
                     poslist.Add(newPos);
-                    int UIndex = (int)(posInTex.x / mTileLocationSize.x);
+                    int UIndex = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
                     int VIndex = (int)(posInTex.y / mTileLocationSize.y);
                     int fillSightIndex = VIndex * mFillNumU + UIndex;
-                    // The index can pass the tile grid at the right or top edge; the bound check
-                    // and the spare array slot keep it in range.
+                    // The index can pass the tile grid at the top edge; the bound check and the
+                    // spare array slot keep it in range.
                     if (fillSightIndex < mFillSign.Length && (!mFillSign[fillSightIndex]))
                     {
                         mFillSign[fillSightIndex] = true;
@@ -295,7 +298,7 @@ public class PainBis : MonoBehaviour
             Vector3 posInTex = new Vector3(newPos.x / TextureWith, newPos.y / TextureHeigth);
             newPos.y = TextureHeigth - newPos.y;
 
-            int UIndex = (int)(posInTex.x / mTileLocationSize.x);
+            int UIndex = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
             int VIndex = (int)(posInTex.y / mTileLocationSize.y);
             int fillSightIndex = VIndex * mFillNumU + UIndex;
             if (fillSightIndex < mFillSign.Length && (!mFillSign[fillSightIndex]))

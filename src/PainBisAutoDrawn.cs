@@ -131,13 +131,8 @@ public class PainBisAutoDrawn : MonoBehaviour
 
     public void AutoBeginDrawn()
     {
-        // DrawnPen is read before the check-point fallback, so a null pen throws even when a check
-        // point is set.
-        Vector3 penPosition = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            penPosition = DrawnCheckPointGo.transform.position;
-        }
+        // DrawnPen is read only when no check point is set.
+        Vector3 penPosition = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (PainBis p in m_drawnCanvasList)
         {
             p.BeginDraw(penPosition, Color.red, m_drawScale);
@@ -146,11 +141,7 @@ public class PainBisAutoDrawn : MonoBehaviour
 
     public void AutoDrawing()
     {
-        Vector3 penPosition = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            penPosition = DrawnCheckPointGo.transform.position;
-        }
+        Vector3 penPosition = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (PainBis p in m_drawnCanvasList)
         {
             // The callback fires once for each canvas the pen touched, so overlapping canvases
@@ -227,8 +218,9 @@ public class PainBisAutoDrawn : MonoBehaviour
 
     public Texture2D GetCanvasTexture(string canvasName)
     {
-        // Assumes the name matches an added canvas; a miss gives null and throws on the next line.
+        // An unknown name gives no texture.
         PainBis canvas = GetCanvasByName(canvasName);
+        if (canvas == null) return null;
 
         Texture t = canvas.GetComponent<RawImage>().material.GetTexture("_MainTex");
 

@@ -130,12 +130,8 @@ public class PainBisAutoDrawnTwo : MonoBehaviour
 
     public void AutoBeginDrawn()
     {
-        // DrawnPen is read before the null check on the check point, so a missing pen throws here.
-        Vector3 drawScreenPos = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            drawScreenPos = DrawnCheckPointGo.transform.position;
-        }
+        // DrawnPen is read only when no check point is set.
+        Vector3 drawScreenPos = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (var item in m_drawnCanvasList)
         {
             item.BeginDraw(drawScreenPos, Color.red, m_drawScale);
@@ -144,11 +140,7 @@ public class PainBisAutoDrawnTwo : MonoBehaviour
 
     public void AutoDrawing()
     {
-        Vector3 drawScreenPos = DrawnPen.transform.position;
-        if (DrawnCheckPointGo != null)
-        {
-            drawScreenPos = DrawnCheckPointGo.transform.position;
-        }
+        Vector3 drawScreenPos = DrawnCheckPointGo != null ? DrawnCheckPointGo.transform.position : DrawnPen.transform.position;
         foreach (var item in m_drawnCanvasList)
         {
             // The callback runs for each canvas touched this frame, so overlapping canvases call
@@ -214,7 +206,8 @@ public class PainBisAutoDrawnTwo : MonoBehaviour
     public Texture2D GetCanvasTexture(string canvasName)
     {
         PainBisTwo tempCanvas = GetCanvasByName(canvasName);
-        // The canvas is not null-checked, so an unknown name throws here.
+        // An unknown name gives no texture.
+        if (tempCanvas == null) return null;
         Texture tempTexture = tempCanvas.GetComponent<UnityEngine.UI.RawImage>().material.GetTexture("_MainTex");
         // Sized from the material's _MainTex because SaveResultToTexture reads back a region of
         // that size.

@@ -89,6 +89,7 @@ public class PainBisThree : MonoBehaviour
             mRenderTexture.Release();
             GameObject.Destroy(mRenderTexture);
         }
+        GameObject.Destroy(mPaintMat);
         mRenderTexture = null;
         mNoneTexture = null;
     }
@@ -172,6 +173,7 @@ public class PainBisThree : MonoBehaviour
         mat.color = color;
         Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.width), mNoneTexture, mat);
         GL.PopMatrix();
+        GameObject.Destroy(mat);
         RenderTexture.active = oldActive;
     }
 
@@ -243,6 +245,7 @@ public class PainBisThree : MonoBehaviour
     /// </summary>
     public void SetPaintBrushShader(string name)
     {
+        GameObject.Destroy(mPaintMat);
         mPaintMat = new Material(Shader.Find(name));
     }
 
@@ -284,7 +287,7 @@ public class PainBisThree : MonoBehaviour
                     Vector3 drawPosition = new Vector3(temScreenPos.x / TextureWith, temScreenPos.y / TextureHeigth);
                     temScreenPos.y = TextureHeigth - temScreenPos.y;
                     posList.Add(temScreenPos);
-                    int curFillX = (int)(drawPosition.x / mTileLocationSize.x);
+                    int curFillX = Mathf.Min((int)(drawPosition.x / mTileLocationSize.x), mFillNumU - 1);
                     int curFillY = (int)(drawPosition.y / mTileLocationSize.y);
                     int tileIndex = curFillY * mFillNumU + curFillX;
                     // Only the upper bound is checked; a point that maps to a negative index would
@@ -308,7 +311,7 @@ public class PainBisThree : MonoBehaviour
             //相对于纹理的位置
             Vector3 drawPosition = new Vector3(temScreenPos.x / TextureWith, temScreenPos.y / TextureHeigth);
             temScreenPos.y = TextureHeigth - temScreenPos.y;
-            int curFillX = (int)(drawPosition.x / mTileLocationSize.x);
+            int curFillX = Mathf.Min((int)(drawPosition.x / mTileLocationSize.x), mFillNumU - 1);
             int curFillY = (int)(drawPosition.y / mTileLocationSize.y);
             int tileIndex = curFillY * mFillNumU + curFillX;
             if ((tileIndex < mFillSign.Length) && !mFillSign[tileIndex])

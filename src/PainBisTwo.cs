@@ -22,8 +22,8 @@ public class PainBisTwo : MonoBehaviour
         protected Texture mNoneTexture;
         protected Material mPaintMat;
         /// <summary>
-        /// Tile counts use integer division, so a strip narrower than one tile at the right or top
-        /// edge belongs to no full column or row.
+        /// Tile counts use integer division, so a strip narrower than one tile at the top edge
+        /// belongs to no full row; one at the right edge is counted in the last column.
         /// </summary>
         protected int mFillNumU;
         protected int mFillNumV;
@@ -116,6 +116,7 @@ public class PainBisTwo : MonoBehaviour
                 mRenderTexture.Release();
                 Destroy(mRenderTexture);
             }
+            Destroy(mPaintMat);
             mRenderTexture = null;
             mNoneTexture = null;
         }
@@ -196,6 +197,7 @@ public class PainBisTwo : MonoBehaviour
             mat.color = color;
             Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.width), mNoneTexture, mat);
             GL.PopMatrix();
+            Destroy(mat);
             RenderTexture.active = active;
         }
 
@@ -300,6 +302,7 @@ public class PainBisTwo : MonoBehaviour
         //设置笔刷为name
         public void SetPaintBrushShader(string name)
         {
+            Destroy(mPaintMat);
             mPaintMat = new Material(Shader.Find(name));
         }
 
@@ -330,11 +333,11 @@ public class PainBisTwo : MonoBehaviour
                         // Flips to the top-left origin that LoadPixelMatrix expects for drawing.
                         canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
                         worldPosInPixels.Add(canvasTouchPos);
-                        int columnIndex = (int)(numberPos.x / mTileLocationSize.x);
+                        int columnIndex = Mathf.Min((int)(numberPos.x / mTileLocationSize.x), mFillNumU - 1);
                         int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
                         int index = rowIndex * mFillNumU + columnIndex;
-                        // Only the upper end is checked; a point at the far right edge can give a
-                        // column equal to mFillNumU and so spill into the next row's index.
+                        // Only the upper end is checked; a point at the far right edge stays in
+                        // the last column.
                         if (index < mFillSign.Length)
                         {
                             if (!mFillSign[index])
@@ -360,7 +363,7 @@ public class PainBisTwo : MonoBehaviour
                     Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                     canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
 
-                    int columnIndex = (int)(numberPos.x / mTileLocationSize.x);
+                    int columnIndex = Mathf.Min((int)(numberPos.x / mTileLocationSize.x), mFillNumU - 1);
                     int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
                     int index = rowIndex * mFillNumU + columnIndex;
                     if (index < mFillSign.Length)
