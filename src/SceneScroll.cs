@@ -231,7 +231,7 @@ public class SceneScroll : MonoBehaviour
     private void PlayAllSceneAutoMoveAni(Vector3 toPos, float moveTime, bool isAddCurrentPos, bool isLinerAni = false, AutoMoveEndCallback callback = null)
     {
         // A delayed callback is a sequence tagged with mDoTweenAniTargetString, so StopAutoMoveAni
-        // can cancel it. With zero time the callback runs before the layers are moved.
+        // can cancel it. With zero time the callback runs after the layers are moved.
         if (callback != null)
         {
             if (moveTime > 0f)
@@ -243,10 +243,6 @@ public class SceneScroll : MonoBehaviour
                     callback();
                 });
                 seq.SetTarget(mDoTweenAniTargetString);
-            }
-            else
-            {
-                callback();
             }
         }
 
@@ -282,6 +278,11 @@ public class SceneScroll : MonoBehaviour
             {
                 layerGo.transform.localPosition = layerPos;
             }
+        }
+
+        if (callback != null && moveTime <= 0f)
+        {
+            callback();
         }
     }
 
