@@ -907,8 +907,7 @@ public class DynamicSelectScroll : MonoBehaviour
         if (callback != null)
         {
             // The callback is timed by its own sequence tagged with mDoTweenAniTargetString so
-            // StopAutoMoveAni can cancel it. With no move time it runs at once, before the
-            // position is set.
+            // StopAutoMoveAni can cancel it. With no move time it runs once the position is set.
             if (moveTime > 0)
             {
                 var seq = DOTween.Sequence();
@@ -919,10 +918,6 @@ public class DynamicSelectScroll : MonoBehaviour
                 });
                 seq.SetTarget(mDoTweenAniTargetString);
             }
-            else
-            {
-                callback();
-            }            
         }
 
         if (isAddCurrentPos)
@@ -946,6 +941,11 @@ public class DynamicSelectScroll : MonoBehaviour
         {
             mItemLayerGo.transform.localPosition = toPos;
         }        
+
+        if (callback != null && moveTime <= 0)
+        {
+            callback();
+        }
     }
 
     /* 

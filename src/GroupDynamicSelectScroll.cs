@@ -1634,11 +1634,6 @@ public class GroupDynamicSelectScroll : MonoBehaviour
                 // fires after moveTime whether or not the move tween is killed.
                 seqAllSceneMoveAni.SetTarget(mDoTweenAniTargetString);
             }
-            else
-            {
-                // With no duration the callback runs before the layer moves.
-                callback();
-            }
         }
 
         if (isAddCurrentPos)
@@ -1660,6 +1655,12 @@ public class GroupDynamicSelectScroll : MonoBehaviour
         else
         {
             mItemLayerGo.transform.localPosition = toPos;
+        }
+
+        // With no duration the callback runs once the layer has moved.
+        if (callback != null && moveTime <= 0f)
+        {
+            callback();
         }
     }
 

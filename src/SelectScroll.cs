@@ -654,7 +654,8 @@ public class SelectScroll : MonoBehaviour
         if (callback != null)
         {
             // The callback runs from a separate sequence tagged with mDoTweenAniTargetString, so
-            // StopAutoMoveAni can cancel it. transform.DOKill alone does not cancel it.
+            // StopAutoMoveAni can cancel it. transform.DOKill alone does not cancel it. With zero
+            // time it runs once the layer is placed.
             if (moveTime > 0)
             {
                 Sequence sequence = DOTween.Sequence();
@@ -665,10 +666,6 @@ public class SelectScroll : MonoBehaviour
                 });
 
                 sequence.SetTarget(mDoTweenAniTargetString);
-            }
-            else
-            {
-                callback();
             }
         }
 
@@ -693,6 +690,11 @@ public class SelectScroll : MonoBehaviour
         else
         {
             mItemLayerGo.transform.localPosition = toPos;
+        }
+
+        if (callback != null && moveTime <= 0)
+        {
+            callback();
         }
     }
 
