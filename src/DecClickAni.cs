@@ -19,11 +19,11 @@ public class DecClickAni : MonoBehaviour
             Debug.LogWarning("当前GameObject没有找到Animator组件，请检测");
             return;
         }
-        // The Animator is kept disabled so the clip doesn't play until tapped.
-        mAnimator.enabled = false;
-
         // 获取动画相关
         AnimatorClipInfo[] clips = mAnimator.GetCurrentAnimatorClipInfo(0);
+        // The Animator is kept disabled so the clip doesn't play until tapped; it is disabled only
+        // after the query, since a disabled Animator reports no clip.
+        mAnimator.enabled = false;
         // With no clip on layer 0, Start returns before the tap listener is added, so the object
         // never responds.
         if (clips == null || clips.Length == 0)

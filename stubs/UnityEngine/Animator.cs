@@ -2,7 +2,8 @@
 // the clip's name). While the Animator is
 // active and enabled its clip's time runs on the host's frames (after Update), up to the clip's end, and each
 // AnimationEvent calls its function by name on the object's scripts when the time passes it. Enabling the Animator
-// again starts the clip over (Unity resets a disabled Animator). Bool parameters are kept by name. Nothing is posed.
+// again starts the clip over (Unity resets a disabled Animator); a disabled Animator reports no current clip. Bool
+// parameters are kept by name. Nothing is posed.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -61,7 +62,7 @@ namespace UnityEngine
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
             AnimationClip clip = CurrentClip;
-            return layerIndex != 0 || clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = clip, weight = 1f } };
+            return layerIndex != 0 || clip == null || !isActiveAndEnabled ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = clip, weight = 1f } };
         }
 
         public void SetBool(string name, bool value) => m_bools[name] = value;
