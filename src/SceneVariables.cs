@@ -57,8 +57,8 @@ public class SceneVariables : MonoBehaviour
     public float GetValueFloatByKey(string key)
     {
         string value = GetValueStringByKey(key);
-        // float.Parse uses the current culture and throws FormatException on an empty or
-        // non-numeric Value.
-        return float.Parse(value);
+        // float.Parse reads the invariant culture's decimal point whatever the device's locale, and
+        // throws FormatException on an empty or non-numeric Value.
+        return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,23 @@ namespace Game.Tests
             Assert.Equal(2.5f, vars.GetValueFloatByKey("speed"));
             Assert.Equal("-1", vars.GetValueStringByKey("Speed"));
             Assert.Equal(-1f, vars.GetValueFloatByKey("missing"));
+        }
+
+        [Fact]
+        public void SceneVariablesReadsADecimalPointUnderADecimalCommaLocale()
+        {
+            var vars = new GameObject("Scene").AddComponent<SceneVariables>();
+            vars.SceneVariablesList = new List<SceneVariable> { new SceneVariable { Key = "speed", Value = "2.5" } };
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(2.5f, vars.GetValueFloatByKey("speed"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
