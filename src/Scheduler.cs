@@ -19,6 +19,7 @@ public class Schedule : MonoBehaviour
     public bool exeOnce;
 
     public float delayTime;
+    public string scheduleName; // stopScheduleByName 按此名停止
     float subTime;
     bool run;
     bool start;
@@ -140,9 +141,9 @@ public class Schedule : MonoBehaviour
 
         foreach (var item in schs)
         {
-            // name is the GameObject's name, the same for every Schedule on target, so this stops
-            // all of them or none.
-            if (item.name == scheduleName)
+            // Each schedule's own scheduleName is compared, not the GameObject's name that every
+            // Schedule on target shares.
+            if (item.scheduleName == scheduleName)
             {
                 item.Run = false;
             }

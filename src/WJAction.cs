@@ -15,6 +15,7 @@ public class WJAction : MonoBehaviour
     public float duration = 1.0f;
     public float time;
     public float delayTime;
+    public string actionName; // stopActionByName 按此名停止
     bool run;
     float calcDelay;
     /**
@@ -119,9 +120,9 @@ public class WJAction : MonoBehaviour
         WJAction[] actions = target.GetComponents<WJAction>();
         foreach (WJAction ac in actions)
         {
-            // name is the GameObject's name, shared by every component on target, so this stops
-            // either all actions or none.
-            if (ac.name == actionName)
+            // Each action's own actionName is compared, not the GameObject's name that every
+            // component on target shares.
+            if (ac.actionName == actionName)
             {
                 ac.Run = false;
             }

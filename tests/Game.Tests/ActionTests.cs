@@ -69,6 +69,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StoppingByNameStopsOnlyTheNamedActionAndSchedule()
+        {
+            var go = new GameObject("Mover");
+            var move = WJAction.runAction(go, t => { }, 1f);
+            move.actionName = "MoveTo";
+            WJAction.runAction(go, t => { }, 1f);
+            var tick = Schedule.schedule(go, t => { });
+            tick.scheduleName = "Tick";
+            Schedule.schedule(go, t => { });
+            EngineHost.Step();
+
+            WJAction.stopActionByName(go, "MoveTo");
+            Schedule.stopScheduleByName(go, "Tick");
+            EngineHost.Step();
+
+            Assert.True(move == null && tick == null);
+            Assert.Single(go.GetComponents<WJAction>());
+            Assert.Single(go.GetComponents<Schedule>());
+        }
+
+        [Fact]
         public void ScheduleOnceFiresOnceAfterItsDelay()
         {
             var go = new GameObject("Timer");
