@@ -59,9 +59,10 @@ public class Schedule : MonoBehaviour
     {
         MonoSingleton<Scheduler>.Instance.Add(this);
 
-        // Start overwrites interval with one fixed step, replacing any value set right after
-        // creation, so a repeating schedule fires on every fixed step.
-        this.interval = Time.fixedDeltaTime;
+        // An interval left unset becomes one fixed step, so such a repeating schedule fires on
+        // every fixed step; one set right after creation is kept.
+        if (this.interval <= 0)
+            this.interval = Time.fixedDeltaTime;
 
     }
 
@@ -73,8 +74,8 @@ public class Schedule : MonoBehaviour
 
             if (this.time >= this.delayTime)
             {
-                // subTime is the time since the last firing. The first firing comes one fixed step
-                // after the delay is reached, and then on each following step.
+                // subTime is the time since the last firing. The first firing comes one interval
+                // after the delay is reached, and then one each interval.
                 if (this.interval - this.subTime <= 0)
                 {
                     this.subTime = 0.0f;

@@ -134,6 +134,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ScheduleFiresAtTheIntervalSetAfterItsCreation()
+        {
+            var go = new GameObject("Timer");
+            int calls = 0;
+            Schedule.schedule(go, t => calls++).interval = 0.5f;
+            EngineHost.Run(2f);
+            Assert.InRange(calls, 3, 4);
+        }
+
+        [Fact]
         public void ScheduleWithoutPauseDestroyOnlyHalts()
         {
             var go = new GameObject("Timer");
