@@ -303,7 +303,8 @@ public sealed class Scheduler : MonoSingleton<Scheduler>
     public List<ScheduleInfo> scheduleList = new List<ScheduleInfo>();
     /// <summary>
     /// Entries are added in the Start of each Schedule or WJAction and removed when Run is set
-    /// false, which for a Schedule happens only with pauseDestroy.
+    /// false, which for a Schedule happens only with pauseDestroy, or in Update once the component
+    /// is destroyed.
     /// </summary>
     public List<ActionInfo> actionList = new List<ActionInfo>();
 
@@ -352,6 +353,8 @@ public sealed class Scheduler : MonoSingleton<Scheduler>
 
     void Update()
     {
+        scheduleList.RemoveAll(item => item.schedule == null);
+        actionList.RemoveAll(item => item.action == null);
 
         // Only schedule entries are refreshed; ActionInfo entries keep their registration values.
         foreach (var item in scheduleList)

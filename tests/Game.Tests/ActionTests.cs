@@ -90,6 +90,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DestroyedActionsAndSchedulesLeaveTheScheduler()
+        {
+            var go = new GameObject("Mover");
+            WJAction.runAction(go, t => { }, 1f);
+            Schedule.schedule(go, t => { });
+            EngineHost.Step();
+
+            Object.Destroy(go);
+            EngineHost.Run(0.1f);
+
+            Assert.Empty(MonoSingleton<Scheduler>.Instance.actionList);
+            Assert.Empty(MonoSingleton<Scheduler>.Instance.scheduleList);
+        }
+
+        [Fact]
         public void ScheduleOnceFiresOnceAfterItsDelay()
         {
             var go = new GameObject("Timer");
