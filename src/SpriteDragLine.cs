@@ -688,7 +688,7 @@ public class SpriteDragLine : MonoBehaviour
         switch (backEffect)
         {
             case DragBackEffect.Immediately:
-                var renderList1 = GetComponentsInChildren<SpriteRenderer>();
+                var renderList1 = dragTarget.GetComponentsInChildren<SpriteRenderer>();
                 for (int i = 0; i < renderList1.Length; i++)
                 {
                     renderList1[i].sortingLayerName = m_sortLayerName;
@@ -717,7 +717,7 @@ public class SpriteDragLine : MonoBehaviour
                         enabled = true;
                         m_canDrag = true;
                         dragTarget.position = m_cachePosition;
-                        var renderList2 = GetComponentsInChildren<SpriteRenderer>();
+                        var renderList2 = dragTarget.GetComponentsInChildren<SpriteRenderer>();
                         for (int i = 0; i < renderList2.Length; i++)
                         {
                             renderList2[i].sortingLayerName = m_sortLayerName;
@@ -732,7 +732,7 @@ public class SpriteDragLine : MonoBehaviour
             case DragBackEffect.TweenScale:
                 enabled = false;
                 m_canDrag = false;
-                var renderList3 = GetComponentsInChildren<SpriteRenderer>();
+                var renderList3 = dragTarget.GetComponentsInChildren<SpriteRenderer>();
                 for (int i = 0; i < renderList3.Length; i++)
                 {
                     renderList3[i].sortingLayerName = m_sortLayerName;
@@ -782,7 +782,7 @@ public class SpriteDragLine : MonoBehaviour
                 break;
             // Covers None, and does the same as Immediately.
             default:
-                var renderList = GetComponentsInChildren<SpriteRenderer>();
+                var renderList = dragTarget.GetComponentsInChildren<SpriteRenderer>();
                 for (int i = 0; i < renderList.Length; i++)
                 {
                     renderList[i].sortingLayerName = m_sortLayerName;

@@ -210,6 +210,30 @@ namespace Game.Tests
             Assert.True(drag.enabled && drag.canDrag);
         }
 
+        [Theory]
+        [InlineData(SpriteDragLine.DragBackEffect.None)]
+        [InlineData(SpriteDragLine.DragBackEffect.Immediately)]
+        [InlineData(SpriteDragLine.DragBackEffect.TweenPosition)]
+        [InlineData(SpriteDragLine.DragBackEffect.TweenScale)]
+        public void ReleaseRestoresTheSortingOfAnotherDragTarget(SpriteDragLine.DragBackEffect effect)
+        {
+            var drag = Pen(-4, 4);
+            drag.dragTarget = Node("Sprite", null, -4);
+            drag.dragTarget.gameObject.AddComponent<SpriteRenderer>();
+            drag.releaseAutoBack = true;
+            drag.backEffect = effect;
+            drag.dragChangeOrder = 5;
+
+            Press(-4, 0);
+            Slide(-3.5f, 0f);
+            EngineHost.Run(0.3f);
+            Assert.Equal(5, drag.dragTarget.GetComponent<SpriteRenderer>().sortingOrder);
+            Release(0, 0);
+            EngineHost.Run(0.6f);
+
+            Assert.Equal((0, 0), (drag.dragTarget.GetComponent<SpriteRenderer>().sortingOrder, drag.GetComponent<SpriteRenderer>().sortingOrder));
+        }
+
         /// <summary>
         /// "1"/Paint(PaintCheckerFromTexture, RenderTexturePainter, LineChecker, PaintCompleteChecker)/Track/S1: nine dots
         /// from (-4, 0) to (4, 0) on a 1000x400 canvas centred on the origin; the pen, in their plane, comes to the first dot.
