@@ -606,7 +606,7 @@ public class SpriteDragLine : MonoBehaviour
 
         dragTarget.DOKill(false);
 
-        if (dragChangeScale != 0.0f)
+        if (dragChangeScale != 1.0f)
         {
             dragTarget.DOScale(m_cacheScale, 0.25f);
         }
