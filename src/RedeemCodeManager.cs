@@ -80,7 +80,8 @@ public class RedeemCodeManager
 			rectTran2.anchoredPosition3D = new Vector3(rectTran1.localPosition.x + rectTran2.localPosition.x,
 			rectTran2.localPosition.y, rectTran2.localPosition.z);
 		}
-		else if (ThingManager.Instance.canvas.width >= 2480 && ThingManager.Instance.canvas.height >= 1754)
+		else if (ThingManager.Instance.canvas.width >= 2480 && ThingManager.Instance.canvas.height >= 1754
+			&& !(ThingManager.Instance.canvas.width == 2732 && ThingManager.Instance.canvas.height > 2048))
 		{
 			GameObject bottomGO = s_showingGo.transform.Find("Bottom").gameObject;
 			RectTransform rectTrans = bottomGO.GetComponent<RectTransform>();

@@ -192,6 +192,7 @@ namespace Game.Tests
         [Theory]
         [InlineData(2480, 1536, true, false)]
         [InlineData(2480, 1754, false, true)]
+        [InlineData(2732, 2100, true, false)]
         [InlineData(2249, 1536, true, false)]
         [InlineData(3200, 1700, true, false)]
         [InlineData(2048, 1536, false, false)]
