@@ -41,6 +41,7 @@ public class RedeemCodeManager
 		{
 			GLDebug.LogWarning("【WARNING】RedeemCodeManager dialog is already open, old one will be destroyed.");
 			Close();
+			GameObject.Destroy(s_showingGo);
 		}
 
 		string resPath = "Assets/Resources_moved/Prefab_Thing/TestWarriorRedeemCode.prefab";

@@ -179,7 +179,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SecondShowClosesTheFirst()
+        public void SecondShowClosesAndDestroysTheFirst()
         {
             var calls = new List<int>();
             GameObject first = RedeemCodeManager.Show(false, calls.Add);
@@ -187,6 +187,8 @@ namespace Game.Tests
             Assert.False(first.activeSelf);
             Assert.True(m_dialog.activeSelf);
             Assert.Equal(new[] { 0 }, calls);
+            EngineHost.Step();
+            Assert.True(first == null);
         }
 
         [Theory]
