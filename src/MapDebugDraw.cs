@@ -42,7 +42,7 @@ public class MapDebugDraw : MonoBehaviour
 
     void OnDrawGizmosSelected()
     {
-        if (m_MapCollider == null)
+        if (m_MapCollider == null || m_MapLuaBehaviour == null)
             return;
         LuaTable mapTable = m_MapLuaBehaviour.GetTable();
         if (mapTable == null)
