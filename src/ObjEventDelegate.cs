@@ -41,9 +41,8 @@ public class ObjEventDelegate : MonoBehaviour
 		if (this.OnClickDown != null)
 		{
 			this.OnClickDown(base.gameObject);
-			// The drag start point is recorded only when OnClickDown is assigned.
-			this.startPos = Input.mousePosition;
 		}
+		this.startPos = Input.mousePosition;
 	}
 
 	private void DragBegin()
@@ -65,7 +64,7 @@ public class ObjEventDelegate : MonoBehaviour
 			if (!(this.delta == Vector2.zero))
 			{
 				// The first move after a press fires OnDragBegin instead of OnDrag. The flag
-				// clears only in OnMouseUp when OnClickUp is assigned.
+				// clears in OnMouseUp.
 				if (this.OnDragBegin != null && !this.dragBeginState)
 				{
 					this.DragBegin();
@@ -83,9 +82,9 @@ public class ObjEventDelegate : MonoBehaviour
 
 	private void OnMouseUp()
 	{
+		this.dragBeginState = false;
 		if (this.OnClickUp != null)
 		{
-			this.dragBeginState = false;
 			this.OnClickUp(base.gameObject);
 		}
 	}
