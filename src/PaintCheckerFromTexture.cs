@@ -147,8 +147,9 @@ public class PaintCheckerFromTexture : MonoBehaviour
                 Texture penIcon = GetComponent<RenderTexturePainter>().penTex;
 
                 SpriteRenderer spriteRender = pen.GetComponent<SpriteRenderer>();
-                // A new sprite is created on every frame while debugPenHead is on.
-                spriteRender.sprite = Sprite.Create(penIcon as Texture2D, new Rect(0, 0, penIcon.width, penIcon.height), new Vector2(0.5f, 0.5f)); ;
+                // The pen icon's sprite is created once, not on every frame.
+                if (spriteRender.sprite == null || spriteRender.sprite.texture != penIcon)
+                    spriteRender.sprite = Sprite.Create(penIcon as Texture2D, new Rect(0, 0, penIcon.width, penIcon.height), new Vector2(0.5f, 0.5f)); ;
                 spriteRender.enabled = true;
                 spriteRender.material.color = Color.red;
             }
