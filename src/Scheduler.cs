@@ -19,6 +19,7 @@ public class Schedule : MonoBehaviour
     public bool exeOnce;
 
     public float delayTime;
+    public string scheduleName; // stopScheduleByName 按此名停止
     float subTime;
     bool run;
     bool start;
@@ -58,9 +59,10 @@ public class Schedule : MonoBehaviour
     {
         MonoSingleton<Scheduler>.Instance.Add(this);
 
-        // Start overwrites interval with one fixed step, replacing any value set right after
-        // creation, so a repeating schedule fires on every fixed step.
-        this.interval = Time.fixedDeltaTime;
+        // An interval left unset becomes one fixed step, so such a repeating schedule fires on
+        // every fixed step; one set right after creation is kept.
+        if (this.interval <= 0)
+            this.interval = Time.fixedDeltaTime;
 
     }
 
@@ -72,8 +74,8 @@ public class Schedule : MonoBehaviour
 
             if (this.time >= this.delayTime)
             {
-                // subTime is the time since the last firing. The first firing comes one fixed step
-                // after the delay is reached, and then on each following step.
+                // subTime is the time since the last firing. The first firing comes one interval
+                // after the delay is reached, and then one each interval.
                 if (this.interval - this.subTime <= 0)
                 {
                     this.subTime = 0.0f;
@@ -140,9 +142,9 @@ public class Schedule : MonoBehaviour
 
         foreach (var item in schs)
         {
-            // name is the GameObject's name, the same for every Schedule on target, so this stops
-            // all of them or none.
-            if (item.name == scheduleName)
+            // Each schedule's own scheduleName is compared, not the GameObject's name that every
+            // Schedule on target shares.
+            if (item.scheduleName == scheduleName)
             {
                 item.Run = false;
             }
@@ -301,7 +303,8 @@ public sealed class Scheduler : MonoSingleton<Scheduler>
     public List<ScheduleInfo> scheduleList = new List<ScheduleInfo>();
     /// <summary>
     /// Entries are added in the Start of each Schedule or WJAction and removed when Run is set
-    /// false, which for a Schedule happens only with pauseDestroy.
+    /// false, which for a Schedule happens only with pauseDestroy, or in Update once the component
+    /// is destroyed.
     /// </summary>
     public List<ActionInfo> actionList = new List<ActionInfo>();
 
@@ -350,6 +353,8 @@ public sealed class Scheduler : MonoSingleton<Scheduler>
 
     void Update()
     {
+        scheduleList.RemoveAll(item => item.schedule == null);
+        actionList.RemoveAll(item => item.action == null);
 
         // Only schedule entries are refreshed; ActionInfo entries keep their registration values.
         foreach (var item in scheduleList)

@@ -69,6 +69,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StoppingByNameStopsOnlyTheNamedActionAndSchedule()
+        {
+            var go = new GameObject("Mover");
+            var move = WJAction.runAction(go, t => { }, 1f);
+            move.actionName = "MoveTo";
+            WJAction.runAction(go, t => { }, 1f);
+            var tick = Schedule.schedule(go, t => { });
+            tick.scheduleName = "Tick";
+            Schedule.schedule(go, t => { });
+            EngineHost.Step();
+
+            WJAction.stopActionByName(go, "MoveTo");
+            Schedule.stopScheduleByName(go, "Tick");
+            EngineHost.Step();
+
+            Assert.True(move == null && tick == null);
+            Assert.Single(go.GetComponents<WJAction>());
+            Assert.Single(go.GetComponents<Schedule>());
+        }
+
+        [Fact]
+        public void DestroyedActionsAndSchedulesLeaveTheScheduler()
+        {
+            var go = new GameObject("Mover");
+            WJAction.runAction(go, t => { }, 1f);
+            Schedule.schedule(go, t => { });
+            EngineHost.Step();
+
+            Object.Destroy(go);
+            EngineHost.Run(0.1f);
+
+            Assert.Empty(MonoSingleton<Scheduler>.Instance.actionList);
+            Assert.Empty(MonoSingleton<Scheduler>.Instance.scheduleList);
+        }
+
+        [Fact]
         public void ScheduleOnceFiresOnceAfterItsDelay()
         {
             var go = new GameObject("Timer");
@@ -110,6 +146,16 @@ namespace Game.Tests
             Assert.Equal(stopped, calls);
             Assert.Empty(go.GetComponents<Schedule>());
             Assert.Empty(MonoSingleton<Scheduler>.Instance.scheduleList);
+        }
+
+        [Fact]
+        public void ScheduleFiresAtTheIntervalSetAfterItsCreation()
+        {
+            var go = new GameObject("Timer");
+            int calls = 0;
+            Schedule.schedule(go, t => calls++).interval = 0.5f;
+            EngineHost.Run(2f);
+            Assert.InRange(calls, 3, 4);
         }
 
         [Fact]

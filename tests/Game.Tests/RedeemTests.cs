@@ -179,7 +179,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SecondShowClosesTheFirst()
+        public void SecondShowClosesAndDestroysTheFirst()
         {
             var calls = new List<int>();
             GameObject first = RedeemCodeManager.Show(false, calls.Add);
@@ -187,11 +187,14 @@ namespace Game.Tests
             Assert.False(first.activeSelf);
             Assert.True(m_dialog.activeSelf);
             Assert.Equal(new[] { 0 }, calls);
+            EngineHost.Step();
+            Assert.True(first == null);
         }
 
         [Theory]
         [InlineData(2480, 1536, true, false)]
         [InlineData(2480, 1754, false, true)]
+        [InlineData(2732, 2100, true, false)]
         [InlineData(2249, 1536, true, false)]
         [InlineData(3200, 1700, true, false)]
         [InlineData(2048, 1536, false, false)]
