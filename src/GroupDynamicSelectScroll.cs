@@ -426,10 +426,10 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             DeerUIEventListener itemUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
             itemUIEvent.IsRaycastToParentEvent = true;
 
-            GameObjectInfo item001Info = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
+            GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
             // The laid-out position is stored as each item's resting point. UpdateItemSize and the
             // centring code always work from this stored position.
-            item001Info.SaveAllCurrentState();
+            itemInfo.SaveAllCurrentState();
         }
 
         // The layer may move right only until the first config reaches the left edge, plus the
@@ -505,17 +505,17 @@ public class GroupDynamicSelectScroll : MonoBehaviour
     {
         if (ItemPrefabGo == null) return null;
 
-        GameObject item001 = Instantiate(ItemPrefabGo, mItemLayerGo.transform);
+        GameObject itemGo = Instantiate(ItemPrefabGo, mItemLayerGo.transform);
 
         // The prefab animator is disabled so it does not override the scale and position this
         // script drives.
-        if (item001.GetComponent<Animator>())
+        if (itemGo.GetComponent<Animator>())
         {
-            item001.GetComponent<Animator>().enabled = false;
+            itemGo.GetComponent<Animator>().enabled = false;
         }
-        GameObject itemPicPanel = WJUtils.FindGameObjectByNameInAllChildren(item001, "itemPic");
+        GameObject itemPicPanel = WJUtils.FindGameObjectByNameInAllChildren(itemGo, "itemPic");
 
-        MainSceneItemConfig itemConfigComp = DeerCSUtils.GetComponent<MainSceneItemConfig>(item001);
+        MainSceneItemConfig itemConfigComp = DeerCSUtils.GetComponent<MainSceneItemConfig>(itemGo);
         itemConfigComp.itemConfig = config;
 
         DynamicAsset itemPicDynAsset = itemPicPanel.GetComponent<DynamicAsset>();
@@ -527,13 +527,13 @@ public class GroupDynamicSelectScroll : MonoBehaviour
         // The picture's state is saved after scaling, so later restores keep the config scale.
         itemLoadInfo.SaveAllCurrentState();
 
-        item001.transform.localPosition = Vector3.zero;
-        item001.transform.localScale = Vector3.one;
-        item001.name = config.key;
+        itemGo.transform.localPosition = Vector3.zero;
+        itemGo.transform.localScale = Vector3.one;
+        itemGo.name = config.key;
 
-        GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(item001);
+        GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
 
-        GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(item001, "lock");
+        GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(itemGo, "lock");
         if (mIsHuaWeiChannel)
         {
             // The lock shows only when three things hold: the config is IapLock, the purchase
@@ -556,12 +556,12 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             lockGo.SetActive(false);
         }
 
-        DeerUIEventListener lockUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(item001);
+        DeerUIEventListener lockUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
         // Clicks are also raised on the parent scroll listener, so a tap on an item still feeds
         // the drag events.
         lockUIEvent.IsRaycastToParentEvent = true;
         lockUIEvent.OnSingleClick += ItemOnSingleClick;
-        return item001;
+        return itemGo;
     }
 
     private GameObject CreateMoreGameByPrefab(ItemConfig config)
