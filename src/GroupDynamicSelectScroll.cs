@@ -556,11 +556,11 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             lockGo.SetActive(false);
         }
 
-        DeerUIEventListener lockUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
+        DeerUIEventListener itemUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
         // Clicks are also raised on the parent scroll listener, so a tap on an item still feeds
         // the drag events.
-        lockUIEvent.IsRaycastToParentEvent = true;
-        lockUIEvent.OnSingleClick += ItemOnSingleClick;
+        itemUIEvent.IsRaycastToParentEvent = true;
+        itemUIEvent.OnSingleClick += ItemOnSingleClick;
         return itemGo;
     }
 
@@ -574,9 +574,9 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(moreGameGo);
 
-        DeerUIEventListener lockUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(moreGameGo);
-        lockUIEvent.IsRaycastToParentEvent = true;
-        lockUIEvent.OnSingleClick += ItemOnSingleClick;
+        DeerUIEventListener moreGameUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(moreGameGo);
+        moreGameUIEvent.IsRaycastToParentEvent = true;
+        moreGameUIEvent.OnSingleClick += ItemOnSingleClick;
         return moreGameGo;
     }
 
