@@ -1423,14 +1423,14 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         // Halfway through the item flight, the other group slides up. At the end, state resets to
         // no selection.
-        float totalTime = jumpAniTime * 0.5f;
+        float halfJumpAniTime = jumpAniTime * 0.5f;
         Sequence seqTotalAni = DOTween.Sequence();
-        seqTotalAni.AppendInterval(totalTime);
+        seqTotalAni.AppendInterval(halfJumpAniTime);
         seqTotalAni.AppendCallback(() =>
         {
             PlayGoMoveToAni(otherGroupGo, new Vector3(0,-600f,0), true);
         });
-        seqTotalAni.AppendInterval(totalTime);
+        seqTotalAni.AppendInterval(halfJumpAniTime);
         seqTotalAni.AppendCallback(() =>
         {
             ResumeNoTouchAniVariable();
