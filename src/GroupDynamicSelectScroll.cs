@@ -2210,8 +2210,8 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
     public void PlayGroupShowAni()
     {
-        float groupDelayTime = 0.2f;
-        float finishTime = 0f;
+        float jumpAniTime = 0.2f;
+        float maxDelayTime = 0f;
         for (var i = 0; i < mGroupGoList.Count; i++)
         {
             GameObject groupGo = mGroupGoList[i];
@@ -2219,11 +2219,11 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             groupGo.transform.localScale = Vector3.zero;
             groupGo.SetActive(true);
 
-            // Groups enter 0.3 s apart (0.3, 0.6). The 0.2 groupDelayTime is passed as the jump
+            // Groups enter 0.3 s apart (0.3, 0.6). The 0.2 jumpAniTime is passed as the jump
             // duration.
-            float currFinishTime = 0.3f + 0.3f * i;
-            finishTime = Mathf.Max(finishTime, currFinishTime);
-            PlayGoShowAni001(groupGo, currFinishTime, groupDelayTime);
+            float currDelayTime = 0.3f + 0.3f * i;
+            maxDelayTime = Mathf.Max(maxDelayTime, currDelayTime);
+            PlayGoShowAni001(groupGo, currDelayTime, jumpAniTime);
         }
 
         if (mGroupThingWithMTCallback != null)
@@ -2233,7 +2233,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         Sequence seqFinishAni = DOTween.Sequence();
         // This waits for the last jump: 0.2 + 0.6 + 0.1 = 0.9 s before prompts and touch resume.
-        seqFinishAni.AppendInterval(groupDelayTime + finishTime + 0.1f);
+        seqFinishAni.AppendInterval(jumpAniTime + maxDelayTime + 0.1f);
         seqFinishAni.AppendCallback(() =>
         {
             PlayGroupNoTouchAni();
