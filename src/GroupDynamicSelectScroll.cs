@@ -1273,7 +1273,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             }
 
             //触发组的回调
-            float javaScriptCallbackDelay = 1f;
+            float promptAniTime = 1f;
             GameObject groupSkGo = null;
             if (sGroupSelectType == GroupSelectType.Upper)
             {
@@ -1281,7 +1281,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
                 // Every later step waits for the prompt animation's length. If the animation is
                 // missing this is 0, and the steps run almost at once.
-                javaScriptCallbackDelay = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
+                promptAniTime = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
                 if (mGroupThingWithMTCallback != null)
                 {
                     mGroupThingWithMTCallback(UpperGo, null);
@@ -1291,7 +1291,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             {
                 groupSkGo = LowerGo.GetComponentInChildren<SkeletonGraphic>().gameObject;
 
-                javaScriptCallbackDelay = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
+                promptAniTime = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
                 if (mGroupThingWithMTCallback != null)
                 {
                     mGroupThingWithMTCallback(LowerGo, null);
@@ -1302,7 +1302,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             Spine.AnimationState aniState = groupSkGo.GetComponent<SkeletonGraphic>().AnimationState;
             aniState.ClearTrack(0);
             aniState.SetAnimation(0, GroupSkSelectPromptAniName, false);
-            aniState.AddAnimation(0, "aniIdle", true, javaScriptCallbackDelay);
+            aniState.AddAnimation(0, "aniIdle", true, promptAniTime);
 
             PlayQAni(groupSkGo, groupSkGo.GetComponent<GameObjectInfo>().GetSavedLocalScale());
 
@@ -1313,12 +1313,12 @@ public class GroupDynamicSelectScroll : MonoBehaviour
                 // after it moves to the open-group layer.
                 DOTween.Kill("GroupDynamicPlayPandaGoAni");
                 DOTween.Kill("GroupDynamic:PlayGroupNoTouchAniWithPanda");
-                PandaGo.transform.DOScale(Vector3.zero, javaScriptCallbackDelay);
+                PandaGo.transform.DOScale(Vector3.zero, promptAniTime);
             }
 
             //播放分组之后的动画
             Sequence seqJumpAni = DOTween.Sequence();
-            seqJumpAni.AppendInterval(javaScriptCallbackDelay + 0.1f);
+            seqJumpAni.AppendInterval(promptAniTime + 0.1f);
             seqJumpAni.AppendCallback(() =>
             {
                 if (GroupHomeButtonGo && !GroupHomeButtonGo.activeSelf)
