@@ -426,10 +426,10 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             DeerUIEventListener itemUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
             itemUIEvent.IsRaycastToParentEvent = true;
 
-            GameObjectInfo item001Info = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
+            GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
             // The laid-out position is stored as each item's resting point. UpdateItemSize and the
             // centring code always work from this stored position.
-            item001Info.SaveAllCurrentState();
+            itemInfo.SaveAllCurrentState();
         }
 
         // The layer may move right only until the first config reaches the left edge, plus the
@@ -505,17 +505,17 @@ public class GroupDynamicSelectScroll : MonoBehaviour
     {
         if (ItemPrefabGo == null) return null;
 
-        GameObject item001 = Instantiate(ItemPrefabGo, mItemLayerGo.transform);
+        GameObject itemGo = Instantiate(ItemPrefabGo, mItemLayerGo.transform);
 
         // The prefab animator is disabled so it does not override the scale and position this
         // script drives.
-        if (item001.GetComponent<Animator>())
+        if (itemGo.GetComponent<Animator>())
         {
-            item001.GetComponent<Animator>().enabled = false;
+            itemGo.GetComponent<Animator>().enabled = false;
         }
-        GameObject itemPicPanel = WJUtils.FindGameObjectByNameInAllChildren(item001, "itemPic");
+        GameObject itemPicPanel = WJUtils.FindGameObjectByNameInAllChildren(itemGo, "itemPic");
 
-        MainSceneItemConfig itemConfigComp = DeerCSUtils.GetComponent<MainSceneItemConfig>(item001);
+        MainSceneItemConfig itemConfigComp = DeerCSUtils.GetComponent<MainSceneItemConfig>(itemGo);
         itemConfigComp.itemConfig = config;
 
         DynamicAsset itemPicDynAsset = itemPicPanel.GetComponent<DynamicAsset>();
@@ -527,13 +527,13 @@ public class GroupDynamicSelectScroll : MonoBehaviour
         // The picture's state is saved after scaling, so later restores keep the config scale.
         itemLoadInfo.SaveAllCurrentState();
 
-        item001.transform.localPosition = Vector3.zero;
-        item001.transform.localScale = Vector3.one;
-        item001.name = config.key;
+        itemGo.transform.localPosition = Vector3.zero;
+        itemGo.transform.localScale = Vector3.one;
+        itemGo.name = config.key;
 
-        GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(item001);
+        GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
 
-        GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(item001, "lock");
+        GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(itemGo, "lock");
         if (mIsHuaWeiChannel)
         {
             // The lock shows only when three things hold: the config is IapLock, the purchase
@@ -556,12 +556,12 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             lockGo.SetActive(false);
         }
 
-        DeerUIEventListener lockUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(item001);
+        DeerUIEventListener itemUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
         // Clicks are also raised on the parent scroll listener, so a tap on an item still feeds
         // the drag events.
-        lockUIEvent.IsRaycastToParentEvent = true;
-        lockUIEvent.OnSingleClick += ItemOnSingleClick;
-        return item001;
+        itemUIEvent.IsRaycastToParentEvent = true;
+        itemUIEvent.OnSingleClick += ItemOnSingleClick;
+        return itemGo;
     }
 
     private GameObject CreateMoreGameByPrefab(ItemConfig config)
@@ -574,9 +574,9 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(moreGameGo);
 
-        DeerUIEventListener lockUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(moreGameGo);
-        lockUIEvent.IsRaycastToParentEvent = true;
-        lockUIEvent.OnSingleClick += ItemOnSingleClick;
+        DeerUIEventListener moreGameUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(moreGameGo);
+        moreGameUIEvent.IsRaycastToParentEvent = true;
+        moreGameUIEvent.OnSingleClick += ItemOnSingleClick;
         return moreGameGo;
     }
 
@@ -1273,7 +1273,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             }
 
             //触发组的回调
-            float javaScriptCallbackDelay = 1f;
+            float promptAniTime = 1f;
             GameObject groupSkGo = null;
             if (sGroupSelectType == GroupSelectType.Upper)
             {
@@ -1281,7 +1281,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
                 // Every later step waits for the prompt animation's length. If the animation is
                 // missing this is 0, and the steps run almost at once.
-                javaScriptCallbackDelay = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
+                promptAniTime = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
                 if (mGroupThingWithMTCallback != null)
                 {
                     mGroupThingWithMTCallback(UpperGo, null);
@@ -1291,7 +1291,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             {
                 groupSkGo = LowerGo.GetComponentInChildren<SkeletonGraphic>().gameObject;
 
-                javaScriptCallbackDelay = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
+                promptAniTime = GetSkAniDurationTime(groupSkGo, GroupSkSelectPromptAniName);
                 if (mGroupThingWithMTCallback != null)
                 {
                     mGroupThingWithMTCallback(LowerGo, null);
@@ -1302,7 +1302,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             Spine.AnimationState aniState = groupSkGo.GetComponent<SkeletonGraphic>().AnimationState;
             aniState.ClearTrack(0);
             aniState.SetAnimation(0, GroupSkSelectPromptAniName, false);
-            aniState.AddAnimation(0, "aniIdle", true, javaScriptCallbackDelay);
+            aniState.AddAnimation(0, "aniIdle", true, promptAniTime);
 
             PlayQAni(groupSkGo, groupSkGo.GetComponent<GameObjectInfo>().GetSavedLocalScale());
 
@@ -1313,12 +1313,12 @@ public class GroupDynamicSelectScroll : MonoBehaviour
                 // after it moves to the open-group layer.
                 DOTween.Kill("GroupDynamicPlayPandaGoAni");
                 DOTween.Kill("GroupDynamic:PlayGroupNoTouchAniWithPanda");
-                PandaGo.transform.DOScale(Vector3.zero, javaScriptCallbackDelay);
+                PandaGo.transform.DOScale(Vector3.zero, promptAniTime);
             }
 
             //播放分组之后的动画
             Sequence seqJumpAni = DOTween.Sequence();
-            seqJumpAni.AppendInterval(javaScriptCallbackDelay + 0.1f);
+            seqJumpAni.AppendInterval(promptAniTime + 0.1f);
             seqJumpAni.AppendCallback(() =>
             {
                 if (GroupHomeButtonGo && !GroupHomeButtonGo.activeSelf)
@@ -1423,14 +1423,14 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         // Halfway through the item flight, the other group slides up. At the end, state resets to
         // no selection.
-        float totalTime = jumpAniTime * 0.5f;
+        float halfJumpAniTime = jumpAniTime * 0.5f;
         Sequence seqTotalAni = DOTween.Sequence();
-        seqTotalAni.AppendInterval(totalTime);
+        seqTotalAni.AppendInterval(halfJumpAniTime);
         seqTotalAni.AppendCallback(() =>
         {
             PlayGoMoveToAni(otherGroupGo, new Vector3(0,-600f,0), true);
         });
-        seqTotalAni.AppendInterval(totalTime);
+        seqTotalAni.AppendInterval(halfJumpAniTime);
         seqTotalAni.AppendCallback(() =>
         {
             ResumeNoTouchAniVariable();
@@ -2210,8 +2210,8 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
     public void PlayGroupShowAni()
     {
-        float groupDelayTime = 0.2f;
-        float finishTime = 0f;
+        float jumpAniTime = 0.2f;
+        float maxDelayTime = 0f;
         for (var i = 0; i < mGroupGoList.Count; i++)
         {
             GameObject groupGo = mGroupGoList[i];
@@ -2219,11 +2219,11 @@ public class GroupDynamicSelectScroll : MonoBehaviour
             groupGo.transform.localScale = Vector3.zero;
             groupGo.SetActive(true);
 
-            // Groups enter 0.3 s apart (0.3, 0.6). The 0.2 groupDelayTime is passed as the jump
+            // Groups enter 0.3 s apart (0.3, 0.6). The 0.2 jumpAniTime is passed as the jump
             // duration.
-            float currFinishTime = 0.3f + 0.3f * i;
-            finishTime = Mathf.Max(finishTime, currFinishTime);
-            PlayGoShowAni001(groupGo, currFinishTime, groupDelayTime);
+            float currDelayTime = 0.3f + 0.3f * i;
+            maxDelayTime = Mathf.Max(maxDelayTime, currDelayTime);
+            PlayGoShowAni001(groupGo, currDelayTime, jumpAniTime);
         }
 
         if (mGroupThingWithMTCallback != null)
@@ -2233,7 +2233,7 @@ public class GroupDynamicSelectScroll : MonoBehaviour
 
         Sequence seqFinishAni = DOTween.Sequence();
         // This waits for the last jump: 0.2 + 0.6 + 0.1 = 0.9 s before prompts and touch resume.
-        seqFinishAni.AppendInterval(groupDelayTime + finishTime + 0.1f);
+        seqFinishAni.AppendInterval(jumpAniTime + maxDelayTime + 0.1f);
         seqFinishAni.AppendCallback(() =>
         {
             PlayGroupNoTouchAni();
