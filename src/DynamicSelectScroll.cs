@@ -403,16 +403,16 @@ public class DynamicSelectScroll : MonoBehaviour
         // indices there differ from the full list.
         if (mIsAuditChannel)
         {
-            List<ItemConfig> tempAllItemGo = new List<ItemConfig>();
+            List<ItemConfig> tempItemConfigList = new List<ItemConfig>();
             for (int i = 0; i < tempConfigWrapper.array.Length; i++)
             {
                 if (!tempConfigWrapper.array[i].key.Contains("moreGame"))
                 {
-                    tempAllItemGo.Add(tempConfigWrapper.array[i]);
+                    tempItemConfigList.Add(tempConfigWrapper.array[i]);
                 }
             }
 
-            tempConfigWrapper.array = tempAllItemGo.ToArray();
+            tempConfigWrapper.array = tempItemConfigList.ToArray();
         }
 
         return tempConfigWrapper;
