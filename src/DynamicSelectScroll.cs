@@ -724,10 +724,10 @@ public class DynamicSelectScroll : MonoBehaviour
             // Position is rebuilt each frame from the saved base, so the offsets never add up.
             itemGo.transform.localPosition = savedLocalPos + GetUpdateOffsetLocalPos(itemGo, i, savedLocalPos);
 
-            Vector3 screenPos = itemGo.transform.position;
+            Vector3 worldPos = itemGo.transform.position;
             // Scale comes from the item's world x, so it assumes the screen centre is at world x 0
             // and ItemMinScreenWidth is in world units.
-            float tempOffsetX = Mathf.Abs(screenPos.x);
+            float tempOffsetX = Mathf.Abs(worldPos.x);
             if (tempOffsetX > ItemMinScreenWidth)
             {
                 itemGo.transform.localScale = Vector3.one * ItemMinSize;
