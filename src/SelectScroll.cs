@@ -247,14 +247,14 @@ public class SelectScroll : MonoBehaviour
         // The Lua global holds comma-separated objects, so it is wrapped into { "array": [...] }
         // because JsonUtility cannot parse a bare top-level array.
         string json = "{ \"array\": [" + info + "]}";
-        ItemConfigWrapper resourceNode = JsonUtility.FromJson<ItemConfigWrapper>(json);
+        ItemConfigWrapper configWrapper = JsonUtility.FromJson<ItemConfigWrapper>(json);
 
         bool isAudit = (WJUtils.GetChannelName() == "AUDIT");
 
         int normalItemNum = 0;
-        for (int i = 0; i < resourceNode.array.Length; i++)
+        for (int i = 0; i < configWrapper.array.Length; i++)
         {
-            ItemConfig config = resourceNode.array[i];
+            ItemConfig config = configWrapper.array[i];
             string key = config.key;
             // Substring match on the key, so any key that contains "item" counts as a normal card,
             // and keys that match neither word are dropped.
