@@ -252,17 +252,17 @@ public class PainBis : MonoBehaviour
     public bool DrawPoint(Vector3 worldPos, Color color, Vector2 scale)
     {
 
-        bool issim = false;
+        bool hasDraw = false;
         if (mIsBeginDraw && prevWorldPos != worldPos)
         {
             // Sample count grows with world distance: a move of 0.5 with DrawStepDistance 1 gives
             // 0.5 / 1 * 384 = 192 stamps. Points outside the collider are dropped one by one.
-            float distance = Vector2.Distance(worldPos, prevWorldPos) / DrawStepDistance * 384;
+            float stepCount = Vector2.Distance(worldPos, prevWorldPos) / DrawStepDistance * 384;
             List<Vector2> poslist = new List<Vector2>();
 
-            for (int i = 0; i < distance; i++)
+            for (int i = 0; i < stepCount; i++)
             {
-                Vector3 pos = Vector3.Lerp(prevWorldPos, worldPos, i / distance);
+                Vector3 pos = Vector3.Lerp(prevWorldPos, worldPos, i / stepCount);
                 if (mCollider2D.OverlapPoint(pos))
                 {
                     // Shifts local coordinates so the rect's bottom-left is the origin; with pivot
@@ -285,7 +285,7 @@ public class PainBis : MonoBehaviour
                         mFillSign[fillSightIndex] = true;
                         mCurFillCount = mCurFillCount + 1;
                     }
-                    issim = true;
+                    hasDraw = true;
                 }
             }
             RenderToTexture(mRenderTexture, PaintBrush, poslist, color, scale);
@@ -307,9 +307,9 @@ public class PainBis : MonoBehaviour
                 mCurFillCount = mCurFillCount + 1;
             }
             RenderToTexture(mRenderTexture, PaintBrush, newPos, color, scale);
-            issim = true;
+            hasDraw = true;
         }
-        return issim;
+        return hasDraw;
     }
 
     public bool IsFinishDraw()
