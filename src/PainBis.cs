@@ -116,10 +116,10 @@ public class PainBis : MonoBehaviour
     {
         if (mNoneTexture == null)
         {
-            var t = AssetBundleBrowser.AssetBundlePacker.ResourcesManager.LoadByRelativePath("Contents/P006_Biscuits/UI/Texture/none_texture_1.png");
-            if (t)
+            var noneTexObj = AssetBundleBrowser.AssetBundlePacker.ResourcesManager.LoadByRelativePath("Contents/P006_Biscuits/UI/Texture/none_texture_1.png");
+            if (noneTexObj)
             {
-                mNoneTexture = t as Texture;
+                mNoneTexture = noneTexObj as Texture;
             }
         }
 
@@ -156,7 +156,7 @@ public class PainBis : MonoBehaviour
             return;
         }
         // The active render texture is saved and put back so other rendering is left as it was.
-        RenderTexture t = RenderTexture.active;
+        RenderTexture oldActive = RenderTexture.active;
         RenderTexture.active = rtt;
         GL.PushMatrix();
         GL.LoadPixelMatrix(0, rtt.width, rtt.width, 0);
@@ -167,7 +167,7 @@ public class PainBis : MonoBehaviour
         Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.width), mNoneTexture, mat);
         GL.PopMatrix();
         Destroy(mat);
-        RenderTexture.active = t;
+        RenderTexture.active = oldActive;
     }
     /// <summary>
     /// Stamps the brush centred on a pixel position; the stamp size is the brush texture size times
@@ -179,7 +179,7 @@ public class PainBis : MonoBehaviour
         brushSize.x = scale.x * src.width;
         brushSize.y = scale.y * src.height;
 
-        RenderTexture t = RenderTexture.active;
+        RenderTexture oldActive = RenderTexture.active;
 
         mPaintMat.color = color;
         RenderTexture.active = dest;
@@ -187,7 +187,7 @@ public class PainBis : MonoBehaviour
         GL.LoadPixelMatrix(0, dest.width, dest.height, 0);
         Graphics.DrawTexture(new Rect(posInPixel.x - brushSize.x / 2, posInPixel.y - brushSize.y / 2, brushSize.x, brushSize.y), src, mPaintMat);
         GL.PopMatrix();
-        RenderTexture.active = t;
+        RenderTexture.active = oldActive;
     }
 
     /// <summary>
@@ -200,7 +200,7 @@ public class PainBis : MonoBehaviour
         brushSize.x = scale.x * src.width;
         brushSize.y = scale.y * src.height;
 
-        RenderTexture t = RenderTexture.active;
+        RenderTexture oldActive = RenderTexture.active;
 
         mPaintMat.color = color;
         RenderTexture.active = dest;
@@ -212,7 +212,7 @@ public class PainBis : MonoBehaviour
             Graphics.DrawTexture(new Rect(pos.x - brushSize.x / 2, pos.y - brushSize.y / 2, brushSize.x, brushSize.y), src, mPaintMat);
         }
         GL.PopMatrix();
-        RenderTexture.active = t;
+        RenderTexture.active = oldActive;
     }
 
 
@@ -401,7 +401,7 @@ public class PainBis : MonoBehaviour
         mat.SetTexture("_DrawTex", mCanvasMaterial.GetTexture("_DrawTex"));
         mat.SetFloat("_BeginDraw", 1.0f);
         Texture srcTex = mCanvasMaterial.GetTexture("_MainTex");
-        RenderTexture t = RenderTexture.active;
+        RenderTexture oldActive = RenderTexture.active;
 
         RenderTexture rtt = RenderTexture.GetTemporary(srcTex.width, srcTex.height, 0, RenderTextureFormat.ARGB32);
         rtt.antiAliasing = 1;
@@ -416,7 +416,7 @@ public class PainBis : MonoBehaviour
         // target is put back.
         tex.ReadPixels(new Rect(0, 0, rtt.width, rtt.height), 0, 0);
         tex.Apply();
-        RenderTexture.active = t;
+        RenderTexture.active = oldActive;
         RenderTexture.ReleaseTemporary(rtt);
         Destroy(mat);
     }
