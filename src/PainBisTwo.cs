@@ -317,11 +317,11 @@ public class PainBisTwo : MonoBehaviour
             {
                 // Step count grows with world distance; example: 0.05 world units with step 1
                 // gives 19.2, so 20 stamps at i = 0..19.
-                float dis = Vector2.Distance(worldPos, prevWorldPos) / DrawStepDistance * 384;       //系数越大插值的越细
+                float stepCount = Vector2.Distance(worldPos, prevWorldPos) / DrawStepDistance * 384;       //系数越大插值的越细
                 List<Vector2> worldPosInPixels = new List<Vector2>();
-                for (int i = 0; i < dis; i++)
+                for (int i = 0; i < stepCount; i++)
                 {
-                    Vector3 worldPosCur = Vector3.Lerp(prevWorldPos, worldPos, ((float)i) / dis);
+                    Vector3 worldPosCur = Vector3.Lerp(prevWorldPos, worldPos, ((float)i) / stepCount);
 
                     if (mCollider2D.OverlapPoint(worldPosCur))
                     {
