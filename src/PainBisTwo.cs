@@ -143,9 +143,9 @@ public class PainBisTwo : MonoBehaviour
             }
             if (null == PaintBrush)
             {
-                var none_texture = AssetBundleBrowser.AssetBundlePacker.ResourcesManager.LoadByRelativePath(@"Contents/P006_Biscuits/UI/Texture/Brush_2.png");
-                if (none_texture)
-                    PaintBrush = none_texture as Texture; ;
+                var paint_brush = AssetBundleBrowser.AssetBundlePacker.ResourcesManager.LoadByRelativePath(@"Contents/P006_Biscuits/UI/Texture/Brush_2.png");
+                if (paint_brush)
+                    PaintBrush = paint_brush as Texture; ;
             }
         }
 
