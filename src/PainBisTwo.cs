@@ -329,12 +329,12 @@ public class PainBisTwo : MonoBehaviour
                         // and 0..height map onto the texture.
                         Vector3 canvasTouchPos = transform.InverseTransformPoint(worldPosCur) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
                         // Tile lookup uses the y-up position taken before the flip below.
-                        Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
+                        Vector3 posInTex = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                         // Flips to the top-left origin that LoadPixelMatrix expects for drawing.
                         canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
                         worldPosInPixels.Add(canvasTouchPos);
-                        int columnIndex = Mathf.Min((int)(numberPos.x / mTileLocationSize.x), mFillNumU - 1);
-                        int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
+                        int columnIndex = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
+                        int rowIndex = (int)(posInTex.y / mTileLocationSize.y);
                         int index = rowIndex * mFillNumU + columnIndex;
                         // Only the upper end is checked; a point at the far right edge stays in
                         // the last column.
@@ -360,11 +360,11 @@ public class PainBisTwo : MonoBehaviour
                 if (mCollider2D.OverlapPoint(worldPos))
                 {
                     Vector3 canvasTouchPos = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
-                    Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
+                    Vector3 posInTex = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                     canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
 
-                    int columnIndex = Mathf.Min((int)(numberPos.x / mTileLocationSize.x), mFillNumU - 1);
-                    int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
+                    int columnIndex = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
+                    int rowIndex = (int)(posInTex.y / mTileLocationSize.y);
                     int index = rowIndex * mFillNumU + columnIndex;
                     if (index < mFillSign.Length)
                     {
