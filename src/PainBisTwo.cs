@@ -545,8 +545,7 @@ public class PolygonColliderScaler : MonoBehaviour
     {
        for(int i=0; i<m_polygonCollider.pathCount; ++i)
        {
-            Vector2[] temp = m_polygonCollider.GetPath(i);
-            m_paths.Add(temp);
+            m_paths.Add(m_polygonCollider.GetPath(i));
        }
 
         for (int i = 0; i < m_polygonCollider.pathCount; ++i)
