@@ -280,15 +280,15 @@ public class PainBisThree : MonoBehaviour
                 {
                     // Adding pivot times rect size moves the local position so the rect's
                     // bottom-left corner becomes the origin, in pixels.
-                    Vector3 temScreenPos = transform.InverseTransformPoint(midPoint) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
+                    Vector3 posInPixel = transform.InverseTransformPoint(midPoint) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
 
                     // The tile lookup uses y before the flip, with a bottom-up origin, while the
                     // stamp uses the flipped y.
-                    Vector3 drawPosition = new Vector3(temScreenPos.x / TextureWith, temScreenPos.y / TextureHeigth);
-                    temScreenPos.y = TextureHeigth - temScreenPos.y;
-                    posList.Add(temScreenPos);
-                    int curFillX = Mathf.Min((int)(drawPosition.x / mTileLocationSize.x), mFillNumU - 1);
-                    int curFillY = (int)(drawPosition.y / mTileLocationSize.y);
+                    Vector3 posInTex = new Vector3(posInPixel.x / TextureWith, posInPixel.y / TextureHeigth);
+                    posInPixel.y = TextureHeigth - posInPixel.y;
+                    posList.Add(posInPixel);
+                    int curFillX = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
+                    int curFillY = (int)(posInTex.y / mTileLocationSize.y);
                     int tileIndex = curFillY * mFillNumU + curFillX;
                     // Only the upper bound is checked; a point that maps to a negative index would
                     // throw.
@@ -306,13 +306,13 @@ public class PainBisThree : MonoBehaviour
         }
         else if (mCollider2D.OverlapPoint(worldPos))
         {
-            Vector3 temScreenPos = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
+            Vector3 posInPixel = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
 
             //相对于纹理的位置
-            Vector3 drawPosition = new Vector3(temScreenPos.x / TextureWith, temScreenPos.y / TextureHeigth);
-            temScreenPos.y = TextureHeigth - temScreenPos.y;
-            int curFillX = Mathf.Min((int)(drawPosition.x / mTileLocationSize.x), mFillNumU - 1);
-            int curFillY = (int)(drawPosition.y / mTileLocationSize.y);
+            Vector3 posInTex = new Vector3(posInPixel.x / TextureWith, posInPixel.y / TextureHeigth);
+            posInPixel.y = TextureHeigth - posInPixel.y;
+            int curFillX = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
+            int curFillY = (int)(posInTex.y / mTileLocationSize.y);
             int tileIndex = curFillY * mFillNumU + curFillX;
             if ((tileIndex < mFillSign.Length) && !mFillSign[tileIndex])
             {
@@ -320,7 +320,7 @@ public class PainBisThree : MonoBehaviour
                 mCurFillCount++;
             }
 
-            RenderToTexture(mRenderTexture, PaintBrush, temScreenPos, color, scale);
+            RenderToTexture(mRenderTexture, PaintBrush, posInPixel, color, scale);
             drawning = true;
         }
         return drawning;
