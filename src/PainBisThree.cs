@@ -448,11 +448,11 @@ public class PainBisThree : MonoBehaviour
         Graphics.DrawTexture(new Rect(0, 0, sourceTexture.width, sourceTexture.height), sourceTexture, mat);
         GL.PopMatrix();
 
-        Texture2D renderTexture = savedTexture;
+        Texture2D saveTex = savedTexture;
         // ReadPixels reads from the active render texture, so it must come before active is
         // restored. savedTexture must be at least the source size.
-        renderTexture.ReadPixels(new Rect(0, 0, tempTexture.width, tempTexture.height), 0, 0);
-        renderTexture.Apply();
+        saveTex.ReadPixels(new Rect(0, 0, tempTexture.width, tempTexture.height), 0, 0);
+        saveTex.Apply();
 
         RenderTexture.active = oldActive;
         RenderTexture.ReleaseTemporary(tempTexture);
