@@ -431,19 +431,19 @@ public class DirtCandyCanvas : MonoBehaviour
         _targetMatt.SetFloat("_BeginDraw", 1);
         Texture _picTexture = mCanvasMaterial.GetTexture("_MainTex");
         RenderTexture tempRender = RenderTexture.active;
-        RenderTexture _renderPrev = RenderTexture.GetTemporary(_picTexture.width, _picTexture.height, 0, RenderTextureFormat.ARGB32);
-        _renderPrev.antiAliasing = 1;
-        RenderTexture.active = _renderPrev;
+        RenderTexture _resultRender = RenderTexture.GetTemporary(_picTexture.width, _picTexture.height, 0, RenderTextureFormat.ARGB32);
+        _resultRender.antiAliasing = 1;
+        RenderTexture.active = _resultRender;
         GL.PushMatrix();
-        GL.LoadPixelMatrix(0, _renderPrev.width, _renderPrev.height, 0);
+        GL.LoadPixelMatrix(0, _resultRender.width, _resultRender.height, 0);
         Graphics.DrawTexture(new Rect(0, 0, _picTexture.width, _picTexture.height), _picTexture, _targetMatt);
         GL.PopMatrix();
         Texture2D _tex = savedTexture;
         // ReadPixels reads from the active render target, so this must come before it is restored.
-        _tex.ReadPixels(new Rect(0, 0, _renderPrev.width, _renderPrev.height), 0, 0);
+        _tex.ReadPixels(new Rect(0, 0, _resultRender.width, _resultRender.height), 0, 0);
         _tex.Apply();
         RenderTexture.active = tempRender;
-        RenderTexture.ReleaseTemporary(_renderPrev);
+        RenderTexture.ReleaseTemporary(_resultRender);
         Destroy(_targetMatt);
 
     }
