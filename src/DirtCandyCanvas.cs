@@ -413,10 +413,10 @@ public class DirtCandyCanvas : MonoBehaviour
         // mUiTexture is assigned in Awake, so this must run after Awake.
         if (mCanvasMaterial != null)
         {
-			var _targetTexturetObj = ResourcesManager.LoadByRelativePath(path);
-			mCanvasMaterial.SetTexture("_MainTex", _targetTexturetObj as Texture);
-			mUiTexture.material.SetTexture("_MainTex", _targetTexturetObj as Texture);
-			mUiTexture.texture = _targetTexturetObj as Texture;
+			var _originTextureObj = ResourcesManager.LoadByRelativePath(path);
+			mCanvasMaterial.SetTexture("_MainTex", _originTextureObj as Texture);
+			mUiTexture.material.SetTexture("_MainTex", _originTextureObj as Texture);
+			mUiTexture.texture = _originTextureObj as Texture;
         }
     }
 
