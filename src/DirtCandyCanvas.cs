@@ -124,7 +124,7 @@ public class DirtCandyCanvas : MonoBehaviour
         mFillNumV = TextureHeigth / FillTileSpace;
         // One slot more than the grid. For example, 5x5 tiles give an array of 26, and coverage
         // ratios divide by the 25 tiles.
-        mFillSign = new bool[(int)(mFillNumU*mFillNumV)+1];
+        mFillSign = new bool[mFillNumU*mFillNumV+1];
         for (int i=0;i< mFillSign.Length;i++)
         {
             mFillSign[i] = false;
