@@ -255,7 +255,7 @@ public class CoculateCandyCanvas : MonoBehaviour
      **/
     public bool DrawPoint(Vector3 worldPos, Color color, Vector2 scale)
     {
-        bool canDraw = false;
+        bool hasDraw = false;
         // A drag interpolates from the last point so that fast moves leave no gaps. BeginDraw sets
         // prevWorldPos to the same point, so the first call takes the single-point branch below.
         if (mIsBeginDraw && prevWorldPos != worldPos)
@@ -291,7 +291,7 @@ public class CoculateCandyCanvas : MonoBehaviour
                         mFillSign[tileIndex] = true;
                         mCurFillCount++;
                     }
-                    canDraw = true;
+                    hasDraw = true;
                 }
             }
             RenderToTexture(mRenderTexture, PaintBrush, stepPosList, color, scale);
@@ -313,9 +313,9 @@ public class CoculateCandyCanvas : MonoBehaviour
             }
 
             RenderToTexture(mRenderTexture, PaintBrush, posInPixel, color, scale);
-            canDraw = true;
+            hasDraw = true;
         }
-        return canDraw;
+        return hasDraw;
     }
 
     /// <summary>
