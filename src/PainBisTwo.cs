@@ -143,9 +143,9 @@ public class PainBisTwo : MonoBehaviour
             }
             if (null == PaintBrush)
             {
-                var none_texture = AssetBundleBrowser.AssetBundlePacker.ResourcesManager.LoadByRelativePath(@"Contents/P006_Biscuits/UI/Texture/Brush_2.png");
-                if (none_texture)
-                    PaintBrush = none_texture as Texture; ;
+                var paint_brush = AssetBundleBrowser.AssetBundlePacker.ResourcesManager.LoadByRelativePath(@"Contents/P006_Biscuits/UI/Texture/Brush_2.png");
+                if (paint_brush)
+                    PaintBrush = paint_brush as Texture; ;
             }
         }
 
@@ -317,11 +317,11 @@ public class PainBisTwo : MonoBehaviour
             {
                 // Step count grows with world distance; example: 0.05 world units with step 1
                 // gives 19.2, so 20 stamps at i = 0..19.
-                float dis = Vector2.Distance(worldPos, prevWorldPos) / DrawStepDistance * 384;       //系数越大插值的越细
+                float stepCount = Vector2.Distance(worldPos, prevWorldPos) / DrawStepDistance * 384;       //系数越大插值的越细
                 List<Vector2> worldPosInPixels = new List<Vector2>();
-                for (int i = 0; i < dis; i++)
+                for (int i = 0; i < stepCount; i++)
                 {
-                    Vector3 worldPosCur = Vector3.Lerp(prevWorldPos, worldPos, ((float)i) / dis);
+                    Vector3 worldPosCur = Vector3.Lerp(prevWorldPos, worldPos, ((float)i) / stepCount);
 
                     if (mCollider2D.OverlapPoint(worldPosCur))
                     {
@@ -329,12 +329,12 @@ public class PainBisTwo : MonoBehaviour
                         // and 0..height map onto the texture.
                         Vector3 canvasTouchPos = transform.InverseTransformPoint(worldPosCur) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
                         // Tile lookup uses the y-up position taken before the flip below.
-                        Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
+                        Vector3 posInTex = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                         // Flips to the top-left origin that LoadPixelMatrix expects for drawing.
                         canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
                         worldPosInPixels.Add(canvasTouchPos);
-                        int columnIndex = Mathf.Min((int)(numberPos.x / mTileLocationSize.x), mFillNumU - 1);
-                        int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
+                        int columnIndex = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
+                        int rowIndex = (int)(posInTex.y / mTileLocationSize.y);
                         int index = rowIndex * mFillNumU + columnIndex;
                         // Only the upper end is checked; a point at the far right edge stays in
                         // the last column.
@@ -360,11 +360,11 @@ public class PainBisTwo : MonoBehaviour
                 if (mCollider2D.OverlapPoint(worldPos))
                 {
                     Vector3 canvasTouchPos = transform.InverseTransformPoint(worldPos) + new Vector3(rectTans.pivot.x * rectTans.rect.width, rectTans.pivot.y * rectTans.rect.height);
-                    Vector3 numberPos = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
+                    Vector3 posInTex = new Vector3(canvasTouchPos.x / TextureWith, canvasTouchPos.y / TextureHeigth);
                     canvasTouchPos.y = TextureHeigth - canvasTouchPos.y;
 
-                    int columnIndex = Mathf.Min((int)(numberPos.x / mTileLocationSize.x), mFillNumU - 1);
-                    int rowIndex = (int)(numberPos.y / mTileLocationSize.y);
+                    int columnIndex = Mathf.Min((int)(posInTex.x / mTileLocationSize.x), mFillNumU - 1);
+                    int rowIndex = (int)(posInTex.y / mTileLocationSize.y);
                     int index = rowIndex * mFillNumU + columnIndex;
                     if (index < mFillSign.Length)
                     {
@@ -545,8 +545,7 @@ public class PolygonColliderScaler : MonoBehaviour
     {
        for(int i=0; i<m_polygonCollider.pathCount; ++i)
        {
-            Vector2[] temp = m_polygonCollider.GetPath(i);
-            m_paths.Add(temp);
+            m_paths.Add(m_polygonCollider.GetPath(i));
        }
 
         for (int i = 0; i < m_polygonCollider.pathCount; ++i)
