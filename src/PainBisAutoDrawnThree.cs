@@ -53,9 +53,9 @@ public class PainBisAutoDrawnThree : MonoBehaviour
 
     public void AddDrawnCanvasGo(GameObject canvasGo, Material material = null)
     {
-        PainBisThree bisPainTwo = canvasGo.GetComponent<PainBisThree>();
+        PainBisThree bisPainThree = canvasGo.GetComponent<PainBisThree>();
 
-        if (bisPainTwo == null)
+        if (bisPainThree == null)
         {
             Debug.Log("This canvas go no find canvs");
             return;
@@ -63,24 +63,24 @@ public class PainBisAutoDrawnThree : MonoBehaviour
 
         // Duplicates are ignored, so adding the same canvas twice leaves a single entry and keeps
         // the earlier material.
-        if (!IsAddedThisCanvas(bisPainTwo))
+        if (!IsAddedThisCanvas(bisPainThree))
         {
             if (material != null)
             {
-                bisPainTwo.CanvasMaterial = material;
+                bisPainThree.CanvasMaterial = material;
             }
             else
             {
                 // Without an explicit material the RawImage's material is used; if that is null
                 // the canvas keeps whatever material it already had.
-                Material returnMat = bisPainTwo.GetComponent<UnityEngine.UI.RawImage>().material;
+                Material returnMat = bisPainThree.GetComponent<UnityEngine.UI.RawImage>().material;
                 if (returnMat != null)
                 {
-                    bisPainTwo.CanvasMaterial = returnMat;
+                    bisPainThree.CanvasMaterial = returnMat;
                 }
             }
 
-            m_drawnCanvasList.Add(bisPainTwo);
+            m_drawnCanvasList.Add(bisPainThree);
         }
     }
 
@@ -91,17 +91,17 @@ public class PainBisAutoDrawnThree : MonoBehaviour
             return;
         }
 
-        PainBisThree bisPainTwo = canvasGo.GetComponent<PainBisThree>();
+        PainBisThree bisPainThree = canvasGo.GetComponent<PainBisThree>();
 
-        if (bisPainTwo == null)
+        if (bisPainThree == null)
         {
             Debug.Log("This canvas go no find canvs");
             return;
         }
 
-        if (IsAddedThisCanvas(bisPainTwo))
+        if (IsAddedThisCanvas(bisPainThree))
         {
-            m_drawnCanvasList.Remove(bisPainTwo);
+            m_drawnCanvasList.Remove(bisPainThree);
         }
     }
 
