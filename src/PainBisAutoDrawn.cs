@@ -146,8 +146,8 @@ public class PainBisAutoDrawn : MonoBehaviour
         {
             // The callback fires once for each canvas the pen touched, so overlapping canvases
             // trigger it several times in one frame.
-            bool b = p.DrawPoint(penPosition, Color.red, m_drawScale);
-            if (b)
+            bool isDrawn = p.DrawPoint(penPosition, Color.red, m_drawScale);
+            if (isDrawn)
             {
                 if (mDrawingCallBak != null)
                 {
@@ -171,7 +171,7 @@ public class PainBisAutoDrawn : MonoBehaviour
     public bool IsFinishDraw(string canvasName, float passingRate)
     {
         // A name that matches no added canvas counts as finished.
-        bool b = true;
+        bool isFinished = true;
 
         PainBis canvas = GetCanvasByName(canvasName);
 
@@ -179,11 +179,11 @@ public class PainBisAutoDrawn : MonoBehaviour
         {
             if (!canvas.IsFinishDraw(passingRate))
             {
-                b = false;
+                isFinished = false;
             }
         }
 
-        return b;
+        return isFinished;
     }
 
     /// <summary>
@@ -192,17 +192,17 @@ public class PainBisAutoDrawn : MonoBehaviour
     public bool IsAllFinishDraw(float passingRate)
     {
         // An empty list counts as all finished.
-        bool b = true;
+        bool isFinished = true;
 
         foreach (var p in m_drawnCanvasList)
         {
             if (!p.IsFinishDraw(passingRate))
             {
-                b = false;
-                return b;
+                isFinished = false;
+                return isFinished;
             }
         }
-        return b;
+        return isFinished;
     }
 
     public void ClearAllDrawnCanvas(bool isVisible = false)
