@@ -305,10 +305,10 @@ public class SpriteDragLine : MonoBehaviour
             	
             	// While the button is held, the pointer must stay over a collider on the "In"
             	// layer. Leaving that area ends the drag as a full release, so drop events fire.
-            	int mask2 = 1 << LayerMask.NameToLayer("In");
-				var inHits =Physics2D.Raycast((Vector2) rayCastCamera.ScreenToWorldPoint(Input.mousePosition),  Vector2.zero, 0, mask2);
+            	int inLayerMask = 1 << LayerMask.NameToLayer("In");
+				var inHit =Physics2D.Raycast((Vector2) rayCastCamera.ScreenToWorldPoint(Input.mousePosition),  Vector2.zero, 0, inLayerMask);
             	
-				if ( inHits.collider == null)
+				if ( inHit.collider == null)
 				{
 					OnPointerUpHandler();
 				}
@@ -487,10 +487,10 @@ public class SpriteDragLine : MonoBehaviour
 		// A negative dot means this step would move away from endT, so the frame is skipped. That
 		// makes dragging one-way. The -0.01 lets tiny jitter through. Skipped frames also skip
 		// hover events and OnDragAction.
-		Vector2 start = m_currentPosition - dragTarget.position;
-		Vector2 end = endT.position - dragTarget.position;
+		Vector2 moveStep = m_currentPosition - dragTarget.position;
+		Vector2 toEnd = endT.position - dragTarget.position;
 
-		float d = Vector2.Dot (start,end);
+		float d = Vector2.Dot (moveStep,toEnd);
 		if (d < -0.01) 
 		{
 
@@ -584,9 +584,9 @@ public class SpriteDragLine : MonoBehaviour
     /// <summary>
     /// Losing focus mid-drag runs the release, so drop events still fire.
     /// </summary>
-    private void OnApplicationFocus(bool flag)
+    private void OnApplicationFocus(bool hasFocus)
     {
-        if (!flag && m_canDrag && m_isDragging)
+        if (!hasFocus && m_canDrag && m_isDragging)
         {
             OnPointerUpHandler();
         }
