@@ -234,8 +234,8 @@ public class ShapeLineCrater : MonoBehaviour
 
     public void DestroyStarPoint()
     {
-        Transform keyPointNode = transform.Find("StarNode");
-        DestroyChildren(keyPointNode);
+        Transform starNode = transform.Find("StarNode");
+        DestroyChildren(starNode);
     }
 
     public void GenerateShapePoint()
@@ -280,7 +280,7 @@ public class ShapeLineCrater : MonoBehaviour
         DestroyStarPoint();
         Transform keyPoint = transform.parent.Find("0");
         keyPoint = transform.parent.Find("Star");
-        Transform keyPointNode = transform.Find("StarNode");
+        Transform starNode = transform.Find("StarNode");
         for (int i = 0; i < starPoints.Count; i++)
         {
             // With generateLastStar off, the final star is skipped and only the End marker marks
@@ -290,7 +290,7 @@ public class ShapeLineCrater : MonoBehaviour
                 break;
             }
             Transform go = GameObject.Instantiate(keyPoint);
-            go.parent = keyPointNode;
+            go.parent = starNode;
             go.localScale = Vector3.one;
             go.position = starPoints[i];
             go.gameObject.SetActive(true);
@@ -299,7 +299,7 @@ public class ShapeLineCrater : MonoBehaviour
 
         keyPoint = transform.parent.Find("End");
         Transform goEnd = GameObject.Instantiate(keyPoint);
-        goEnd.parent = keyPointNode;
+        goEnd.parent = starNode;
         goEnd.localScale = Vector3.one;
         // The End marker sits on the last star point whether or not a star was placed there.
         goEnd.position = starPoints[starPoints.Count - 1];
