@@ -44,8 +44,7 @@ public class PaintCheckerFromTexture : MonoBehaviour
         {
             trans.gameObject.SetActive(false);
         }
-        string penName = "Pen";
-        pen.Find(penName).gameObject.SetActive(true);
+        pen.Find("Pen").gameObject.SetActive(true);
 
         lineChecker = GetComponent<LineChecker>();
         spriteDragLine = pen.GetComponent<SpriteDragLine>();
@@ -95,8 +94,7 @@ public class PaintCheckerFromTexture : MonoBehaviour
         // Swaps x and y before taking the angle against the x axis, so the result is measured from
         // the y axis.
         Vector2 adjDirIos = new Vector2(direction.y, direction.x);
-        var angle = -Vector2.SignedAngle(adjDirIos, Vector2.right);
-        return angle;
+        return -Vector2.SignedAngle(adjDirIos, Vector2.right);
     }
     public void Draw()
     {
@@ -170,8 +168,7 @@ public class PaintCheckerFromTexture : MonoBehaviour
         q.ToAngleAxis(out angle, out axis);
 
         // Keeps only the z part of the rotation and mirrors it: 30 degrees about +z becomes 330.
-        Quaternion result = Quaternion.Euler(0, 0, 360 - angle * axis.z);
-        return result;
+        return Quaternion.Euler(0, 0, 360 - angle * axis.z);
     }
     public void EndDraw()
     {
