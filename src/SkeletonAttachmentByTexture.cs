@@ -76,34 +76,34 @@ public class SkeletonAttachmentByTexture : MonoBehaviour
 
         // Geometry arrays are assigned by reference, so the new attachment shares them with the
         // source.
-        MeshAttachment temp = new MeshAttachment(sourceAttachment.Name);
+        MeshAttachment newAttachment = new MeshAttachment(sourceAttachment.Name);
 
-        temp.RendererObject = CreateRegion(texture);
-        temp.Path = sourceAttachment.Path;
-        temp.Bones = sourceAttachment.Bones;
-        temp.Edges = sourceAttachment.Edges;
-        temp.Triangles = sourceAttachment.triangles;
-        temp.Vertices = sourceAttachment.Vertices;
-        temp.WorldVerticesLength = sourceAttachment.WorldVerticesLength;
-        temp.HullLength = sourceAttachment.HullLength;
+        newAttachment.RendererObject = CreateRegion(texture);
+        newAttachment.Path = sourceAttachment.Path;
+        newAttachment.Bones = sourceAttachment.Bones;
+        newAttachment.Edges = sourceAttachment.Edges;
+        newAttachment.Triangles = sourceAttachment.triangles;
+        newAttachment.Vertices = sourceAttachment.Vertices;
+        newAttachment.WorldVerticesLength = sourceAttachment.WorldVerticesLength;
+        newAttachment.HullLength = sourceAttachment.HullLength;
 
         // Region UVs cover the whole new texture with V flipped. UpdateUVs maps the source mesh
         // UVs into that range, so the texture should be laid out like the old region.
-        temp.RegionRotate = false;
-        temp.RegionU = 0;
-        temp.RegionV = 1;
-        temp.RegionU2 = 1;
-        temp.RegionV2 = 0;
-        temp.RegionUVs = sourceAttachment.RegionUVs;
-        temp.UpdateUVs();
+        newAttachment.RegionRotate = false;
+        newAttachment.RegionU = 0;
+        newAttachment.RegionV = 1;
+        newAttachment.RegionU2 = 1;
+        newAttachment.RegionV2 = 0;
+        newAttachment.RegionUVs = sourceAttachment.RegionUVs;
+        newAttachment.UpdateUVs();
 
         // A new material is made on every call; Shader.Find finds only shaders included in the
         // build.
         Material material = new Material(Shader.Find("Sprites/Default"));
         material.mainTexture = texture;
-        (temp.RendererObject as AtlasRegion).page.rendererObject = material;
+        (newAttachment.RendererObject as AtlasRegion).page.rendererObject = material;
 
-        slot.Attachment = temp;
+        slot.Attachment = newAttachment;
 
         return material;
     }
