@@ -124,8 +124,7 @@ public class GameObjectMessage : MonoBehaviour
     public Vector2 GetSavedSize()
     {
         // Built from the two int fields, so sizes are whole numbers; the defaults give (100, 100).
-        Vector2 v = new Vector2(m_goSavedSizewidth, m_goSavedSizeHeight);
-        return v;
+        return new Vector2(m_goSavedSizewidth, m_goSavedSizeHeight);
     }
     public void SavedCurrentSize(int width, int height)
     {
