@@ -50,8 +50,7 @@ public partial class QAnimation
     {
         float x = Time.deltaTime * damp;
         x = Mathf.Min(x, timeOffset);
-        float t = oldValue + (newValue - oldValue) * x;
-        return t;
+        return oldValue + (newValue - oldValue) * x;
     }
 
     #endregion
