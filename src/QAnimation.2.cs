@@ -48,9 +48,9 @@ public partial class QAnimation
     /// </summary>
     public static float DampMotion(float oldValue, float newValue, float damp = 5f, float timeOffset = 20f)
     {
-        float x = Time.deltaTime * damp;
-        x = Mathf.Min(x, timeOffset);
-        return oldValue + (newValue - oldValue) * x;
+        float step = Time.deltaTime * damp;
+        step = Mathf.Min(step, timeOffset);
+        return oldValue + (newValue - oldValue) * step;
     }
 
     #endregion
