@@ -139,9 +139,9 @@ public class RedeemCodeManager
 		codeManager.callBack = redeemCodeListItem.OpenCodeOption;
 		UGUITools.AddClickEvent(sumbitBtnGO, (PointerEventData sender) =>
 		{
-			ADEvent b = new ADEvent(ADEvents.MENU_INPUT);
-			b.gos.Add(redeemInputField);
-			EventDispatcher.TriggerEvent(ADEvents.MENU_INPUT, b);
+			ADEvent inputEvent = new ADEvent(ADEvents.MENU_INPUT);
+			inputEvent.gos.Add(redeemInputField);
+			EventDispatcher.TriggerEvent(ADEvents.MENU_INPUT, inputEvent);
 
 			codeManager.RedeemCode();
 		});
