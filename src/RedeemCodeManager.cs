@@ -76,10 +76,10 @@ public class RedeemCodeManager
 			RectTransform rectTrans = topGO.GetComponent<RectTransform>();
 			rectTrans.offsetMax = Vector2.zero;
 			rectTrans.offsetMin = new Vector2(0, rectTrans.offsetMin.y);
-			RectTransform rectTran1 = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
-			RectTransform rectTran2 = topGO.transform.Find("inputField").GetComponent<RectTransform>();
-			rectTran2.anchoredPosition3D = new Vector3(rectTran1.localPosition.x + rectTran2.localPosition.x,
-			rectTran2.localPosition.y, rectTran2.localPosition.z);
+			RectTransform tipsRect = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
+			RectTransform inputFieldRect = topGO.transform.Find("inputField").GetComponent<RectTransform>();
+			inputFieldRect.anchoredPosition3D = new Vector3(tipsRect.localPosition.x + inputFieldRect.localPosition.x,
+			inputFieldRect.localPosition.y, inputFieldRect.localPosition.z);
 		}
 		else if (ThingManager.Instance.canvas.width >= 2480 && ThingManager.Instance.canvas.height >= 1754
 			&& !(ThingManager.Instance.canvas.width == 2732 && ThingManager.Instance.canvas.height > 2048))
@@ -95,10 +95,10 @@ public class RedeemCodeManager
 			RectTransform rectTrans = topGO.GetComponent<RectTransform>();
 			rectTrans.offsetMax = Vector2.zero;
 			rectTrans.offsetMin = new Vector2(0, rectTrans.offsetMin.y);
-			RectTransform rectTran1 = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
-			RectTransform rectTran2 = topGO.transform.Find("inputField").GetComponent<RectTransform>();
-			rectTran2.anchoredPosition3D = new Vector3(rectTran1.localPosition.x + rectTran2.localPosition.x,
-			rectTran2.localPosition.y, rectTran2.localPosition.z);
+			RectTransform tipsRect = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
+			RectTransform inputFieldRect = topGO.transform.Find("inputField").GetComponent<RectTransform>();
+			inputFieldRect.anchoredPosition3D = new Vector3(tipsRect.localPosition.x + inputFieldRect.localPosition.x,
+			inputFieldRect.localPosition.y, inputFieldRect.localPosition.z);
 		}
 		else if(ThingManager.Instance.canvas.width == 2249)
         {
@@ -106,10 +106,10 @@ public class RedeemCodeManager
 			RectTransform rectTrans = topGO.GetComponent<RectTransform>();
 			rectTrans.offsetMax = Vector2.zero;
 			rectTrans.offsetMin = new Vector2(0, rectTrans.offsetMin.y);
-			RectTransform rectTran1 = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
-			RectTransform rectTran2 = topGO.transform.Find("inputField").GetComponent<RectTransform>();
-			rectTran2.anchoredPosition3D = new Vector3(rectTran1.localPosition.x + rectTran2.localPosition.x,
-			rectTran2.localPosition.y, rectTran2.localPosition.z);
+			RectTransform tipsRect = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
+			RectTransform inputFieldRect = topGO.transform.Find("inputField").GetComponent<RectTransform>();
+			inputFieldRect.anchoredPosition3D = new Vector3(tipsRect.localPosition.x + inputFieldRect.localPosition.x,
+			inputFieldRect.localPosition.y, inputFieldRect.localPosition.z);
 		}
 		else if (ThingManager.Instance.canvas.width == 3200 && ThingManager.Instance.canvas.height < 2049)
         {
@@ -117,10 +117,10 @@ public class RedeemCodeManager
 			RectTransform rectTrans = topGO.GetComponent<RectTransform>();
 			rectTrans.offsetMax = Vector2.zero;
 			rectTrans.offsetMin = new Vector2(0, rectTrans.offsetMin.y);
-			RectTransform rectTran1 = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
-			RectTransform rectTran2 = topGO.transform.Find("inputField").GetComponent<RectTransform>();
-			rectTran2.anchoredPosition3D = new Vector3(rectTran1.localPosition.x + rectTran2.localPosition.x,
-			rectTran2.localPosition.y, rectTran2.localPosition.z);
+			RectTransform tipsRect = topGO.transform.Find("Text_Tips").GetComponent<RectTransform>();
+			RectTransform inputFieldRect = topGO.transform.Find("inputField").GetComponent<RectTransform>();
+			inputFieldRect.anchoredPosition3D = new Vector3(tipsRect.localPosition.x + inputFieldRect.localPosition.x,
+			inputFieldRect.localPosition.y, inputFieldRect.localPosition.z);
 		}
 
 
