@@ -111,7 +111,7 @@ public class CandyCanvas : MonoBehaviour
         }
         // Tile size as a fraction of the texture; with a 256-pixel width and a 50-pixel tile, 5
         // tiles each take 0.2.
-        mTileLocationSize = new Vector2(1.0f / (float)(mFillNumU), 1.0f / (float)(mFillNumV));
+        mTileLocationSize = new Vector2(1.0f / mFillNumU, 1.0f / mFillNumV);
     }
 
     protected void CreateNoneTexture()

@@ -321,7 +321,7 @@ public class PainBisTwo : MonoBehaviour
                 List<Vector2> worldPosInPixels = new List<Vector2>();
                 for (int i = 0; i < stepCount; i++)
                 {
-                    Vector3 worldPosCur = Vector3.Lerp(prevWorldPos, worldPos, ((float)i) / stepCount);
+                    Vector3 worldPosCur = Vector3.Lerp(prevWorldPos, worldPos, i / stepCount);
 
                     if (mCollider2D.OverlapPoint(worldPosCur))
                     {
